@@ -1,0 +1,96 @@
+namespace Tosmana
+{
+	/// <summary>
+	/// for CRITICAL LINER as used for mvqm algorithm #old
+	/// </summary>
+	public class MVCaseSet
+	{
+		private MVCase[] myCases;
+		private int runner;
+		private int size = 20;
+
+		public MVCaseSet()
+		{
+			myCases = new MVCase[size];
+		}
+
+		public void add(MVCase mc)
+		{
+			// The array doubles when full.
+			if (runner >= size)
+			{
+				MVCase[] lp = new MVCase[size * 2];
+				for (int i = 0; i < size; i++)
+				{
+					lp[i] = myCases[i];
+				}
+				size *= 2;
+				myCases = lp;
+			}
+			myCases[runner++] = mc;
+		}
+
+		public void add(MVCase[] mc)
+		{
+			// Stops at the first null entry, so partly filled arrays can be passed in.
+			for (int i = 0; i < mc.Length && mc[i] != null; i++)
+			{
+				add(mc[i]);
+			}
+		}
+
+		/// <summary>
+		/// Returns runner - 1 when all cases share one outcome and 0 otherwise. For example, 4
+		/// cases with the same outcome give 3.
+		/// </summary>
+		public int discscore()// Internal output stuff
+		{
+			int i = 0;
+			if (runner == 0)
+			{
+				return 0;
+			}
+			char k = myCases[0].out_Renamed;
+			for (int j = 1; j < runner; j++)
+			{
+				if (k != myCases[j].out_Renamed)
+				{
+					return 0;
+				}
+				i++;
+			}
+			return i;
+		}
+
+		/// <summary>
+		/// n is not used; cases are split only by outcome, one set per entry of pout.
+		/// </summary>
+		public MVCaseSet[] getNode(int n, char[] pout)
+		{
+			MVCaseSet[] xx = new MVCaseSet[pout.Length];
+			for (int i = 0; i < pout.Length; i++)
+			{
+				xx[i] = new MVCaseSet();
+				for (int j = 0; j < runner; j++)
+				{
+					if (myCases[j].out_Renamed == pout[i])
+					{
+						xx[i].add(myCases[j]);
+					}
+				}
+			}
+			return xx;
+		}
+
+		public int getNodeGain(int n, char[] pout)
+		{
+			MVCaseSet[] dd = getNode(n, pout);
+			int i = 0;
+			for (int j = 0; j < dd.Length; j++)
+			{
+				i += dd[j].discscore();
+			}
+			return i;
+		}
+	}
+}

@@ -1,0 +1,274 @@
+using System;
+using System.Windows.Forms;
+using System.Collections.Generic;
+
+
+namespace Tosmana
+{
+    /// <summary>
+    /// A list of candidate solutions. sort groups them by length into buckets that start at dStart,
+    /// and cleanUp keeps only solutions no longer than min + el.
+    /// </summary>
+    public class SolutionArray
+    {
+        public MVSolution[] results;
+        internal int[] dStart;
+        public int nm;
+        public int runner;
+        public int termN;
+        internal int min=9999;
+        internal int el;
+
+        internal int shortest = 0;
+        internal int longest = 0;
+
+        public MVSolution [] Terms
+        {
+            get { return results; }
+        }//end Terms
+
+        public int Shortest
+        {
+            get { return shortest; }
+        }//end Shortest
+
+        public int Longest
+        {
+            get { return longest; }
+        }//and Longest
+
+        // ----------------------------------------------------------------------
+        public SolutionArray(int v, int el){
+            nm = 100;
+            this.el =el;
+            runner = 0;
+            termN = v;
+            results = new MVSolution[nm];
+            this.dStart = new int[v];
+        }//end constructor
+        // ----------------------------------------------------------------------
+        public void add(MVSolution mv){
+            if (runner >= nm){
+                // The array grows by 100, but nm only increases by 10. The capacity recorded is
+                // therefore smaller than the real one, so it grows again earlier than it has to.
+                MVSolution []oOld = new MVSolution[nm+100];
+                for (int i=0; i < nm; i++){
+                    oOld[i] = results[i];
+                }//end for
+                nm = nm+10;
+                results = oOld;
+            }//end if
+            results[runner++] = mv;
+            if (mv.leng < this.min)
+                this.min = mv.leng;
+        }//end add
+        // ----------------------------------------------------------------------
+        public void join(SolutionArray ra){
+            int n = ra.runner + runner+1;
+            MVSolution[] olul = new MVSolution[n];
+            for (int i=0; i<ra.runner; i++){
+                olul[i] = ra.results[i];
+            }
+            for (int i=0; i<runner; i++){
+                olul[ra.runner + i] = results[i];
+            }
+            this.nm = n;
+            this.runner = n-1;
+            this.results = olul;
+        }//end join
+        // ----------------------------------------------------------------------
+        public void output(){
+            for (int i=0; i<runner; i++){
+                Console.Out.Write(results[i].String);
+                Console.Out.WriteLine(" *");
+            }//end for
+            Console.Out.WriteLine("");
+        }//end output
+        // ----------------------------------------------------------------------
+        public string simpleOutput()
+        {
+            string hh = "";
+            for (int i = 0; i < runner; i++){
+                hh = hh + results[i].SimpleString + "\r\n";
+            }//end for
+            return hh;
+        }//end simpleOutput
+
+        // ----------------------------------------------------------------------
+        public void output(MemoryFile mf, bool simplify, bool isFuzzy, ResultArray implicants = null, int cMode = -1){
+            mf.write("");
+            if (isFuzzy){
+                for (int i = 0; i < runner; i++){
+                    mf.write("<table><tr><td></td><td>Consistency</td><td>Coverage</td><td>Unique cov.</td></tr>");
+                    string gg = this.results[i].getFuzzyString();
+                    mf.write(gg);
+                    mf.write(this.results[i].getImplicantInformation(implicants.results, cMode));
+                    mf.write("<tr><td colspan=3>&nbsp;</td></tr>");
+                    if (simplify){
+                        mf.write("<table><tr><td valign=top><font color=red><font size=-1>");
+                        mf.write("<b>Simplifying Assumptions</b></td><td><font color=red><font size=-1>");
+                        mf.write(this.results[i].getSimplifyingString(false));
+                        mf.write("</font></font></td></tr></table>");
+                    }//end if
+                    mf.write("</table>");
+                }//end for
+                return;
+            }//end if
+            for (int i=0; i<runner; i++){
+                string res = results[i].String;
+                mf.write("<p>" + res);
+                if (simplify){
+                    mf.write("<table><tr><td valign=top><font color=red><font size=-1>");
+                    mf.write("<b>Simplifying Assumptions</b></td><td><font color=red><font size=-1>");
+                    mf.write(results[i].getSimplifyingString(false));
+                    mf.write("</font></font></td></tr></table>");
+                }//end if
+                mf.write("</p>");
+            }
+            mf.write("<p>&nbsp;</p>");
+
+        }//end outputHTML
+        // ----------------------------------------------------------------------
+        public void sort(){
+            // Only lengths up to min + el get a bucket; longer solutions are dropped from the
+            // result.
+            int i = min + el + 1;
+            int []j = new int[i];
+            int []m = new int[i];
+            this.dStart = new int[i];
+            int mm = i;
+            for (int x = 0; x < mm; x++){
+                j[x] = 0;
+                m[x] = 0;
+            }//end for
+            for (int x = 0; x < runner; x++){
+                int ssf = results[x].leng - 1;
+                if (ssf < mm)
+                    j[ssf]++;
+            }//end for
+            for (int x = 1; x < mm; x++){
+                m[x] = m[x - 1] + j[x - 1];
+                dStart[x] = m[x];
+            }//end for
+            MVSolution[] mmmu = new MVSolution[runner];
+            for (int x = 0; x < runner; x++){
+                int ssf = results[x].leng - 1;
+                if (ssf < mm)
+                    mmmu[m[ssf]++] = results[x];
+            }//end for
+            this.results = mmmu;
+            // The new count is the end of the last bucket, which equals the number of solutions
+            // that were kept.
+            this.runner = m[mm-1];
+        }//end sort
+
+        // ----------------------------------------------------------------------
+        public void cleanUp()
+        {
+            this.shortest = 9999;
+            this.longest = 9999;
+            for (int i = 0; i < runner; i++){
+                // This keeps solutions no more than el terms longer than the shortest. For
+                // example, with min 3 and el 1, lengths up to 4 are kept.
+                if (this.results[i].leng > this.min + this.el){
+                    this.results[i] = null;
+                }//end if
+            }//end for
+            int eln = min + el;
+            for (int i = 0; i < eln; i++){
+                for (int j = dStart[i]; j < dStart[i + 1]; j++){
+                    if (this.results[j] != null){
+                        for (int k = dStart[i + 1]; k < runner; k++){
+                            if (results[k] != null){
+                                if (results[k].isSubsetOf(results[j])){
+                                    results[k] = null;
+                                }//end if
+                            }//end if
+                        }//end for
+                    }//end if
+                }//end for
+            }//end for
+            MVSolution[] o = new MVSolution[runner];
+            int mm = 0;
+            for (int i = 0; i < runner; i++){
+                if (results[i] != null)
+                    o[mm++] = results[i];
+            }//end for
+            this.runner = mm;
+            results = o;
+
+            // When no solution survives, longest stays 9999 and shortest stays 9999.
+            if (this.runner > 0)
+                this.longest = -1;
+            for (int i = 0; i < this.runner; i++){
+                if (this.shortest > this.results[i].Length)
+                    this.shortest = this.results[i].Length;
+                if (this.longest < this.results[i].Length)
+                    this.longest = this.results[i].Length;
+            }
+        }//end cleanUp
+        // ----------------------------------------------------------------------
+        public ResultArray usedTerms(int varN)
+        {
+            char[] ter = new char[termN];
+            ResultArray tempRes;
+            for (int i = 0; i < termN; i++){
+                ter[i] = '0';
+            }
+            for (int i = 0; i < runner; i++){
+                char[] inter = this.results[i].getChars();
+                for (int j = 0; j < termN; j++){
+                    if (ter[j] == '1' || inter[j] == '1'){
+                        ter[j] = '1';
+                    }
+                }//end for
+            }//end for
+            tempRes = new ResultArray(varN);
+            for (int i = 0; i < this.termN; i++){
+                if (ter[i] == '1'){
+                    // The indices refer to MVTermGraph.mvt, so the graph's terms must still be in
+                    // place when this is called.
+                    tempRes.add(MVTermGraph.mvt[i]);
+                }
+            }
+            return tempRes;
+        }//end usedTerms
+        // ----------------------------------------------------------------------
+        public ResultArray usedTerms(int varN, int[] cVal)
+        {
+            char[] ter = new char[termN];
+            ResultArray tempRes;
+            for (int i = 0; i < termN; i++){
+                ter[i] = '0';
+            }
+            for (int i = 0; i < runner; i++){
+                char[] inter = this.results[i].getChars();
+                for (int j = 0; j < termN; j++){
+                    if (ter[j] == '1' || inter[j] == '1'){
+                        ter[j] = '1';
+                    }
+                }//end for
+            }//end for
+            tempRes = new ResultArray(varN);
+            for (int i = 0; i < this.termN; i++){
+                if (ter[i] == '1'){
+                    tempRes.add(MVTermGraph.mvt[i]);
+                }
+            }
+            return tempRes;
+        }//end usedTerms with a given value
+        // ----------------------------------------------------------------------
+        public void calculateCoverageConsistencySolutions(MVTerm[] implicants,  List<FuzzyDataCase>oCases)
+        {
+            for (int i = 0; i < runner; i++){
+                // first: initialize needed values
+                results[i].initFuzzy();
+
+                // then calculate
+                for (int j = 0; j <oCases.Count; j++)
+                    results[i].parseFuzzySolution(implicants, oCases[j]);
+                results[i].finishFuzzy();
+            }//end for
+        }//end calaculateCoverageConsistency
+    }//end class
+}

@@ -1,0 +1,159 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using System.IO;
+using System.Text.RegularExpressions;
+
+namespace Tosmana
+{
+    /// <summary>
+    /// Same import as OpenCSV but only semicolon or tab delimiters, no decimal comma conversion,
+    /// and only the exception message is shown.
+    /// </summary>
+    public class ImportFactory : AOpen
+    {
+        public bool goodImport = false;
+        int varN = 0;
+
+        public void extractCSV(string[] pp){
+              //Try
+              try{
+                    
+                //test for right syntax
+                char delimit = ';';
+                // Without a semicolon the input is treated as tab-separated, even if it contains
+                // no tab.
+                if (pp[0].IndexOf(delimit) == -1) {
+                    delimit = '\t';
+                }
+
+                  //Building Tables
+                  ds = new DataSet("XML-File for MVQCA - 1.0");
+                  
+                  DataTable dtMeta = new DataTable("Meta");
+                  dtMeta.Columns.Add("name");
+                  dtMeta.Columns.Add("type");
+                  dtMeta.Columns.Add("thresholds");
+                  dtMeta.Columns.Add("description");
+                  ds.Tables.Add(dtMeta);
+
+                  DataTable data = new DataTable("MVQCA-Table");
+                  ds.Tables.Add(data);
+
+                  //extracting meta information
+                  //headline
+                  string sLine = pp[0];
+                  int n = sLine.IndexOf(delimit);
+                  int m = 0;
+                  //alle bis auf das letzte
+                  while (n > -1) {
+                        string var = sLine.Substring(0, n);
+                        DataRow dr = dtMeta.NewRow();
+                        dr[0] = var;
+                        dr[1] = "nominal";
+                        dr[2] = ":1";
+                        dr[3] = "";
+                        dtMeta.Rows.Add(dr);
+                        data.Columns.Add(var);
+                        
+                        sLine = sLine.Substring(n + 1);
+                       
+                        m++;
+                        n = sLine.IndexOf(delimit);
+                  }
+                  // das letzte
+                  DataRow dr2 = dtMeta.NewRow();
+                  dr2[0] = sLine;
+                  dr2[1] = "nominal";
+                  dr2[2] = ":1";
+                  dr2[3] = "";
+                  dtMeta.Rows.Add(dr2);
+                  data.Columns.Add(sLine);
+                  this.varN = m+1;
+                  
+                  //extracting data rows
+                  for (int k = 1; k < pp.Length; k++)
+                  {
+                      sLine = pp[k];
+                      if (sLine.Length >= 2)
+                      {
+                          DataRow row = data.NewRow();
+                          
+                          // Every field except the last must end with the delimiter; a short row
+                          // throws and aborts the import.
+                          for (int j = 0; j < this.varN - 1; j++) {
+                              
+                              int d = sLine.IndexOf(delimit);
+                              string entry = sLine.Substring(0, d);
+                              // Empty or single-space fields are stored as "-".
+                              if (entry.Equals(" ") || entry.Equals("")) { entry = "-"; }
+                              row[j] = entry;
+                              sLine = sLine.Substring(d + 1);
+                          }
+                          
+                          //  das letzte
+                          row[varN - 1] = sLine;
+                          data.Rows.Add(row);
+                                      
+                      }
+
+                      
+                  }
+                
+                  setThresholdEntries();
+
+                MessageBox.Show("Please select file name and directory for the new data file.", "Import from clipboard");
+
+                    //file destination and write out
+                  SaveFileDialog dlg2 = new SaveFileDialog();
+                  dlg2.Filter = "*.xml|*.xml";
+                  if (dlg2.ShowDialog() == DialogResult.OK)
+                  {
+                      saveFile = dlg2.FileName;
+                      ds.WriteXml(saveFile, XmlWriteMode.WriteSchema);
+                      goodImport = true;
+                  }
+
+         }catch (Exception e)
+         {
+            MessageBox.Show("Error while importing data:\r\n"+ e.Message);
+         }
+        }
+
+        public void goClipboard(string v)
+        {
+            v = v.Replace("\r\n", "\n");
+            this.extractCSV(Regex.Split(v, @"\n"));
+        }
+        
+        public void go()
+        {
+            //file open
+            OpenFileDialog dlg = new OpenFileDialog();
+            dlg.Filter = "CSV-File (*.csv)|*.csv";
+
+
+            if (dlg.ShowDialog() == DialogResult.OK)
+            {
+                StreamReader sr = new StreamReader(dlg.FileName);
+                System.Collections.ArrayList alData = new System.Collections.ArrayList();
+                
+                //extracting data
+                string sLine = sr.ReadLine();
+                alData.Add(sLine);
+                while ((sLine = sr.ReadLine()) != null)
+                {
+                    alData.Add(sLine);
+                }
+                string[] pp = new string[alData.Count];
+                for (int i = 0; i < alData.Count; i++)
+                {
+                    pp[i] = (string)alData[i];
+                   
+                }
+
+                this.extractCSV(pp);
+            }
+        }
+    }
+}
