@@ -69,6 +69,7 @@ namespace Tosmana
 
 			// Zeichnen im Kopf
 			CellPainting += new DataGridViewCellPaintingEventHandler(AllDataGrid_CellPainting);
+			ColumnHeaderMouseClick += SortClick;
 
 			// Nun kommen die Zeilen mit ihren Zeilenwerten fuer alle Spalten
 			for (int j = 0; j < dt.Rows.Count; j++) {
@@ -101,7 +102,7 @@ namespace Tosmana
 			if (e.Button == MouseButtons.Right) {
 				RightButtonContextMenuStrip rcm; 
 				rcm = new RightButtonContextMenuStrip(e.ColumnIndex);
-				rcm.Show();
+				rcm.Show(this, PointToClient(Cursor.Position));
 			}
 		}
 

@@ -42,6 +42,9 @@ namespace Tosmana
 			file.DropDownItems.Add(new ToolStripSeparator());
 			file.DropDownItems.Add("E&xit", null, delegate { Close(); });
 			_menuStrip1.Items.Add(file);
+			ToolStripMenuItem data = new ToolStripMenuItem("&Data");
+			data.DropDownItems.Add("&Add condition", null, delegate { UpdateData(); NewQcasettings = new NewQCASettings(); EditCondition(AllData.AddCondition()); });
+			_menuStrip1.Items.Add(data);
 			_tabControl1.Dock = DockStyle.Fill;
 			_tabControl1.TabPages.Add("Data");
 			_tabControl1.TabPages.Add("Conditions");
@@ -61,6 +64,37 @@ namespace Tosmana
 		{
 			_dataGrid.EndEdit();
 			AllData.UpdateData(_dataGrid);
+		}
+
+		/// <summary>
+		/// Opens the dialog of one condition, applies what it returns and shows the result.
+		/// </summary>
+		public void EditCondition(int column)
+		{
+			UpdateData();
+			EditCondition ec = new EditCondition(column);
+			ec.ShowDialog();
+			ApplyEdit(column, ec.Status, ec.Result);
+			ShowData();
+		}
+
+		/// <summary>
+		/// Status 1 stores the dialog's result, 2 deletes the condition. A renamed, moved or
+		/// deleted condition resets the saved analysis settings, which hold one entry per column.
+		/// </summary>
+		public static void ApplyEdit(int column, int status, string[] result)
+		{
+			if (status == 1)
+			{
+				if (result[0] != AllData.Ds.Tables[0].Rows[column][0].ToString() || result[3] != "0")
+					NewQcasettings = new NewQCASettings();
+				AllData.Update(column, result);
+			}
+			else if (status == 2)
+			{
+				NewQcasettings = new NewQCASettings();
+				AllData.DeleteCondition(column);
+			}
 		}
 
 		/// <summary>

@@ -13,10 +13,12 @@ namespace Tosmana
 		public RightButtonContextMenuStrip(int c)
 		{
 			_column = c;
+			Items.Add("Edit", null, EditClick);
 		}
 
 		private void EditClick(object sender, EventArgs e)
 		{
+			((NewMainForm)Application.OpenForms["NewMainForm"]).EditCondition(_column);
 		}
 	}
 }

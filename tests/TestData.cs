@@ -1,4 +1,9 @@
 using System.Data;
+using Xunit;
+
+// The program's data lives in static fields (NewMainForm.AllData, MultiValueFile), so tests run
+// one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tosmana.Tests
 {
