@@ -675,11 +675,19 @@ namespace Tosmana
             NominalRecodeSelect nrs = new NominalRecodeSelect();
             if (nrs.ShowDialog() == DialogResult.OK)
             {
+                this.Recode(nrs.VarName, nrs.Previous, nrs.Values);
+            }
+        }
+
+        /// <summary>
+        /// Adds the condition name with the values of condition recvar recoded by v.
+        /// </summary>
+        public void Recode(string name, int recvar, NominalRecodeItem[] v)
+        {
+            {
                 // AddVariable appends the new condition last, so its column is the final one, at
                 // index neng.
-                this.AddVariable(nrs.VarName);
-                NominalRecodeItem[] v = nrs.Values;
-                int recvar = nrs.Previous;
+                this.AddVariable(name);
                 int neng = this.Ds.Tables[0].Rows.Count - 1;
                 for (int i = 0; i < this.Ds.Tables[1].Rows.Count; i++)
                 {

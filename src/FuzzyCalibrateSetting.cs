@@ -218,9 +218,7 @@ namespace Tosmana
                             
                             if (r > this.doubleParameters[i])
                             {
-                                // Adds the whole fuzzy value of each passed anchor, not just its
-                                // increment.
-                                value += this.doubleFuzzyValues[i];
+                                value = this.doubleFuzzyValues[i];
                             }
                             else
                             {

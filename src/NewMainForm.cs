@@ -35,15 +35,30 @@ namespace Tosmana
 			_menuStrip1 = new MenuStrip();
 			_tabControl1 = new TabControl();
 			ToolStripMenuItem file = new ToolStripMenuItem("&File");
-			file.DropDownItems.Add("&New", TosmanaResources.newfile, delegate { AllData.CreateNew(); ShowData(); });
-			file.DropDownItems.Add("&Open...", null, delegate { AllData.Load(); if (!AllData.IsCancel) ShowData(); });
-			file.DropDownItems.Add("&Save", TosmanaResources.savefile, delegate { UpdateData(); AllData.Save(); ShowData(); });
-			file.DropDownItems.Add("Save &As...", null, delegate { UpdateData(); AllData.SaveAs(); ShowData(); });
+			// A command that changes the columns also resets the saved analysis settings, which
+			// hold one entry per column.
+			file.DropDownItems.Add("&New", TosmanaResources.newfile, delegate { AllData.CreateNew(); NewQcasettings = new NewQCASettings(); ShowData(); });
+			file.DropDownItems.Add("&Open...", null, delegate { AllData.Load(); if (!AllData.IsCancel) { NewQcasettings = new NewQCASettings(); ShowData(); } });
+			file.DropDownItems.Add("&Save", TosmanaResources.savefile, Command(AllData.Save));
+			file.DropDownItems.Add("Save &As...", null, Command(AllData.SaveAs));
+			file.DropDownItems.Add(new ToolStripSeparator());
+			file.DropDownItems.Add("Import CSV...", null, Command(delegate { AllData.ImportCsv(); NewQcasettings = new NewQCASettings(); }));
+			file.DropDownItems.Add("Import from clipboard", null, Command(delegate { AllData.ImportCsv(Clipboard.GetText()); NewQcasettings = new NewQCASettings(); }));
+			file.DropDownItems.Add("Export CSV...", null, Command(AllData.ExportData));
+			file.DropDownItems.Add("Export raw data with thresholds (.txt)...", null, Command(AllData.ExportDataBBQCA));
+			file.DropDownItems.Add("Export recoded data (.txt)...", null, Command(AllData.ExportMvqcaData));
+			file.DropDownItems.Add("Copy raw data to clipboard", null, Command(AllData.ExportDataRawClipboard));
+			file.DropDownItems.Add("Copy recoded data to clipboard", null, Command(AllData.getRecodedData));
 			file.DropDownItems.Add(new ToolStripSeparator());
 			file.DropDownItems.Add("E&xit", null, delegate { Close(); });
 			_menuStrip1.Items.Add(file);
 			ToolStripMenuItem data = new ToolStripMenuItem("&Data");
 			data.DropDownItems.Add("&Add condition", null, delegate { UpdateData(); NewQcasettings = new NewQCASettings(); EditCondition(AllData.AddCondition()); });
+			data.DropDownItems.Add("&Recode...", null, Command(delegate { AllData.CallRecode(); NewQcasettings = new NewQCASettings(); }));
+			data.DropDownItems.Add("Re&place...", null, Command(delegate { new ReplaceForm().ShowDialog(); }));
+			ToolStripMenuItem fuzzy = new ToolStripMenuItem("&Fuzzy calibration...", null, Command(delegate { new FuzzyCalibrate().ShowDialog(); }));
+			fuzzy.ShortcutKeys = Keys.F7;
+			data.DropDownItems.Add(fuzzy);
 			_menuStrip1.Items.Add(data);
 			_tabControl1.Dock = DockStyle.Fill;
 			_tabControl1.TabPages.Add("Data");
@@ -55,6 +70,15 @@ namespace Tosmana
 			MainMenuStrip = _menuStrip1;
 			Icon = TosmanaResources.tosmana_bar_file;
 			Name = "NewMainForm";
+		}
+
+		/// <summary>
+		/// A menu command that reads AllData: the grid's edits are written back first and the
+		/// grids rebuilt after.
+		/// </summary>
+		private EventHandler Command(MethodInvoker command)
+		{
+			return delegate { UpdateData(); command(); ShowData(); };
 		}
 
 		/// <summary>

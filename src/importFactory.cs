@@ -18,7 +18,30 @@ namespace Tosmana
         public void extractCSV(string[] pp){
               //Try
               try{
-                    
+                  this.buildDataSet(pp);
+
+                MessageBox.Show("Please select file name and directory for the new data file.", "Import from clipboard");
+
+                    //file destination and write out
+                  SaveFileDialog dlg2 = new SaveFileDialog();
+                  dlg2.Filter = "*.xml|*.xml";
+                  if (dlg2.ShowDialog() == DialogResult.OK)
+                  {
+                      saveFile = dlg2.FileName;
+                      ds.WriteXml(saveFile, XmlWriteMode.WriteSchema);
+                      goodImport = true;
+                  }
+
+         }catch (Exception e)
+         {
+            MessageBox.Show("Error while importing data:\r\n"+ e.Message);
+         }
+        }
+
+        /// <summary>
+        /// Builds ds from the lines: the first holds the names, each other line one case.
+        /// </summary>
+        public void buildDataSet(string[] pp){
                 //test for right syntax
                 char delimit = ';';
                 // Without a semicolon the input is treated as tab-separated, even if it contains
@@ -101,23 +124,6 @@ namespace Tosmana
                   }
                 
                   setThresholdEntries();
-
-                MessageBox.Show("Please select file name and directory for the new data file.", "Import from clipboard");
-
-                    //file destination and write out
-                  SaveFileDialog dlg2 = new SaveFileDialog();
-                  dlg2.Filter = "*.xml|*.xml";
-                  if (dlg2.ShowDialog() == DialogResult.OK)
-                  {
-                      saveFile = dlg2.FileName;
-                      ds.WriteXml(saveFile, XmlWriteMode.WriteSchema);
-                      goodImport = true;
-                  }
-
-         }catch (Exception e)
-         {
-            MessageBox.Show("Error while importing data:\r\n"+ e.Message);
-         }
         }
 
         public void goClipboard(string v)

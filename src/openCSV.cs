@@ -23,7 +23,32 @@ namespace Tosmana
         public void extractCSV(string[] pp){
               //Try
               try{
-                    
+                  this.buildDataSet(pp);
+
+                MessageBox.Show("Please select file name and directory for the new data file.", "Import from clipboard");
+
+                    //file destination and write out
+                  SaveFileDialog dlg2 = new SaveFileDialog();
+                  dlg2.Filter = "*.xml|*.xml";
+                  if (dlg2.ShowDialog() == DialogResult.OK)
+                  {
+                      saveFile = dlg2.FileName;
+                      ds.WriteXml(saveFile, XmlWriteMode.WriteSchema);
+                      // Stays false if the save dialog is cancelled, even though the tables were
+                      // built.
+                      goodImport = true;
+                  }
+
+         }catch (Exception e)
+         {
+            MessageBox.Show("Error\r\n " + e);
+         }
+        }
+
+        /// <summary>
+        /// Builds ds from the lines: the first holds the names, each other line one case.
+        /// </summary>
+        public void buildDataSet(string[] pp){
                 //test for right syntax
                 char delimit = ';';
                 // The header line decides the delimiter for the whole input: semicolon first, then
@@ -118,25 +143,6 @@ namespace Tosmana
                   // Must run after the data rows are filled, because threshold guessing reads
                   // them.
                   setThresholdEntries();
-
-                MessageBox.Show("Please select file name and directory for the new data file.", "Import from clipboard");
-
-                    //file destination and write out
-                  SaveFileDialog dlg2 = new SaveFileDialog();
-                  dlg2.Filter = "*.xml|*.xml";
-                  if (dlg2.ShowDialog() == DialogResult.OK)
-                  {
-                      saveFile = dlg2.FileName;
-                      ds.WriteXml(saveFile, XmlWriteMode.WriteSchema);
-                      // Stays false if the save dialog is cancelled, even though the tables were
-                      // built.
-                      goodImport = true;
-                  }
-
-         }catch (Exception e)
-         {
-            MessageBox.Show("Error\r\n " + e);
-         }
 
         }
 

@@ -1,0 +1,95 @@
+using System.Data;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tosmana.Tests
+{
+    public class DataCommandTests
+    {
+        [Fact]
+        public void CsvImportSplitsByTheHeadersDelimiterAndGuessesTheConversion()
+        {
+            OpenCSV csv = new OpenCSV();
+            csv.buildDataSet(new[] { "ID;X;N", "a;2,5;1", ";7;0", "" });
+            Assert.Equal(new object[] { "-", "7", "0" }, csv.ds.Tables[1].Rows[1].ItemArray);
+            Assert.Equal("2.5", csv.ds.Tables[1].Rows[0][1]);
+            Assert.Equal(new object[] { ":I", "null", ":1" }, new[] {
+                csv.ds.Tables[0].Rows[0][2], csv.ds.Tables[0].Rows[1][2], csv.ds.Tables[0].Rows[2][2] });
+
+            csv.buildDataSet(new[] { "ID\tX", "a\t7" });
+            Assert.Equal(new object[] { "a", "7" }, csv.ds.Tables[1].Rows[0].ItemArray);
+            csv.buildDataSet(new[] { "ID,X", "a,1" });
+            Assert.Equal("X", csv.ds.Tables[0].Rows[1][0]);
+
+            ImportFactory clip = new ImportFactory();
+            clip.buildDataSet(new[] { "ID\tX", "a\t3" });
+            Assert.Equal(new object[] { "a", "3" }, clip.ds.Tables[1].Rows[0].ItemArray);
+        }
+
+        [Fact]
+        public void RawExportListsThresholdsInBracketsAndTheCasesByTab()
+        {
+            DataCentral dc = new DataCentral();
+            dc.Ds = TestData.Make(new[] { "ID", "A" }, new[] { ":I", "1.5;3;" }, "c1 2", "c2 4");
+            Assert.Equal("ID A[1.5;3]\r\nc1\t2\r\nc2\t4\r\n", dc.getRawExport());
+        }
+
+        [Fact]
+        public void RecodeAddsAConditionWithTheMappedValues()
+        {
+            DataCentral dc = new DataCentral();
+            dc.Ds = TestData.Make(new[] { "ID", "A" }, new[] { ":I", ":1" }, "c1 x", "c2 y", "c3 z");
+            NominalRecodeItem x = new NominalRecodeItem("x");
+            x.SetTo("1");
+            NominalRecodeItem y = new NominalRecodeItem("y");
+            y.SetIdentical();
+            dc.Recode("A_1", 1, new[] { x, y });
+            Assert.Equal(new object[] { "A_1", "nominal", ":1", "" }, dc.Ds.Tables[0].Rows[2].ItemArray);
+            Assert.Equal(new object[] { "1", "y", "" }, new[] {
+                dc.Ds.Tables[1].Rows[0][2], dc.Ds.Tables[1].Rows[1][2], dc.Ds.Tables[1].Rows[2][2] });
+        }
+
+        [Fact]
+        public void ReplaceChangesTheMatchingCellsOfTheSelectedConditions()
+        {
+            NewMainForm.AllData.Ds = TestData.Make(new[] { "ID", "A", "B" }, new[] { ":I", ":1", ":1" },
+                "c1 0 0", "c2 5 0");
+            ReplaceForm rf = new ReplaceForm();
+            ((ListBox)Field(rf, "_listBox1")).SetSelected(2, true);
+            ((TextBox)Field(rf, "_textBox1")).Text = "0";
+            ((TextBox)Field(rf, "_textBox2")).Text = "9";
+            typeof(ReplaceForm).GetMethod("button1_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(rf, new object[] { null, null });
+            DataTable t = NewMainForm.AllData.Ds.Tables[1];
+            Assert.Equal(new object[] { "c1", "0", "9" }, t.Rows[0].ItemArray);
+            Assert.Equal(new object[] { "c2", "5", "9" }, t.Rows[1].ItemArray);
+        }
+
+        private static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        [Fact]
+        public void CalibrationGivesStepValuesAndInterpolatesBetweenAnchors()
+        {
+            FuzzyCalibrateSetting steps = new FuzzyCalibrateSetting();
+            steps.setCalibrateSetting("fy-(10;0,2)(20;0,6)");
+            Assert.Equal(0, steps.getValue(10));
+            Assert.Equal(0.2, steps.getValue(15));
+            Assert.Equal(0.2, steps.getValue(20));
+            // Past the last step the value is 1.
+            Assert.Equal(1.0, steps.getValue(21));
+
+            FuzzyCalibrateSetting anchors = new FuzzyCalibrateSetting();
+            anchors.setCalibrateSetting("fx-(10;0)(40;0,5)(60;0,75)(90;1)");
+            Assert.Equal(0, anchors.getValue(5));
+            Assert.Equal(0.25, anchors.getValue(25), 6);
+            Assert.Equal(0.75, anchors.getValue(60), 6);
+            Assert.Equal(0.8333333, anchors.getValue(70), 6);
+            Assert.Equal(1.0, anchors.getValue(90), 6);
+            Assert.Equal(1.0, anchors.getValue(95));
+        }
+    }
+}
