@@ -23,8 +23,7 @@ namespace Tosmana
 		private System.Windows.Forms.Button button2;
 
 		/// <summary>
-		/// mode is stored before init() runs because fillListBox reads it; 0 lists each term with
-		/// getDString and any other value uses the alternative string form.
+		/// fillListBox names each term in the form of the algorithm that ran (IAlgorithm.cMode).
 		/// </summary>
 		public ImplicantForm(ResultArray mra, IAlgorithm ig, int mode, MultiValueFile mvf):base()
 		{
@@ -171,16 +170,8 @@ namespace Tosmana
 			{
 				for(int i = 0; i<mra.runner;i++)
 				{
-					if(mode==0)
-					{
-						listBox1.Items.Add(mra.results[i].getDString());
-						map[up++]=i;
-					}
-					else
-					{
-						listBox1.Items.Add(mra.results[i].getVString());
-						map[up++]=i;
-					}
+					listBox1.Items.Add(mra.results[i].getFullString(IAlgorithm.cMode));
+					map[up++]=i;
 				}
 			}
 			else
@@ -191,16 +182,8 @@ namespace Tosmana
 					{
 						if(goodCases[comboBox1.SelectedIndex-1].isSubsetOf(mra.results[i]))
 						{
-							if(mode==0)
-							{
-								listBox1.Items.Add(mra.results[i].getDString());
-								map[up++]=i;
-							}
-							else
-							{
-								listBox1.Items.Add(mra.results[i].getMVString());
-								map[up++]=i;
-							}
+							listBox1.Items.Add(mra.results[i].getFullString(IAlgorithm.cMode));
+							map[up++]=i;
 
 						}
 					}

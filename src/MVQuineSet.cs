@@ -160,8 +160,7 @@ namespace Tosmana
 		}
 
 		/// <summary>
-		/// Replaces myQE with the kept primes. The deduplicated copy built in qs is not read
-		/// anywhere.
+		/// Replaces myQE with the kept primes, each once.
 		/// </summary>
 		public void calcEnd()
 		{
@@ -186,6 +185,8 @@ namespace Tosmana
 						qs.addQE(myQE[i]);
 					}
 				}
+				myQE = new MVQuineExpr[qs.runner];
+				System.Array.Copy(qs.myQE, myQE, qs.runner);
 			}
 		}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Windows.Forms;
 
 namespace Tosmana
@@ -60,6 +61,28 @@ namespace Tosmana
 			fuzzy.ShortcutKeys = Keys.F7;
 			data.DropDownItems.Add(fuzzy);
 			_menuStrip1.Items.Add(data);
+			// Each analysis opens modeless on the recoded data; a null data set has empty fields,
+			// which the user has already been told of.
+			ToolStripMenuItem analysis = new ToolStripMenuItem("&Analysis");
+			analysis.DropDownItems.Add("&csQCA / mvQCA...", null, delegate
+			{
+				UpdateData();
+				DataSet ds = AllData.GetDataSet();
+				if (ds != null) new NewQCAForm(ds, AllData.GetName(), AllData.getDimension(ds) > 1).Show();
+			});
+			analysis.DropDownItems.Add("&fsQCA...", null, delegate
+			{
+				UpdateData();
+				DataSet ds = AllData.GetFsDataSet();
+				if (ds != null) new fsQCAForm(ds, AllData.GetName()).Show();
+			});
+			analysis.DropDownItems.Add("Compare cases (&MSDO/MDSO)...", null, delegate
+			{
+				UpdateData();
+				DataSet ds = AllData.GetDataSet();
+				if (ds != null) new MdsoForm(ds).Show();
+			});
+			_menuStrip1.Items.Add(analysis);
 			_tabControl1.Dock = DockStyle.Fill;
 			_tabControl1.TabPages.Add("Data");
 			_tabControl1.TabPages.Add("Conditions");

@@ -269,8 +269,8 @@ namespace Tosmana
 		/// <summary>
 		/// Builds table "aData" from table 1, with columns in a fixed order: case ID at 0,
 		/// conditions at 1..count, outcome at count+1. Example: 3 conditions give 5 columns, with
-		/// the outcome at index 4. The result is stored with a copy of table 0 as _dns, and every
-		/// analysis reads it through MultiValueFile.
+		/// the outcome at index 4. The result is stored with the rows of table 0 in the same order
+		/// as _dns, and every analysis reads it through MultiValueFile.
 		/// </summary>
 		public void CreateDataSet()
 		{
@@ -341,7 +341,12 @@ namespace Tosmana
 
 			//merge to new dataset
 			_dns = new DataSet("mvset");
-			DataTable dt2 = _ds.Tables[0].Copy();
+			// MultiValueFile pairs meta row i with column i, so the meta rows follow the columns.
+			DataTable dt2 = _ds.Tables[0].Clone();
+			for (int i = 0; i < count + 2; i++)
+			{
+				dt2.ImportRow(_ds.Tables[0].Rows[iVarNames[i]]);
+			}
 			_dns.Tables.Add(dt2);
 			_dns.Tables.Add(dt);
 		}
@@ -444,6 +449,8 @@ namespace Tosmana
 			CreateDataSet();
 			MultiValueFile mvDataFile = new MultiValueFile(_dns,_fn);
 
+			_redOut = "";
+			_inclu = "";
 			ExtractScreen();
 			bool isMultiValue = false;
 			int varNumber = mvDataFile.getVarN();
@@ -466,8 +473,6 @@ namespace Tosmana
 			sV[1] = include1;
 			sV[2] = includeC;
 			sV[4] = includeR;
-			_redOut = "";
-			_inclu = "";
 			ResultArray ra = null;
 			SolutionArray sa = null;
 			int show = 0;

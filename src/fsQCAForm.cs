@@ -372,7 +372,7 @@ namespace Tosmana
 					System.Diagnostics.Process.Start(filePath);
 				}
 				else {
-					OutputWindow ow = new OutputWindow(input.Text, 1, !_useUpLow.Checked, !isMultiValue, true);
+					OutputWindow ow = new OutputWindow(input.Text, 0, !_useUpLow.Checked, !isMultiValue, true);
 					ow.Show();
 				}
 			}

@@ -1,5 +1,4 @@
 using System.Data;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -56,19 +55,13 @@ namespace Tosmana.Tests
             NewMainForm.AllData.Ds = TestData.Make(new[] { "ID", "A", "B" }, new[] { ":I", ":1", ":1" },
                 "c1 0 0", "c2 5 0");
             ReplaceForm rf = new ReplaceForm();
-            ((ListBox)Field(rf, "_listBox1")).SetSelected(2, true);
-            ((TextBox)Field(rf, "_textBox1")).Text = "0";
-            ((TextBox)Field(rf, "_textBox2")).Text = "9";
-            typeof(ReplaceForm).GetMethod("button1_Click", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(rf, new object[] { null, null });
+            ((ListBox)TestData.Field(rf, "_listBox1")).SetSelected(2, true);
+            ((TextBox)TestData.Field(rf, "_textBox1")).Text = "0";
+            ((TextBox)TestData.Field(rf, "_textBox2")).Text = "9";
+            TestData.Call(rf, "button1_Click", null, null);
             DataTable t = NewMainForm.AllData.Ds.Tables[1];
             Assert.Equal(new object[] { "c1", "0", "9" }, t.Rows[0].ItemArray);
             Assert.Equal(new object[] { "c2", "5", "9" }, t.Rows[1].ItemArray);
-        }
-
-        private static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Data;
+using System.Reflection;
 using Xunit;
 
 // The program's data lives in static fields (NewMainForm.AllData, MultiValueFile), so tests run
@@ -28,6 +29,17 @@ namespace Tosmana.Tests
             foreach (string r in rows)
                 data.Rows.Add(r.Split(' '));
             return ds;
+        }
+
+        // A dialog's control or field, for tests that drive its handlers without showing it.
+        public static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        public static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
         }
     }
 }
