@@ -315,10 +315,9 @@ namespace Tosmana {
         }
       }
 
-      // With "No Truth Table" chosen, cuts everything from "Data" up to "Result(s):". Both markers
-      // must exist, otherwise Substring throws.
+      // With "No Truth Table" chosen, cuts everything from "Truth-Table:" up to "Result(s):".
       if (_vMode == 2) {
-        _text = _text.Substring(0, _text.IndexOf("Data"))
+        _text = _text.Substring(0, _text.IndexOf("Truth-Table:"))
           + " \r\n " + _text.Substring(_text.IndexOf("Result(s):"));
       }
 

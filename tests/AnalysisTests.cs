@@ -29,7 +29,7 @@ namespace Tosmana.Tests
             if (sR != 2) { ac.cMode = 0; tt = new Tog(ac); }
             else if (multiValue) tt = new VTog(ac);
             else { ac.cMode = 1; tt = new DTog(ac); }
-            tt.calc(false, false, "", "", false, false, false, false, null, "");
+            tt.calc(true, false, "", "", false, false, false, false, null, "");
             return tt;
         }
 
@@ -134,6 +134,16 @@ namespace Tosmana.Tests
             IAlgorithm tog = Run(Crisp(Sample), 2, 0, 2, 1);
             ImplicantForm form = new ImplicantForm(tog.getPrimeImplicantArray(false, false), tog, 0, null);
             Assert.Equal("A{1}", ((ListBox)TestData.Field(form, "listBox1")).Items[0]);
+        }
+
+        [Fact]
+        public void ResultsWindowCanLeaveOutTheTruthTable()
+        {
+            OutputWindow ow = new OutputWindow(Run(Crisp(Sample), 2, 0, 2, 2).getMemoryFile().Text, true, true);
+            TestData.Call(ow, "menuItem7_Click", null, null);
+            string text = ((RichTextBox)TestData.Field(ow, "_textBox1")).Text;
+            Assert.DoesNotContain("c7", text);
+            Assert.Contains("A{1} * B{1}", text);
         }
 
         [Fact]
