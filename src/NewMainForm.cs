@@ -17,6 +17,7 @@ namespace Tosmana
 		private MenuStrip _menuStrip1;
 		private TabControl _tabControl1;
 		private AllDataGrid _dataGrid;
+		private BooleanCalculator _calculator;
 
 		[STAThread]
 		static void Main()
@@ -81,6 +82,13 @@ namespace Tosmana
 				UpdateData();
 				DataSet ds = AllData.GetDataSet();
 				if (ds != null) new MdsoForm(ds).Show();
+			});
+			analysis.DropDownItems.Add(new ToolStripSeparator());
+			analysis.DropDownItems.Add("&Boolean calculator...", null, delegate
+			{
+				if (_calculator == null || _calculator.IsDisposed) _calculator = new BooleanCalculator();
+				_calculator.Show();
+				_calculator.Activate();
 			});
 			_menuStrip1.Items.Add(analysis);
 			_tabControl1.Dock = DockStyle.Fill;
