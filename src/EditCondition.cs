@@ -141,8 +141,8 @@ namespace Tosmana
 			}
             else if (this.cConversion.SelectedIndex == 3)
 			{
-                // Fuzzy choice always stores "fs-0", replacing any earlier calibration.
-                this.Result[2] = "fs-0";
+                // Fuzzy choice keeps a stored calibration; "fs-0" marks one still to be made (F7).
+                this.Result[2] = this._oldThreshold[0] == 'f' ? this._oldThreshold : "fs-0";
                 this.Status = 1;
                 base.Close();
                 return;

@@ -47,6 +47,12 @@ namespace Tosmana.Tests
             Assert.Equal("AA", ds.Tables[1].Columns[2].ColumnName);
             Assert.Equal(new object[] { "c4", "0", "6", "0" }, ds.Tables[1].Rows[3].ItemArray);
 
+            // Renaming a calibrated condition keeps its calibration.
+            NewMainForm.AllData.Ds.Tables[0].Rows[3][2] = "fx-(0;0)(9;1)";
+            EditCondition ec = new EditCondition(3);
+            TestData.Call(ec, "button2_Click", null, null);
+            Assert.Equal("fx-(0;0)(9;1)", ec.Result[2]);
+
             NewMainForm.NewQcasettings.used = true;
             NewMainForm.ApplyEdit(1, 2, null);
             Assert.False(NewMainForm.NewQcasettings.used);
