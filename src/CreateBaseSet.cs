@@ -12,7 +12,7 @@ namespace Tosmana
     public class CreateBaseSet
     {
         private DataSet _ds;
-        private CultureInfo _ci = new CultureInfo("de-DE");
+        private static CultureInfo _ci = new CultureInfo("de-DE");
 
         public CreateBaseSet(DataSet ds)
         {
@@ -111,7 +111,10 @@ namespace Tosmana
             return mode == 1 ? cls + " (" + raw + ")" : cls.ToString();
         }
 
-        private bool TryNumber(string s, out double value)
+        /// <summary>
+        /// Reads a number with a point or a comma as decimal separator, as the other files do.
+        /// </summary>
+        public static bool TryNumber(string s, out double value)
         {
             return Double.TryParse(s.Replace(".", ","), NumberStyles.Float, _ci, out value);
         }

@@ -17,7 +17,6 @@ namespace Tosmana
 		private int _row;
 		private List<double> _values = new List<double>();
 		private List<double> _thresholds = new List<double>();
-		private CultureInfo _de = new CultureInfo("de-DE");
 		private ListBox _listBox1;
 		private TextBox _textBox1;
 		private Button _bAdd;
@@ -36,7 +35,7 @@ namespace Tosmana
 			{
 				double v;
 				string s = dt.Rows[i][row].ToString();
-				if (s != "-" && Double.TryParse(s.Replace(".", ","), NumberStyles.Float, _de, out v))
+				if (s != "-" && CreateBaseSet.TryNumber(s, out v))
 					_values.Add(v);
 			}
 			_values.Sort();
@@ -52,7 +51,7 @@ namespace Tosmana
 		public void AddThreshold(string text)
 		{
 			double t;
-			if (Double.TryParse(text.Replace(".", ","), NumberStyles.Float, _de, out t) && !_thresholds.Contains(t))
+			if (CreateBaseSet.TryNumber(text, out t) && !_thresholds.Contains(t))
 			{
 				_thresholds.Add(t);
 				_thresholds.Sort();
@@ -63,7 +62,7 @@ namespace Tosmana
 		public void RemoveThreshold(string text)
 		{
 			double t;
-			if (Double.TryParse(text.Replace(".", ","), NumberStyles.Float, _de, out t))
+			if (CreateBaseSet.TryNumber(text, out t))
 				_thresholds.Remove(t);
 			ShowClasses();
 		}
