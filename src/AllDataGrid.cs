@@ -221,12 +221,11 @@ namespace Tosmana
 						return 1;
 				}
 			}
-			// On a shared prefix the longer string ranks first, so "ab" comes before "a"; this is
-			// the reverse of ordinal order.
+			// On a shared prefix the shorter string ranks first, so "a" comes before "ab".
 			if (na > nb)
-				return -1;
-			else if (nb > na)
 				return 1;
+			else if (nb > na)
+				return -1;
 			return 0;
 		}
 
