@@ -206,7 +206,7 @@ namespace Tosmana
                 else if (this.type == CalibrationType.Anchor)
                 {
                     // Anchors are assumed ascending; below the first the result is 0.
-                    double value = 0;
+                    double value = this.doubleFuzzyValues[0];
                     if (r < this.doubleParameters[0])
                     {
                         return 0;

@@ -75,14 +75,35 @@ namespace Tosmana.Tests
             // Past the last step the value is 1.
             Assert.Equal(1.0, steps.getValue(21));
 
+            // Between two anchors the value runs from the first one's membership to the second's.
             FuzzyCalibrateSetting anchors = new FuzzyCalibrateSetting();
-            anchors.setCalibrateSetting("fx-(10;0)(40;0,5)(60;0,75)(90;1)");
-            Assert.Equal(0, anchors.getValue(5));
-            Assert.Equal(0.25, anchors.getValue(25), 6);
-            Assert.Equal(0.75, anchors.getValue(60), 6);
-            Assert.Equal(0.8333333, anchors.getValue(70), 6);
-            Assert.Equal(1.0, anchors.getValue(90), 6);
+            anchors.setCalibrateSetting("fx-(20;0,1)(50;0,5)(80;0,9)");
+            Assert.Equal(0, anchors.getValue(10));
+            Assert.Equal(0.1, anchors.getValue(20), 6);
+            Assert.Equal(0.2333333, anchors.getValue(30), 6);
+            Assert.Equal(0.5, anchors.getValue(50), 6);
+            Assert.Equal(0.7, anchors.getValue(65), 6);
+            Assert.Equal(0.9, anchors.getValue(80), 6);
             Assert.Equal(1.0, anchors.getValue(95));
+        }
+
+        [Fact]
+        public void HeaderClickSortsTextShorterFirstThenReverses()
+        {
+            DataTable t = new DataTable();
+            t.Columns.Add("NAME");
+            foreach (string n in new[] { "BA", "Ab", "c", "A", "B", "AB" })
+                t.Rows.Add(n);
+            AllDataGrid grid = new AllDataGrid(t);
+            DataGridViewCellMouseEventArgs click = new DataGridViewCellMouseEventArgs(0, -1, 0, 0,
+                new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            string[] expected = { "A", "AB", "Ab", "B", "BA", "c" };
+            TestData.Call(grid, "SortClick", grid, click);
+            for (int i = 0; i < 6; i++)
+                Assert.Equal(expected[i], grid.Rows[i].Cells[0].Value);
+            TestData.Call(grid, "SortClick", grid, click);
+            for (int i = 0; i < 6; i++)
+                Assert.Equal(expected[5 - i], grid.Rows[i].Cells[0].Value);
         }
     }
 }
