@@ -223,7 +223,7 @@ namespace Tosmana
             stepLine.Color = System.Drawing.Color.Red;
             stepLine.BorderWidth = 1;
             stepLine.Points.AddXY(this.getMinMax(iCase)[0], 0);
-            stepLine.Points.AddXY(1 / (1 + steps.Length), 0);
+            stepLine.Points.AddXY(steps[0], 0);
             this.chart1.Series.Add(stepLine);
 
             stepLine = new Series("0linez");
@@ -237,9 +237,8 @@ namespace Tosmana
             this.chart1.Series.Add(stepLine);
 
 
-            // Joins consecutive anchors with segments at evenly spaced heights i/(n-1). For 4
-            // anchors the heights are 0, 1/3, 2/3 and 1. This needs at least two parameters, and
-            // an empty array fails at steps[steps.Length - 1] above.
+            // Joins consecutive anchors with segments at their memberships. This needs at least
+            // two parameters, and an empty array fails at steps[steps.Length - 1] above.
             for (int i = 0; i < steps.Length - 1; i++)
             {
                 stepLine = new Series("0line" + 1 + i);
@@ -247,8 +246,8 @@ namespace Tosmana
                 stepLine.ChartType = SeriesChartType.Line;
                 stepLine.Color = System.Drawing.Color.Red;
                 stepLine.BorderWidth = 1;
-                stepLine.Points.AddXY(steps[i], ((double)i) / (steps.Length - 1));
-                stepLine.Points.AddXY(steps[i + 1], ((double)(i + 1)) / (steps.Length - 1));
+                stepLine.Points.AddXY(steps[i], this.mySettings.doubleFuzzyValues[i]);
+                stepLine.Points.AddXY(steps[i + 1], this.mySettings.doubleFuzzyValues[i + 1]);
                 this.chart1.Series.Add(stepLine);
             }
 
