@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using System.IO;
@@ -75,6 +76,7 @@ namespace Tosmana
 		private DataSet _dns;
 		private String _fn;
 		private String _reportfooter;
+		private List<OutputWindow> _reports = new List<OutputWindow>();
 		public DataColumnCollection Dcc;
 		public int CaseN;
 		public int VarN;
@@ -257,11 +259,13 @@ namespace Tosmana
 			}
 			OutputWindow ow = new OutputWindow(tempfile.Text + "<b>Result(s):</b><p></p>", 1, !_useUpLow.Checked, !isMultiValue, false);
 			ow.Show();
+			_reports.Add(ow);
 		}
 
 		private void NewQCAForm_FormClosed(object sender, FormClosedEventArgs e)
 		{
 			RememberSettings();
+			if (_closeExit.Checked) foreach (OutputWindow ow in _reports) ow.Close();
 		}
 		#endregion
 
@@ -432,6 +436,7 @@ namespace Tosmana
 				{
 					OutputWindow im = new OutputWindow(mf.Text,!_useUpLow.Checked,!isMultiValue);
 					im.Show();
+					_reports.Add(im);
 				}
 			}
 			if (mode == 1)

@@ -23,6 +23,7 @@ namespace Tosmana
 		private DataSet _ds, _dns;
 		string _fn;
 		string _reportfooter;
+		List<OutputWindow> _reports = new List<OutputWindow>();
 		private IContainer components;
 		private Button _button4;
 		private TextBox _desk;
@@ -258,6 +259,7 @@ namespace Tosmana
 		private void NewQCAForm_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
 		{
 			RememberSettings();
+			if (_closeExit.Checked) foreach (OutputWindow ow in _reports) ow.Close();
 		}
 		#endregion
 		public void CreateDataSet() {
@@ -374,6 +376,7 @@ namespace Tosmana
 				else {
 					OutputWindow ow = new OutputWindow(input.Text, 0, !_useUpLow.Checked, !isMultiValue, true);
 					ow.Show();
+					_reports.Add(ow);
 				}
 			}
 			if (mode == 1) {
