@@ -25,9 +25,8 @@ namespace Tosmana
 		/// <summary>
 		/// fillListBox names each term in the form of the algorithm that ran (IAlgorithm.cMode).
 		/// </summary>
-		public ImplicantForm(ResultArray mra, IAlgorithm ig, int mode, MultiValueFile mvf):base()
+		public ImplicantForm(ResultArray mra, IAlgorithm ig, MultiValueFile mvf):base()
 		{
-			this.mode = mode;
 			InitializeComponent();
 			this.mra = mra;
 			this.ig = ig;
@@ -227,8 +226,6 @@ namespace Tosmana
 		{
 			fillListBox();
 		}
-
-		private int mode;
 
 		public string allLines;
 

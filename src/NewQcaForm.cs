@@ -398,18 +398,7 @@ namespace Tosmana
 		private void ProcessIAlgorithmShowImplicants(IAlgorithm tt, MultiValueFile mvf)
 		{
 			ResultArray imp = tt.getPrimeImplicantArray(false,_cIgnore.Checked);
-			// Passes 1 to ImplicantForm when any non-case column has more than two values, and 0
-			// otherwise.
-			int c = 0;
-			for (int i = 1; i < mvf.getVarN(); i++)
-			{
-				if (mvf.getOutDim(i) > 2)
-				{
-					c = 1;
-					break;
-				}
-			}
-			ImplicantForm impF = new ImplicantForm(imp, tt, c, mvf);
+			ImplicantForm impF = new ImplicantForm(imp, tt, mvf);
 			impF.Show();
 		}
 

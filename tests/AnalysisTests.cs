@@ -132,7 +132,7 @@ namespace Tosmana.Tests
         {
             Run(TestData.Make(new[] { "ID", "P", "Q", "O" }, new[] { ":I", ":1", ":1", ":1" }, "c1 1 1 1", "c2 0 0 0"), 2, 0, 2, 2);
             IAlgorithm tog = Run(Crisp(Sample), 2, 0, 2, 1);
-            ImplicantForm form = new ImplicantForm(tog.getPrimeImplicantArray(false, false), tog, 0, null);
+            ImplicantForm form = new ImplicantForm(tog.getPrimeImplicantArray(false, false), tog, null);
             Assert.Equal("A{1}", ((ListBox)TestData.Field(form, "listBox1")).Items[0]);
         }
 
