@@ -169,6 +169,7 @@ namespace Tosmana
 						e.Graphics.DrawImage(TosmanaResources.cut2, xxx+2, 19);
 					}
 
+					f2.Dispose();
 					// Marking the header as handled stops the default header text from drawing
 					// over the custom label and icons.
 					e.Handled = true;

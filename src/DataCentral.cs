@@ -243,6 +243,8 @@ namespace Tosmana
         public void Load()
         {
             this.IsCancel = false;
+            DataSet oldDs = this.Ds;
+            string oldFile = this.CurrFile;
             try
             {
                 OpenFileDialog open = new OpenFileDialog();
@@ -260,6 +262,10 @@ namespace Tosmana
             catch (Exception e)
             {
                 MessageBox.Show("Error loading file");
+                // LoadFile replaces Ds before it has read the file, so the data from before is
+                // put back.
+                this.Ds = oldDs;
+                this.CurrFile = oldFile;
                 this.IsCancel = true;
             }
         }
@@ -595,8 +601,14 @@ namespace Tosmana
             if (save.ShowDialog() == DialogResult.OK)
             {
                 StreamWriter sw = new StreamWriter(save.FileName);
-                sw.WriteLine(getRawExport());
-                sw.Close();
+                try
+                {
+                    sw.WriteLine(getRawExport());
+                }
+                finally
+                {
+                    sw.Close();
+                }
             }
         }
 
@@ -677,6 +689,7 @@ namespace Tosmana
             {
                 this.Recode(nrs.VarName, nrs.Previous, nrs.Values);
             }
+            nrs.Dispose();
         }
 
         /// <summary>

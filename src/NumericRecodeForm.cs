@@ -492,6 +492,9 @@ namespace Tosmana
 
 		private void button1_Click(object sender, System.EventArgs e)
 		{
+			// Without a variable selected there is nothing to recode.
+			if (_listBox1.SelectedIndex < 0)
+				return;
 			bool exists = false;
 			for (int i = 0; i < _listBox1.Items.Count; i++)
 			{
@@ -515,6 +518,7 @@ namespace Tosmana
 				}
 				else
 					DialogResult = DialogResult.Cancel;
+				f.Dispose();
 			}
 			else
 				MessageBox.Show("A condition with this name already exists, please edit");

@@ -115,6 +115,7 @@ namespace Tosmana
                           }
                           
                           //  das letzte
+                          if (sLine.Equals(" ") || sLine.Equals("")) { sLine = "-"; }
                           row[varN - 1] = sLine;
                           data.Rows.Add(row);
                                       
@@ -151,6 +152,7 @@ namespace Tosmana
                 {
                     alData.Add(sLine);
                 }
+                sr.Close();
                 string[] pp = new string[alData.Count];
                 for (int i = 0; i < alData.Count; i++)
                 {

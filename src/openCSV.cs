@@ -132,7 +132,8 @@ namespace Tosmana
                           }
                           
                           //  das letzte
-                          if (delimit == ';') { sLine = sLine.Replace(",", "."); }
+                          if (delimit != ',') { sLine = sLine.Replace(",", "."); }
+                          if (sLine.Equals(" ") || sLine.Equals("")) { sLine = "-"; }
                           
                           row[varN - 1] = sLine;
                           data.Rows.Add(row);
@@ -177,6 +178,7 @@ namespace Tosmana
                 {
                     alData.Add(sLine);
                 }
+                sr.Close();
                 string[] pp = new string[alData.Count];
                 for (int i = 0; i < alData.Count; i++)
                 {
