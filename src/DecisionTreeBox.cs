@@ -42,7 +42,9 @@ namespace Tosmana
 				// varN-2 are tried.
 				for (int i=0;i<varN-2;i++){
 					int score = getSimpleScore(i);
-					if (score>maxscore){
+					// A variable on which all cases of the node agree hands them all to one child
+					// unchanged, so only a variable that splits them can be chosen.
+					if (score>maxscore && splits(i)){
 						maxscore = score;
 						maxvar = i;
 					}
@@ -105,6 +107,19 @@ namespace Tosmana
 		public void add(char[] a, char b, int i){
 			val[i] = a;
 			outc[i] = b;
+		}
+		
+		private bool splits(int v){
+			int first = -1;
+			for (int i=0;i<caseN;i++){
+				if (val[i]!=null){
+					if (first == -1)
+						first = val[i][v];
+					else if (first != val[i][v])
+						return true;
+				}
+			}
+			return false;
 		}
 		
 		public int getSimpleScore (int v){
@@ -213,7 +228,7 @@ namespace Tosmana
 		}
 		
 		public void paint(System.Drawing.Graphics g, int x, int ax, int min, int max, int y, int hx, int hy, int ux){
-			var myPen = new System.Drawing.Pen(new System.Drawing.SolidBrush(System.Drawing.Color.Black), 1);
+			var myPen = System.Drawing.Pens.Black;
 			var myFont = new Font ("TimesNewRoman",10);
 			int can = 0;
 			int xx = max - min;
@@ -251,14 +266,16 @@ namespace Tosmana
 					tempo = "C";
 				else if (fout == 146)
 					tempo = "-";
-				g.DrawString (tempo, myFont, new System.Drawing.SolidBrush(System.Drawing.Color.Black), shig+5, y*45+3);
+				g.DrawString (tempo, myFont, System.Drawing.Brushes.Black, shig+5, y*45+3);
+				myFont.Dispose();
 				return;
 			}
 			else
 			{
 				// Variable names are indexed from 1, so the chosen column gets 1 added.
 				string tempo = DecisionTreeCalculation.mvf.getVarName(choosen+1);
-				g.DrawString(tempo, myFont, new System.Drawing.SolidBrush(System.Drawing.Color.Black), shig+5, y*45+3);
+				g.DrawString(tempo, myFont, System.Drawing.Brushes.Black, shig+5, y*45+3);
+				myFont.Dispose();
 			}
 			for (int i = 0; i<redist.Length; i++) {
 				int fix = 20*(i-redist.Length/2);

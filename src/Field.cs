@@ -111,8 +111,8 @@ namespace Tosmana
 
         /// <summary>
         /// var is the variable count, from 1 up to fields.Length. nr is the cell's combination
-        /// number, written as var bits with the most significant bit first. For example, var 3 and
-        /// nr 5 give "101".
+        /// number, whose lowest bit is condition 1 (IntCase.getDataRoomScore); it is written as var
+        /// bits in condition order, lowest bit first. For example, var 3 and nr 6 give "011".
         /// </summary>
         public void paintConfig(Graphics g, int var, int nr)
         {
@@ -198,6 +198,8 @@ namespace Tosmana
                     }
                 }
                 g.DrawString(s, text, b, x + 2, y+1);
+                text.Dispose();
+                b.Dispose();
             }
         }
 
@@ -271,6 +273,8 @@ namespace Tosmana
                 // raised 5 pixels to sit roughly level with it.
                 g.DrawString(text, textfont, b,
                     placement[0] + 4, placement[1] - 5);
+                textfont.Dispose();
+                b.Dispose();
             }
         }
 

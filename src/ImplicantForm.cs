@@ -231,7 +231,9 @@ namespace Tosmana
 
 		private void button2_Click(object sender, System.EventArgs e)
 		{
-			Clipboard.SetText(allLines);
+			// An empty list gives nothing to copy, and SetText refuses an empty string.
+			if (allLines.Length > 0)
+				Clipboard.SetText(allLines);
 		}
 	}
 }

@@ -41,6 +41,7 @@ namespace Tosmana {
     private int _linesPrinted;
     private bool _isBool;
     private bool _is01;
+    private bool _isFuzzy;
     private System.Windows.Forms.MenuItem _menuItem15;
     private System.Windows.Forms.MenuItem _menuItem18;
     private System.Windows.Forms.MenuItem _menuItem19;
@@ -96,6 +97,7 @@ namespace Tosmana {
       _text = t;
       _origText = t;
       _mode = mode;
+      _isFuzzy = isFuzzy;
       
       if (mode == 1) {
         this.Text = "Truth Table";
@@ -547,8 +549,9 @@ namespace Tosmana {
         }
       }
 
+      // With "No Truth Table" chosen, cuts everything from "Truth-Table:" up to "Result(s):".
       if (_vMode == 2) {
-        _text = _text.Substring(0, _text.IndexOf("Data"))
+        _text = _text.Substring(0, _text.IndexOf("Truth-Table:"))
           + " \r\n " + _text.Substring(_text.IndexOf("Result(s):"));
       }
 
@@ -770,6 +773,7 @@ namespace Tosmana {
       // 
       // _printDialog1
       // 
+      this._printDialog1.AllowSelection = true;
       this._printDialog1.Document = this._printDocument1;
       // 
       // _pageSetupDialog1
@@ -823,27 +827,39 @@ namespace Tosmana {
 
     /// <summary>
     /// The three display options all rebuild from the untouched original report. Reparsing an
-    /// already converted _text would fail, because the tags it needs are gone. They always use the
-    /// crisp-set parser, even for windows built with ManipulateFsQCA.
+    /// already converted _text would fail, because the tags it needs are gone. They use the parser
+    /// the window was built with.
     /// </summary>
     private void menuItem5_Click(object sender, System.EventArgs e) {
       _vMode = 0;
       _text = _origText;
-      ManipulateCsQCA();
+      if (_isFuzzy) {
+        ManipulateFsQCA();
+      } else {
+        ManipulateCsQCA();
+      }
       _textBox1.Text = _text;
     }
 
     private void menuItem6_Click(object sender, System.EventArgs e) {
       _vMode = 1;
       _text = _origText;
-      ManipulateCsQCA();
+      if (_isFuzzy) {
+        ManipulateFsQCA();
+      } else {
+        ManipulateCsQCA();
+      }
       _textBox1.Text = _text;
     }
     
     private void menuItem7_Click(object sender, System.EventArgs e) {
       _vMode = 2;
       _text = _origText;
-      ManipulateCsQCA();
+      if (_isFuzzy) {
+        ManipulateFsQCA();
+      } else {
+        ManipulateCsQCA();
+      }
       _textBox1.Text = _text;
     }
 
@@ -891,13 +907,15 @@ namespace Tosmana {
       while (_linesPrinted < _lines.Length) {
         e.Graphics.DrawString(_lines[_linesPrinted++], _textBox1.Font, b, x, y); 
         y += 15;
-        if (y >= e.MarginBounds.Bottom) {
+        if (y >= e.MarginBounds.Bottom && _linesPrinted < _lines.Length) {
           e.HasMorePages = true;
+          b.Dispose();
           return;
         }
         else
           e.HasMorePages = false;
       }
+      b.Dispose();
     }
 
     private void pSetup_Click(object sender, System.EventArgs e) {

@@ -119,16 +119,17 @@ namespace Tosmana
 				}
 			}
 			
-			// Fields must exist before processData assigns case statuses to them.
+			// Fields must exist before processData assigns case statuses to them. initFields places
+			// some labels by the number of drawn conditions, so level is set first.
+			level = mvf.getVarN() - 2;
 			initFields();
 			processData();
 		}
 		public ShowDataRoom()
 		{
-			// This parameterless constructor calls initFields before InitializeComponent, while
-			// radioButton1 is still null.
-			initFields();
+			// initFields reads radioButton1, so the controls are created first.
 			InitializeComponent();
+			initFields();
 		}
 		/// <summary>
 		/// Clean up any resources being used.
@@ -395,6 +396,7 @@ namespace Tosmana
 					g.DrawString(mvf.getVarName(2)[0].ToString(),xxi,xxb,643f,212f,sf);
 					else
 				g.DrawString(mvf.getVarName(2),xxi,xxb,643f,212f,sf);
+				sf.Dispose();
 			}
 			if(samount>2) {
 				g.DrawRectangle(p,120,120,400,160);
@@ -440,16 +442,16 @@ namespace Tosmana
 					g.DrawString(mvf.getVarName(5),xxi,xxb,79f,260f);
 				}
 			}
-			// dip is set only when a solution is selected, and initFields clears it, so the
-			// minimizing and including line shows only after a solution is chosen.
+			// dip is set while a solution is selected, so the minimizing and including line shows
+			// only after a solution is chosen.
 			if(dip)
 				g.DrawString("Minimizing: " + min + "Including: " + incl,xxfb,xxb,320f,440f);
+			p.Dispose();
 		}
 		/// <summary>
 		/// inits the fields for pairing up the corresponding positions.
 		/// </summary>
 		private void initFields() {
-			dip = false;
 			// Rebuilt on every option change because each Field takes radioButton1.Checked at
 			// construction; the colour switch only takes effect through this rebuild.
 			fields = new Field[32];
@@ -833,13 +835,15 @@ namespace Tosmana
 				Graphics g = Graphics.FromImage(printimage);
 				g.Clear(Color.White);
 				allPaint(g);
-				// The match on the extension is a plain substring test, so any name containing
-				// ".bmp" is saved as BMP. A name with ".jpg" is saved as JPEG even though the
-				// filter offers only bitmaps. Any other name writes nothing.
-				if(sav.FileName.IndexOf(".bmp") > -1)
+				// The match on the extension is a plain substring test that ignores letter case, so
+				// any name containing ".bmp" is saved as BMP. A name with ".jpg" is saved as JPEG
+				// even though the filter offers only bitmaps. Any other name writes nothing.
+				if(sav.FileName.ToLower().IndexOf(".bmp") > -1)
 					printimage.Save(sav.FileName, ImageFormat.Bmp);
-				else if(sav.FileName.IndexOf(".jpg") > -1)
+				else if(sav.FileName.ToLower().IndexOf(".jpg") > -1)
 					printimage.Save(sav.FileName, ImageFormat.Jpeg);
+				g.Dispose();
+				printimage.Dispose();
 			}
 		}
 		/// <summary>
@@ -932,11 +936,8 @@ namespace Tosmana
 					highlight[sa[i].getDichID()] = true;
 				toolTip1.SetToolTip(solutionSelect,solutionSelect.Items[solutionSelect.SelectedIndex].ToString());
 			}
-			// initFields clears dip, so it has to be set again after the rebuild.
 			initFields();
-			if(solutionSelect.SelectedIndex!=0) {
-			dip = true;
-			}
+			dip = solutionSelect.SelectedIndex!=0;
 			processData();
 			panel1.Refresh();
 		}

@@ -152,6 +152,7 @@ namespace Tosmana
 		
 		#region UI
 		private void bConsistency_Click(object sender, System.EventArgs e) {
+			if (!checkSettings()) return;
 			calcTTCases();
 			DisplayTruthTable(ttCases);
 		}
@@ -172,6 +173,7 @@ namespace Tosmana
 		}
 
 		private void button1_Click(object sender, EventArgs e) {
+			if (!checkSettings()) return;
 			ttCases = new List<FuzzyDataCase>();
 			CreateDataSet();
 			int casenum = selectedCases.Count;
@@ -350,6 +352,11 @@ namespace Tosmana
 			if (_desk.Text.Length<1)
 			{
 				MessageBox.Show("No caseID selected!","Error",MessageBoxButtons.OK,MessageBoxIcon.Error);
+				return false;
+			}
+			if (_textBox1.Text.Length<1)
+			{
+				MessageBox.Show("No output selected!","Error",MessageBoxButtons.OK,MessageBoxIcon.Error);
 				return false;
 			}
 			return true;
