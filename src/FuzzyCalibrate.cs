@@ -151,7 +151,7 @@ namespace Tosmana
 
             this.chart1.ChartAreas[0].AxisY.MinorGrid.Enabled = false;
             this.chart1.ChartAreas[0].AxisY.MajorGrid.Enabled = false;
-            this.chart1.ChartAreas[0].AxisY.Title = xTitle;
+            this.chart1.ChartAreas[0].AxisX.Title = xTitle;
 
             //Points Unten
             Series xyPlots = new Series("XYPlot");
@@ -404,6 +404,8 @@ namespace Tosmana
                     }
                 }
                 this.chart1.ChartAreas[0].AxisY.Maximum = maxY;
+                // Anchor mode fixes the minimum at 0; here it follows the data again.
+                this.chart1.ChartAreas[0].AxisY.Minimum = Double.NaN;
 
 
                 //Punkte Hinzufügen
@@ -570,7 +572,8 @@ namespace Tosmana
                 this.updatePlot();
             }
 
-            this.button2.Enabled = true;
+            // Storing needs a variable to store the calibration for.
+            this.button2.Enabled = this.varID.SelectedIndex > -1;
 
         }
 

@@ -92,10 +92,10 @@ namespace Tosmana
                 sett += "fy-";
                 for (int i = 0; i < this.doubleParameters.Length; i++)
                 {
-                    // Doubles are concatenated with the current culture, so the result parses back
-                    // with setCalibrateSetting only when that culture also uses decimal commas.
-                    sett += "(" + this.doubleParameters[i]
-                        + ";" + this.doubleFuzzyValues[i] + ")";
+                    // Written with the German culture that setCalibrateSetting reads, so decimal
+                    // commas come back on any machine.
+                    sett += "(" + this.doubleParameters[i].ToString(_ci)
+                        + ";" + this.doubleFuzzyValues[i].ToString(_ci) + ")";
                 }
                 return sett;
             }
@@ -104,8 +104,8 @@ namespace Tosmana
                 sett = "fx-";
                 for (int i = 0; i < this.doubleParameters.Length; i++)
                 {
-                    sett += "(" + this.doubleParameters[i]
-                        + ";" + this.doubleFuzzyValues[i] + ")";
+                    sett += "(" + this.doubleParameters[i].ToString(_ci)
+                        + ";" + this.doubleFuzzyValues[i].ToString(_ci) + ")";
                 }
                 return sett;
             }
