@@ -120,7 +120,9 @@ namespace Tosmana
 			aGood = false;
 			aBad = false;
 			tBad = combBad (orig.getBad());
-			// Both branches call combGood, so ignoreOne changes nothing here.
+			// Both branches call combGood, so ignoreOne changes nothing here: single-case terms
+			// are still found, so that ResultArray.sample can merge them into wider terms, and
+			// MVGraph.getPrimes drops those left alone with removeOnes afterwards.
 			if (ignoreOne){
 				tGood = combGood (orig.getGood());
 			} else {

@@ -123,9 +123,9 @@ namespace Tosmana
 						prev[j] = -1;
 
 						temp[myQE[i].valueAt(j)] = true;
-						// Only later expressions are checked. Earlier partners already produced
-						// the same merged term when they were processed.
-						for (int k = i + 1; k < runner; k++)
+						// Every expression is checked, so the last member of a group is merged
+						// too; the merged term it adds again is removed as a duplicate later.
+						for (int k = 0; k < runner; k++)
 						{
 							int help = myQE[k].checkValueAt(prev, j);
 							if (help > -1)

@@ -77,7 +77,7 @@ namespace Tosmana
 				}
 				// Cuts "&nbsp;</td>" back to "&nbsp;" on the last case cell. Its "</td>" is added
 				// back on the next line.
-				s = s.Substring(0, s.Length - 6);
+				s = s.Substring(0, s.Length - 5);
                 s = s + "</td></tr></table>";
 				return s;
 			}

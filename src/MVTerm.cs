@@ -519,22 +519,22 @@ namespace Tosmana
 
         /// <summary>
         /// Returns how many variables appear in only one of the two terms, or -1 when more than one
-        /// differs. It consumes varSet, which is left changed afterwards, so a second call on the
-        /// same term sees a different set.
+        /// differs. varSet is decoded from a copy and stays as it is.
         /// </summary>
         private int getVarSetMode(int other)
         {
+            int own = varSet;
             s_aa = new bool[varN];
             s_ab = new bool[varN];
 
 
             for (int i = 0; i < varN; i++)
             {
-                if ((varSet % 100) == i)
+                if ((own % 100) == i)
                 {
                     s_aa[i] = true;
-                    varSet -= i;
-                    varSet /= 100;
+                    own -= i;
+                    own /= 100;
                 }
                 else
                     s_aa[i] = false;
@@ -772,8 +772,12 @@ namespace Tosmana
                 int lb = 0;
                 while (mvb.values[v1v2[i]][lb] != '-')
                 {
-                    val[v1v2[i]][la[i]] = mvb.values[v1v2[i]][lb];
-                    la[i]++;
+                    // A value both terms hold is taken once, so the list fits the row.
+                    if (Array.IndexOf(val[v1v2[i]], mvb.values[v1v2[i]][lb]) < 0)
+                    {
+                        val[v1v2[i]][la[i]] = mvb.values[v1v2[i]][lb];
+                        la[i]++;
+                    }
                     lb++;
                 }
 
@@ -857,7 +861,6 @@ namespace Tosmana
         /// </summary>
         public bool joinable(MVTerm mvb, MVCase[] badCases, int bc, MVCase[] goodCases, int gc)
         {
-            // This consumes varSet (see getVarSetMode).
             if (getVarSetMode(mvb.VarSet) == -1)    // no join
                 return false;
 
@@ -883,8 +886,10 @@ namespace Tosmana
                 }
                 while (mvb.values[i][lb] != '-')
                 {
-                    // The sum la + lb must stay below maxDim; otherwise this throws.
-                    val[i][la + lb] = mvb.values[i][lb];
+                    // A value both terms hold is taken once, so the list fits the row and has no
+                    // doubles.
+                    if (Array.IndexOf(val[i], mvb.values[i][lb]) < 0)
+                        val[i][la++] = mvb.values[i][lb];
                     lb++;
                 }
             }
@@ -954,8 +959,8 @@ namespace Tosmana
             int len = Length;
             int mvbL = mvb.Length;
 
-            // Both terms must use the same variables; both tests below treat the same case, where
-            // the variable is present here and absent in mvb.
+            // Both terms must use the same variables: one present here and absent in mvb, or the
+            // other way round, refuses the join.
             if (len > 2 || mvbL > 2)
                 return false;
 
@@ -963,7 +968,7 @@ namespace Tosmana
             {
                 if (values[i][0] != '-' && mvb.values[i][0] == '-')
                     return false;
-                else if (mvb.values[i][0] == '-' && values[i][0] != '-')
+                else if (values[i][0] == '-' && mvb.values[i][0] != '-')
                     return false;
             }
             if (len == 1 && mvbL == 1)
@@ -1174,9 +1179,9 @@ namespace Tosmana
                             else
                             {
                                 sortValues();
-                                // Restarts the scan after a fill; the loop then adds 1, so index 0
-                                // is not checked again. ivalues still holds the values from before
-                                // the fill.
+                                // Restarts the scan after a fill on the filled values; the loop
+                                // then adds 1, so index 0 is not checked again.
+                                ivalues = getIntValues(values[i]);
                                 j = 0;
                             }
                         }

@@ -206,7 +206,8 @@ namespace Tosmana
 
             if (isFuzzy){
                 this.ra.calculateCoverageConsistency(oCases);
-                this.ra.fuzzyOutput(mf, IAlgorithm.cMode);
+                if (mf != null)
+                    this.ra.fuzzyOutput(mf, IAlgorithm.cMode);
             }
             allOver = new SolutionArray(termN, el);
             // The depth doubles on each pass, e.g. 4, 8, 16, until it passes the longest solution
@@ -216,8 +217,9 @@ namespace Tosmana
                 actDepth = actDepth * 2;
             }//end while
 
-            // This write happens before the null check below, so mf must not be null.
-            mf.write("<p><b>Result(s):</b></p>");
+            // Without a memory file the solutions are only kept in allOver.
+            if (mf != null)
+                mf.write("<p><b>Result(s):</b></p>");
             // stat 9 means calcLevel found nothing to minimise, and then no result is printed.
             if (mf != null && stat<9){
                 if (isFuzzy){

@@ -191,7 +191,7 @@ namespace Tosmana
         public static int getOutDimUp(int i)
         {
             int max = -1;
-            for (int c = 0; c < caseN; c++)
+            for (int c = 0; c < ds.Tables[1].Rows.Count; c++)
             {
                 try
                 {

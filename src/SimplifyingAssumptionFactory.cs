@@ -100,7 +100,7 @@ namespace Tosmana
             }//end for
             // This removes the trailing " +<br>\n" after the last assumption, which is 7
             // characters.
-            if (k.Length > 8)
+            if (k.Length > 7)
                 k = k.Substring(0, k.Length - 7);
             return k + "<br>Number of Simplifying Assumptions: " + o + "</font></font>";
         }//end getAssumptionOutput

@@ -75,6 +75,8 @@ namespace Tosmana
             this.nm = n;
             this.runner = n-1;
             this.results = olul;
+            if (ra.min < this.min)
+                this.min = ra.min;
         }//end join
         // ----------------------------------------------------------------------
         public void output(){

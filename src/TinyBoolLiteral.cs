@@ -32,7 +32,7 @@ namespace Tosmana
 
         /// <summary>
         /// Parses "name{v}" items separated by spaces or '*'; a value of '1' sets true and any
-        /// other value sets false. Returns false on an unknown name or on a missing "{".
+        /// other value sets false. Returns false on an unknown name or on a missing "{" or "}".
         /// </summary>
         public bool recode(string recode)
         {
@@ -71,7 +71,9 @@ namespace Tosmana
                 try
                 {
                     // The rest of the text after "}" is consumed; parsing stops when no "{" is
-                    // left.
+                    // left. An item without its "}" is refused like one without "{".
+                    if (recode.IndexOf("}") == -1)
+                        return false;
                     recode = recode.Substring(recode.IndexOf("}") + 1);
 
                     while( recode.Length > 0 &&
