@@ -39,6 +39,13 @@ namespace Tosmana.Tests
             Assert.Equal("A{1} * B{1}  + A{1} * C{1} \r\n", Run(Crisp(Sample), 2, 0, 2, 2).getSolutionArray().simpleOutput());
             Assert.Equal("A{1}\r\n", Run(Crisp(Sample), 2, 0, 2, 1).getSolutionArray().simpleOutput());
             Assert.Equal("A{0} \r\n", Run(Crisp(Sample), 0, 2, 2, 2).getSolutionArray().simpleOutput());
+
+            // The term graph also solves without a report to write to.
+            IGraph g = Run(Crisp(Sample), 2, 0, 2, 1).getGraph();
+            MVTermGraph tg = g.getMVTermGraph();
+            tg.setTogo();
+            tg.getSolutions(0, g.getDStart(), null, false, false);
+            Assert.Equal("A{1}\r\n", tg.getSolutionArray().simpleOutput());
         }
 
         [Fact]
@@ -76,10 +83,19 @@ namespace Tosmana.Tests
             foreach (Form f in Application.OpenForms)
                 if (f is OutputWindow) ow = (OutputWindow)f;
             string report = ((RichTextBox)TestData.Field(ow, "_textBox1")).Text;
+            // A display option reads the report again as a fuzzy-set report.
+            TestData.Call(ow, "menuItem5_Click", null, null);
+            string fullNames = ((RichTextBox)TestData.Field(ow, "_textBox1")).Text;
+            TestData.Call(ow, "menuItem7_Click", null, null);
+            string noTable = ((RichTextBox)TestData.Field(ow, "_textBox1")).Text;
             ow.Close();
             Assert.NotEqual("Truth Table", ow.Text);
             Assert.Contains("1\t0\t1\tc2 (Cons: 1.0000)", report);
             Assert.Contains("A \t\tConsistency: 0.9474 / Coverage: 0.8571", report);
+            Assert.Contains("A\tB\tO\tID", fullNames);
+            Assert.Contains("A \t\tConsistency: 0.9474 / Coverage: 0.8571", fullNames);
+            Assert.DoesNotContain("c2", noTable);
+            Assert.Contains("Result(s):", noTable);
         }
 
         [Fact]
@@ -120,6 +136,7 @@ namespace Tosmana.Tests
         [Fact]
         public void VisualizerIsToldWhatWasMinimized()
         {
+            new ShowDataRoom().Dispose();
             NewQCAForm f = Dialog(Crisp(Sample), "A", "B", "C");
             TestData.Call(f, "ShowVisualize");
             foreach (Form open in new List<Form>(Application.OpenForms.Cast<Form>()))
@@ -134,6 +151,13 @@ namespace Tosmana.Tests
             IAlgorithm tog = Run(Crisp(Sample), 2, 0, 2, 1);
             ImplicantForm form = new ImplicantForm(tog.getPrimeImplicantArray(false, false), tog, null);
             Assert.Equal("A{1}", ((ListBox)TestData.Field(form, "listBox1")).Items[0]);
+
+            // Each implicant covers a single case, so ignoring those leaves nothing to copy.
+            tog = Run(TestData.Make(new[] { "ID", "P", "Q", "O" }, new[] { ":I", ":1", ":1", ":1" },
+                "c1 1 1 1", "c2 0 1 0", "c3 1 0 0", "c4 0 0 1"), 2, 0, 2, 1);
+            form = new ImplicantForm(tog.getPrimeImplicantArray(false, true), tog, null);
+            Assert.Empty(((ListBox)TestData.Field(form, "listBox1")).Items);
+            TestData.Call(form, "button2_Click", null, null);
         }
 
         [Fact]
@@ -154,6 +178,64 @@ namespace Tosmana.Tests
             set.fill(new[] { new MVQuineExpr(new[] { 0, -1 }), new MVQuineExpr(new[] { 0, -1 }) });
             set.calc();
             Assert.Single(set.getSetList());
+
+            // (0,0) and (1,0) merge to (-,0), so neither is a prime, the last one included.
+            set = new MVQuineSet();
+            set.fill(new[] { new MVQuineExpr(new[] { 0, 0 }), new MVQuineExpr(new[] { 1, 0 }) });
+            set.calc();
+            Assert.Empty(set.getSetList());
+        }
+
+        [Fact]
+        public void DecisionTreeSplitsOnlyOnAConditionThatSeparatesTheCases()
+        {
+            // A is the same for all cases and no single condition gives a pure child.
+            DecisionTreeCalculation dt = new DecisionTreeCalculation(new MultiValueFile(Crisp(
+                "c1 0 0 0 0", "c2 0 0 1 1", "c3 0 1 0 1", "c4 0 1 1 0"), "t"));
+            dt.simpleTest();
+            Assert.Equal(new[] { 2, 4, 0 }, DecisionTreeCalculation.pv.Take(3));
+        }
+
+        // A term over the conditions of the last Tog run, one row of values per condition.
+        private static MVTerm Term(params string[] rows)
+        {
+            return new MVTerm(rows.Select(r => r.ToCharArray()).ToArray(), rows.Length);
+        }
+
+        [Fact]
+        public void TermsJoinOnlyOverTheSameConditionsAndHoldEachValueOnce()
+        {
+            Run(TestData.Make(new[] { "ID", "A", "B", "O" }, new[] { ":I", ":1", ":1", ":1" },
+                "c1 0 0 1", "c2 1 1 0", "c3 2 2 1", "c4 3 0 0", "c5 4 1 1"), 2, 0, 2, 1);
+            MVCase[] none = new MVCase[0];
+            Assert.False(Term("0----", "-----").joinable(Term("1----", "0----"), none, 0));
+            Assert.True(Term("0----", "-----").joinable(Term("1----", "-----"), none, 0));
+
+            // Together the two value lists of A are longer than a row.
+            MVTerm ab = Term("012--", "0----");
+            Assert.Equal("[{0123}{0}]", ab.join(Term("123--", "0----")).String);
+
+            int varSet = ab.VarSet;
+            Assert.True(ab.joinable(Term("123--", "0----"), none, 0, none, 0));
+            Assert.Equal("[{0123}{0}]", ab.joinLast().String);
+            Assert.Equal(varSet, ab.VarSet);
+
+            MVTerm holes = Term("024---", "0-----");
+            holes.ordinalHoles(new[] { 1, 0 }, none, 0);
+            Assert.Equal("[{01234}{0}]", holes.String);
+        }
+
+        [Fact]
+        public void SolutionsLongerThanTheShortestOfBothListsAreCut()
+        {
+            SolutionArray a = new SolutionArray(3, 0);
+            a.add(new MVSolution("110".ToCharArray(), 3, 2));
+            SolutionArray b = new SolutionArray(3, 0);
+            b.add(new MVSolution("001".ToCharArray(), 3, 1));
+            a.join(b);
+            a.sort();
+            a.cleanUp();
+            Assert.Equal(1, a.runner);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Threading;
 using Xunit;
 
 namespace Tosmana.Tests
@@ -18,6 +19,14 @@ namespace Tosmana.Tests
             c.add(c.getItemAt(1).murphy());
             c.remove(1);
             Assert.Equal(new[] { "A{1}B{1}+ A{1}C{1}", "A{1}B{0}C{1}", "B{1}" }, c.getList());
+
+            // A selection that ends inside a term is refused, not parsed forever.
+            TinyBoolExpression cut = new TinyBoolExpression();
+            Thread parse = new Thread(() => cut.recode(3, new[] { "A", "B", "C" }, "A{1} * B{1"));
+            parse.IsBackground = true;
+            parse.Start();
+            Assert.True(parse.Join(5000));
+            Assert.False(cut.ok);
         }
     }
 }

@@ -1,4 +1,6 @@
 using System.Data;
+using System.Globalization;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -16,14 +18,17 @@ namespace Tosmana.Tests
             Assert.Equal(new object[] { ":I", "null", ":1" }, new[] {
                 csv.ds.Tables[0].Rows[0][2], csv.ds.Tables[0].Rows[1][2], csv.ds.Tables[0].Rows[2][2] });
 
-            csv.buildDataSet(new[] { "ID\tX", "a\t7" });
-            Assert.Equal(new object[] { "a", "7" }, csv.ds.Tables[1].Rows[0].ItemArray);
+            // The last field gets the decimal point and the missing marker like the others.
+            csv.buildDataSet(new[] { "ID\tX", "a\t7,5", "b\t" });
+            Assert.Equal(new object[] { "a", "7.5" }, csv.ds.Tables[1].Rows[0].ItemArray);
+            Assert.Equal(new object[] { "b", "-" }, csv.ds.Tables[1].Rows[1].ItemArray);
             csv.buildDataSet(new[] { "ID,X", "a,1" });
             Assert.Equal("X", csv.ds.Tables[0].Rows[1][0]);
 
             ImportFactory clip = new ImportFactory();
-            clip.buildDataSet(new[] { "ID\tX", "a\t3" });
+            clip.buildDataSet(new[] { "ID\tX", "a\t3", "b\t" });
             Assert.Equal(new object[] { "a", "3" }, clip.ds.Tables[1].Rows[0].ItemArray);
+            Assert.Equal(new object[] { "b", "-" }, clip.ds.Tables[1].Rows[1].ItemArray);
         }
 
         [Fact]
@@ -47,6 +52,12 @@ namespace Tosmana.Tests
             Assert.Equal(new object[] { "A_1", "nominal", ":1", "" }, dc.Ds.Tables[0].Rows[2].ItemArray);
             Assert.Equal(new object[] { "1", "y", "" }, new[] {
                 dc.Ds.Tables[1].Rows[0][2], dc.Ds.Tables[1].Rows[1][2], dc.Ds.Tables[1].Rows[2][2] });
+
+            // ok with no variable selected does nothing.
+            NewMainForm.AllData.Ds = dc.Ds;
+            NominalRecodeSelect select = new NominalRecodeSelect();
+            TestData.Call(select, "button1_Click", null, null);
+            Assert.Equal(DialogResult.None, select.DialogResult);
         }
 
         [Fact]
@@ -85,6 +96,26 @@ namespace Tosmana.Tests
             Assert.Equal(0.7, anchors.getValue(65), 6);
             Assert.Equal(0.9, anchors.getValue(80), 6);
             Assert.Equal(1.0, anchors.getValue(95));
+
+            // What is stored reads back the same on a machine with decimal points.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                anchors.setCalibrateSetting(anchors.getSaveString());
+                Assert.Equal(0.2333333, anchors.getValue(30), 6);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            // A refresh with no variable chosen leaves nothing to store.
+            NewMainForm.AllData.Ds = TestData.Make(new[] { "ID", "X" }, new[] { ":I", "null" }, "c1 20", "c2 50");
+            FuzzyCalibrate dialog = new FuzzyCalibrate();
+            TestData.Call(dialog, "button1_Click", null, null);
+            Assert.False(((Button)TestData.Field(dialog, "button2")).Enabled);
+            dialog.Dispose();
         }
 
         [Fact]
@@ -98,10 +129,10 @@ namespace Tosmana.Tests
             DataGridViewCellMouseEventArgs click = new DataGridViewCellMouseEventArgs(0, -1, 0, 0,
                 new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
             string[] expected = { "A", "AB", "Ab", "B", "BA", "c" };
-            TestData.Call(grid, "SortClick", grid, click);
+            TestData.Call(grid, "OnColumnHeaderMouseClick", click);
             for (int i = 0; i < 6; i++)
                 Assert.Equal(expected[i], grid.Rows[i].Cells[0].Value);
-            TestData.Call(grid, "SortClick", grid, click);
+            TestData.Call(grid, "OnColumnHeaderMouseClick", click);
             for (int i = 0; i < 6; i++)
                 Assert.Equal(expected[5 - i], grid.Rows[i].Cells[0].Value);
         }

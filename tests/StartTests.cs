@@ -32,9 +32,11 @@ namespace Tosmana.Tests
         [Fact]
         public void AssumptionCreatorExpandsEachDontCareToTheValuesOfItsCondition()
         {
+            // c3 merges into c1, so there are fewer cases than rows.
             new MultiValueFile(TestData.Make(
                 new[] { "ID", "A", "B", "O" }, new[] { ":I", ":1", ":1", ":1" },
-                "c1 0 1 1", "c2 2 1 0"), "t");
+                "c1 0 1 1", "c3 0 1 1", "c2 2 1 0"), "t");
+            Assert.Equal(3, MultiValueFile.getOutDimUp(1));
 
             Assert.Equal(new[] { "01", "11", "21" }, new AssumptionCreator("-1").getStrings());
             // B only holds 1 in the data but is expanded to 0 and 1 at least.
