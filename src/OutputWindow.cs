@@ -103,11 +103,7 @@ namespace Tosmana {
         this.Text = "Truth Table";
       }
 
-      if (isFuzzy) {
-        ManipulateFsQCA();
-      } else {
-        ManipulateCsQCA();
-      }
+      Manipulate();
 
       // Display the text.
       _textBox1.Text = _text;
@@ -115,6 +111,17 @@ namespace Tosmana {
       _is01 = is01;
 
     }        
+
+    /// <summary>
+    /// Converts _text with the parser for the kind of report the window was built with.
+    /// </summary>
+    private void Manipulate() {
+      if (_isFuzzy) {
+        ManipulateFsQCA();
+      } else {
+        ManipulateCsQCA();
+      }
+    }
 
     private void ManipulateCsQCA() {
       _text = _text.Substring(_text.IndexOf("<body>") + 6);
@@ -833,33 +840,21 @@ namespace Tosmana {
     private void menuItem5_Click(object sender, System.EventArgs e) {
       _vMode = 0;
       _text = _origText;
-      if (_isFuzzy) {
-        ManipulateFsQCA();
-      } else {
-        ManipulateCsQCA();
-      }
+      Manipulate();
       _textBox1.Text = _text;
     }
 
     private void menuItem6_Click(object sender, System.EventArgs e) {
       _vMode = 1;
       _text = _origText;
-      if (_isFuzzy) {
-        ManipulateFsQCA();
-      } else {
-        ManipulateCsQCA();
-      }
+      Manipulate();
       _textBox1.Text = _text;
     }
     
     private void menuItem7_Click(object sender, System.EventArgs e) {
       _vMode = 2;
       _text = _origText;
-      if (_isFuzzy) {
-        ManipulateFsQCA();
-      } else {
-        ManipulateCsQCA();
-      }
+      Manipulate();
       _textBox1.Text = _text;
     }
 
