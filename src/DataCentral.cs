@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
 using System.IO;
-using syveNix;
 
 namespace Tosmana
 {
@@ -129,10 +128,10 @@ namespace Tosmana
         /// Loads from an XML string rather than a file; CurrFile becomes "none", so a later Save
         /// writes to a file named "none" instead of asking for a path.
         /// </summary>
-        public void LoadXmlString(string gg)
+        public void LoadXmlString(string xml)
         {
             Ds = new DataSet();
-            StringReader sr = new StringReader(gg);
+            StringReader sr = new StringReader(xml);
             Ds.ReadXml(sr);
             // A single table means the file has only condition rows, so an empty data table with
             // one column per condition is built for it.
@@ -180,15 +179,15 @@ namespace Tosmana
         /// Same upgrade steps as LoadXmlString, plus CurrFile is set to the real path and old fuzzy
         /// calibrations are reset.
         /// </summary>
-        public void LoadFile(string gg)
+        public void LoadFile(string fileName)
         {
             Ds = new DataSet();
-            Ds.ReadXml(gg);
+            Ds.ReadXml(fileName);
             if (this.Ds.Tables.Count <= 1)
             {
                 this.Rearrange();
             }
-            CurrFile = gg;
+            CurrFile = fileName;
 
             if (this.Ds.Tables[0].Columns.Count < 3)
             {
@@ -406,35 +405,35 @@ namespace Tosmana
         {
             DataTable tt = this.Ds.Tables[1];
             DataTable tt2 = this.Ds.Tables[0];
-            int[] sortar = new int[tt.Columns.Count];
-            for (int i = 0; i < sortar.Length; i++)
+            int[] oldColumn = new int[tt.Columns.Count];
+            for (int i = 0; i < oldColumn.Length; i++)
             {
-                sortar[i] = -1;
+                oldColumn[i] = -1;
             }
-            for (int i = 0; i < sortar.Length; i++)
+            for (int i = 0; i < oldColumn.Length; i++)
             {
-                for (int j = 0; j < sortar.Length; j++)
+                for (int j = 0; j < oldColumn.Length; j++)
                 {
                     if (tt.Columns[i].ColumnName.Equals(tt2.Rows[j][0].ToString()))
                     {
-                        // sortar[j] is the old data column for condition j. Example: with columns
-                        // A,B and rows B,A, sortar becomes {1,0}.
-                        sortar[j] = i;
+                        // oldColumn[j] is the old data column for condition j. Example: with columns
+                        // A,B and rows B,A, oldColumn becomes {1,0}.
+                        oldColumn[j] = i;
                     }
                 }
             }
 
             DataTable tt3 = new DataTable("MVQCA-Table");
-            for (int i = 0; i < sortar.Length; i++)
+            for (int i = 0; i < oldColumn.Length; i++)
             {
                 tt3.Columns.Add(tt2.Rows[i][0].ToString());
             }
             for (int i = 0; i < tt.Rows.Count; i++)
             {
                 DataRow r = tt3.NewRow();
-                for (int j = 0; j < sortar.Length; j++)
+                for (int j = 0; j < oldColumn.Length; j++)
                 {
-                    r[j] = tt.Rows[i].ItemArray[sortar[j]].ToString();
+                    r[j] = tt.Rows[i].ItemArray[oldColumn[j]].ToString();
                 }
                 tt3.Rows.Add(r);
             }
@@ -489,7 +488,6 @@ namespace Tosmana
 
         public void CreateNew()
         {
-            this.Ds = new DataSet();
             CurrFile = null;
             this.Ds = new DataSet("XML-File for TOSMANA - FV1.0");
             DataTable table1 = new DataTable("Meta");
@@ -513,10 +511,10 @@ namespace Tosmana
                 this.CurrFile = opf.saveFile;
             }
         }
-        public void ImportCsv(string clop)
+        public void ImportCsv(string clipboardText)
         {
             ImportFactory imf = new ImportFactory();
-            imf.goClipboard(clop);
+            imf.goClipboard(clipboardText);
             if (imf.goodImport)
             {
                 this.Ds.Tables.Clear();
@@ -699,9 +697,9 @@ namespace Tosmana
         {
             {
                 // AddVariable appends the new condition last, so its column is the final one, at
-                // index neng.
+                // index newColumn.
                 this.AddVariable(name);
-                int neng = this.Ds.Tables[0].Rows.Count - 1;
+                int newColumn = this.Ds.Tables[0].Rows.Count - 1;
                 for (int i = 0; i < this.Ds.Tables[1].Rows.Count; i++)
                 {
                     for (int j = 0; j < v.Length; j++)
@@ -710,7 +708,7 @@ namespace Tosmana
                         // column.
                         if (this.Ds.Tables[1].Rows[i].ItemArray[recvar].Equals(v[j].GetValue()))
                         {
-                            this.Ds.Tables[1].Rows[i][neng] = v[j].GetAfter();
+                            this.Ds.Tables[1].Rows[i][newColumn] = v[j].GetAfter();
                         }
                     }
                 }
@@ -732,10 +730,10 @@ namespace Tosmana
                     {
                         try
                         {
-                            int inin = Int16.Parse(ds.Tables[1].Rows[j].ItemArray[i].ToString());
-                            if (inin > dim)
+                            int value = Int16.Parse(ds.Tables[1].Rows[j].ItemArray[i].ToString());
+                            if (value > dim)
                             {
-                                dim = inin;
+                                dim = value;
                             }
                         }
                         catch (Exception e)

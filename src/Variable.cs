@@ -1,5 +1,4 @@
 using Tosmana;
-using syveNix;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 

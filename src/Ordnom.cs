@@ -1,4 +1,4 @@
-namespace syveNix
+namespace Tosmana
 {
     /// <summary>
     /// Scale of a variable; the stored numbers are 0 and 1.

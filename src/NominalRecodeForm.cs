@@ -348,15 +348,15 @@ namespace Tosmana
 			_before = before;
 			IsSet = false;
 		}
-		public bool IsEqual(string thi)
+		public bool IsEqual(string value)
 		{
-			return _before.Equals(thi);
+			return _before.Equals(value);
 		}
-		public bool IsEqualOld(string thi)
+		public bool IsEqualOld(string value)
 		{
 			// Strips the " -> new" suffix that GetNewValue adds, so this only accepts right-hand
 			// list text. Text without " -> " makes IndexOf return -1, and Substring then throws.
-			string n = thi.Substring(0, thi.IndexOf(" -> "));
+			string n = value.Substring(0, value.IndexOf(" -> "));
 			return _before.Equals(n);
 		}
 		public string GetValue()

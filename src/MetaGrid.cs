@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using System.Data;
 
-namespace syveNix
+namespace Tosmana
 {
     /// <summary>
     /// Read-only grid of variable metadata: one row per meta row, showing name, threshold and

@@ -20,10 +20,10 @@ namespace Tosmana
         public bool goodImport = false;
         int varN = 0;
 
-        public void extractCSV(string[] pp){
+        public void extractCSV(string[] lines){
               //Try
               try{
-                  this.buildDataSet(pp);
+                  this.buildDataSet(lines);
 
                 MessageBox.Show("Please select file name and directory for the new data file.", "Import from clipboard");
 
@@ -48,14 +48,14 @@ namespace Tosmana
         /// <summary>
         /// Builds ds from the lines: the first holds the names, each other line one case.
         /// </summary>
-        public void buildDataSet(string[] pp){
+        public void buildDataSet(string[] lines){
                 //test for right syntax
                 char delimit = ';';
                 // The header line decides the delimiter for the whole input: semicolon first, then
                 // tab, else comma even if no comma is present.
-                if (pp[0].IndexOf(delimit) == -1) {
+                if (lines[0].IndexOf(delimit) == -1) {
                     delimit = '\t';
-                    if (pp[0].IndexOf(delimit) == -1) {
+                    if (lines[0].IndexOf(delimit) == -1) {
                         delimit = ',';
                     }
                   }
@@ -75,7 +75,7 @@ namespace Tosmana
 
                   //extracting meta information
                   //headline
-                  string sLine = pp[0];
+                  string sLine = lines[0];
                   // Each header field becomes both a meta row and a data column; duplicate names
                   // make Columns.Add throw, which the catch below reports.
                   int n = sLine.IndexOf(delimit);
@@ -108,9 +108,9 @@ namespace Tosmana
                   this.varN = m+1;
                   
                   //extracting data rows
-                  for (int k = 1; k < pp.Length; k++)
+                  for (int k = 1; k < lines.Length; k++)
                   {
-                      sLine = pp[k];
+                      sLine = lines[k];
                       // Lines shorter than two characters, such as the empty last line after a
                       // trailing newline, are skipped.
                       if (sLine.Length >= 2)
@@ -179,14 +179,14 @@ namespace Tosmana
                     alData.Add(sLine);
                 }
                 sr.Close();
-                string[] pp = new string[alData.Count];
+                string[] lines = new string[alData.Count];
                 for (int i = 0; i < alData.Count; i++)
                 {
-                    pp[i] = (string)alData[i];
+                    lines[i] = (string)alData[i];
                    
                 }
 
-                this.extractCSV(pp);
+                this.extractCSV(lines);
             }
         }
     }

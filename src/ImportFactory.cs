@@ -15,10 +15,10 @@ namespace Tosmana
         public bool goodImport = false;
         int varN = 0;
 
-        public void extractCSV(string[] pp){
+        public void extractCSV(string[] lines){
               //Try
               try{
-                  this.buildDataSet(pp);
+                  this.buildDataSet(lines);
 
                 MessageBox.Show("Please select file name and directory for the new data file.", "Import from clipboard");
 
@@ -41,12 +41,12 @@ namespace Tosmana
         /// <summary>
         /// Builds ds from the lines: the first holds the names, each other line one case.
         /// </summary>
-        public void buildDataSet(string[] pp){
+        public void buildDataSet(string[] lines){
                 //test for right syntax
                 char delimit = ';';
                 // Without a semicolon the input is treated as tab-separated, even if it contains
                 // no tab.
-                if (pp[0].IndexOf(delimit) == -1) {
+                if (lines[0].IndexOf(delimit) == -1) {
                     delimit = '\t';
                 }
 
@@ -65,7 +65,7 @@ namespace Tosmana
 
                   //extracting meta information
                   //headline
-                  string sLine = pp[0];
+                  string sLine = lines[0];
                   int n = sLine.IndexOf(delimit);
                   int m = 0;
                   //alle bis auf das letzte
@@ -95,9 +95,9 @@ namespace Tosmana
                   this.varN = m+1;
                   
                   //extracting data rows
-                  for (int k = 1; k < pp.Length; k++)
+                  for (int k = 1; k < lines.Length; k++)
                   {
-                      sLine = pp[k];
+                      sLine = lines[k];
                       if (sLine.Length >= 2)
                       {
                           DataRow row = data.NewRow();
@@ -153,14 +153,14 @@ namespace Tosmana
                     alData.Add(sLine);
                 }
                 sr.Close();
-                string[] pp = new string[alData.Count];
+                string[] lines = new string[alData.Count];
                 for (int i = 0; i < alData.Count; i++)
                 {
-                    pp[i] = (string)alData[i];
+                    lines[i] = (string)alData[i];
                    
                 }
 
-                this.extractCSV(pp);
+                this.extractCSV(lines);
             }
         }
     }
