@@ -21,11 +21,11 @@ namespace Tosmana
                 for (int j = 0; j < ds.Tables[1].Rows.Count; j++) {
                     bool isInt = true;
                     try {
-                        short iI;
+                        short number;
                         // Whole numbers 0 to 4 keep ":1"; any other value leaves that class.
-                        if (short.TryParse(ds.Tables[1].Rows[j].ItemArray[i].ToString().Replace(".",","), out iI)) {
+                        if (short.TryParse(ds.Tables[1].Rows[j].ItemArray[i].ToString().Replace(".",","), out number)) {
                             // is Int
-                            if (iI > 4) {
+                            if (number > 4) {
                                 isInt = false;
                             }
                         } else {

@@ -115,7 +115,7 @@ namespace Tosmana
 					// Die normale Basisdarstellung zur Notfallkorrektur
 					e.PaintBackground(e.CellBounds, true);
 
-					int xxx =  e.CellBounds.Left;
+					int left =  e.CellBounds.Left;
 					// Table 0 of the data set holds one row per grid column, in the same order;
 					// field 0 gives the label and field 2 the type code that decides the header
 					// drawing.
@@ -128,34 +128,34 @@ namespace Tosmana
 					if (typ.Equals(":1")) {
 						// Normale schwarze Aussenvariable
 						// nur Beschriftung
-						e.Graphics.DrawString(bedtxt, e.CellStyle.Font, Brushes.Black, xxx+3, 5);
+						e.Graphics.DrawString(bedtxt, e.CellStyle.Font, Brushes.Black, left+3, 5);
 					}
 					else if (typ.Equals(":I")) {
 						// Aussenvariable, die invertiert eingehen muss
-						e.Graphics.DrawImage(TosmanaResources.greenflag, xxx+2, 5);
-						e.Graphics.DrawString(bedtxt, e.CellStyle.Font, Brushes.Black, xxx+20, 5);
+						e.Graphics.DrawImage(TosmanaResources.greenflag, left+2, 5);
+						e.Graphics.DrawString(bedtxt, e.CellStyle.Font, Brushes.Black, left+20, 5);
 					}
 					// Dichotom schwarz oder gruen
 					else if (typ[0] == 'f') {
 						txt2 = typ.Substring(3);
 						// Normale schwarze Aussenvariable
 						// nur Beschriftung
-						e.Graphics.DrawString(bedtxt, e.CellStyle.Font, Brushes.Black, xxx+3, 5);
+						e.Graphics.DrawString(bedtxt, e.CellStyle.Font, Brushes.Black, left+3, 5);
 
 						// Decimal commas are shown as points, and a space after each ';' spaces
 						// out the list of thresholds.
 						txt2 = txt2.Replace(',', '.');
 						txt2 = txt2.Replace(";", "; ");
 						if (typ[1] == 'x')
-							e.Graphics.DrawImage(TosmanaResources.tosfsanchor, xxx+2, 19);
+							e.Graphics.DrawImage(TosmanaResources.tosfsanchor, left+2, 19);
 						else if (typ[1] == 'y')
-							e.Graphics.DrawImage(TosmanaResources.tosfsback, xxx+2, 19);
-						e.Graphics.DrawString(txt2, f2, Brushes.Black, xxx+20, 20);
+							e.Graphics.DrawImage(TosmanaResources.tosfsback, left+2, 19);
+						e.Graphics.DrawString(txt2, f2, Brushes.Black, left+20, 20);
 					}
 					else {
 						// Normale schwarze Aussenvariable
 						// nur Beschriftung
-						e.Graphics.DrawString(bedtxt, e.CellStyle.Font, Brushes.Black, xxx+3, 5);
+						e.Graphics.DrawString(bedtxt, e.CellStyle.Font, Brushes.Black, left+3, 5);
 
 						// Any other type code loses its last character before display; when what
 						// is left is "nul", a warning icon is drawn instead of thresholds.
@@ -163,10 +163,10 @@ namespace Tosmana
 						txt2 = txt2.Replace(',', '.');
 						txt2 = txt2.Replace(";", "; ");
 						if (txt2.Equals("nul"))
-							e.Graphics.DrawImage(TosmanaResources.warning, xxx+20, 19);
+							e.Graphics.DrawImage(TosmanaResources.warning, left+20, 19);
 						else
-							e.Graphics.DrawString(txt2, f2, Brushes.Black, xxx+20, 20);
-						e.Graphics.DrawImage(TosmanaResources.cut2, xxx+2, 19);
+							e.Graphics.DrawString(txt2, f2, Brushes.Black, left+20, 20);
+						e.Graphics.DrawImage(TosmanaResources.cut2, left+2, 19);
 					}
 
 					f2.Dispose();
@@ -210,7 +210,7 @@ namespace Tosmana
 		/// Compares single characters by code value, so uppercase letters come before lowercase
 		/// ones and no culture rules apply.
 		/// </summary>
-		public int SCom(string a, string b) {
+		public int CompareText(string a, string b) {
 			int na = a.Length;
 			int nb = b.Length;
 			int n = Math.Min(na, nb);
@@ -237,13 +237,13 @@ namespace Tosmana
 			Object o2 = ((DataGridViewRow)r2).Cells[_column].Value;
 
 			// Sollte es mal in der ersten Spalte Zeichen- oder Datumswerte geben
-			bool notdouble1, notdouble2, dimindou1, dimindou2;
-			notdouble1 = notdouble2 = true;
-			dimindou1 = dimindou2 = false;
-			double dimin1, dimin2;
-			dimin1 = dimin2 = 0.0;
-			double ddx = 0.0;
-			double ddy = 0.0;
+			bool isDouble1, isDouble2, hasBracketed1, hasBracketed2;
+			isDouble1 = isDouble2 = true;
+			hasBracketed1 = hasBracketed2 = false;
+			double bracketed1, bracketed2;
+			bracketed1 = bracketed2 = 0.0;
+			double value1 = 0.0;
+			double value2 = 0.0;
 			// US and Germany wurden im Programm des Algorithmus (adjacency tree) ausgetauscht - der Punkt
 			// ist in Variablen notifiziert, die Komma erwarten und umgekehrt, deshalb hier en passant
 			// ein kleiner Nachtrag
@@ -252,32 +252,32 @@ namespace Tosmana
 			// Every value is parsed in the de-DE culture after turning '.' into ',', so "0.5" and
 			// "0,5" both read as one half; appending "e+000" keeps the number unchanged, e.g.
 			// "2,5e+000" is 2.5.
-			try {ddx = Double.Parse(o1.ToString().Replace(".", ",") + "e+000", ci.NumberFormat);}
+			try {value1 = Double.Parse(o1.ToString().Replace(".", ",") + "e+000", ci.NumberFormat);}
 			catch (Exception) {
-				notdouble1 = false;
+				isDouble1 = false;
 				// Minimierer ermitteln?
 				if (o1.ToString().IndexOf("(") > -1 && o1.ToString().IndexOf(")") > -1) {
 					try {
 						string dims = o1.ToString().Substring(o1.ToString().IndexOf("(")+1);
 						dims = dims.Substring(0, dims.IndexOf(")"));
-						dimin1 = Double.Parse(dims);
-						dimindou1 = true;
+						bracketed1 = Double.Parse(dims);
+						hasBracketed1 = true;
 					}
 					catch (Exception) {
 						// Macht nichts, dann wird eben vergeblich gesucht
 					}
 				}
 			}
-			try {ddy = Double.Parse(o2.ToString().Replace(".", ",") + "e+000", ci.NumberFormat);}
+			try {value2 = Double.Parse(o2.ToString().Replace(".", ",") + "e+000", ci.NumberFormat);}
 			catch (Exception) {
-				notdouble2 = false;
+				isDouble2 = false;
 				// Minimierer ermitteln?
 				if (o2.ToString().IndexOf("(") > -1 && o2.ToString().IndexOf(")") > -1) {
 					try {
 						string dims = o2.ToString().Substring(o2.ToString().IndexOf("(")+1);
 						dims = dims.Substring(0, dims.IndexOf(")"));
-						dimin2 = Double.Parse(dims);
-						dimindou2 = true;
+						bracketed2 = Double.Parse(dims);
+						hasBracketed2 = true;
 					}
 					catch (Exception) {
 						// Macht nichts, dann wird eben vergeblich gesucht
@@ -287,32 +287,30 @@ namespace Tosmana
 
 			// The bracketed numbers are used only when both cells have one; if just one does, the
 			// rules below treat that cell as plain text.
-			bool dimindou = dimindou1 & dimindou2;
+			bool bothBracketed = hasBracketed1 & hasBracketed2;
 
 			// Extreme Notmassnahme, falls etwa Zeichenketten vorliegen
-			if (notdouble1 == false && notdouble2 == false && (dimindou == false)) {
-				string vv = o1.ToString();
-				string ww = o2.ToString();
-				return SCom(vv, ww) * _mult;
+			if (isDouble1 == false && isDouble2 == false && (bothBracketed == false)) {
+				return CompareText(o1.ToString(), o2.ToString()) * _mult;
 			}
 			// Hack fuer die Stellenwertvergleiche....
-			if (dimindou) {
-				if (dimin1 == dimin2)
+			if (bothBracketed) {
+				if (bracketed1 == bracketed2)
 					return 0;
-				else if (dimin1 < dimin2)
+				else if (bracketed1 < bracketed2)
 					return -1*_mult;
 				return _mult;
 			}
 
 			// In a mixed pair the text cell comes before the number cell when ascending and after
 			// it when descending.
-			if (notdouble1 == false)
+			if (isDouble1 == false)
 				return -1*_mult;
-			if (notdouble2 == false)
+			if (isDouble2 == false)
 				return _mult;
-			if (ddx == ddy)
+			if (value1 == value2)
 				return 0;
-			else if (ddx < ddy)
+			else if (value1 < value2)
 				return -1*_mult;
 			return _mult;
 		}

@@ -181,7 +181,7 @@ namespace Tosmana
         {
             this.Status = 2;
         }
-		private void button1_Click(object sender, EventArgs e)
+		private void bSetter_Click(object sender, EventArgs e)
 		{
 			// The threshold setter reads and writes the stored value directly, so the text box is
 			// saved first and read back after.
@@ -282,7 +282,7 @@ namespace Tosmana
 			this.bSetter.TabIndex = 8;
 			this.bSetter.Text = "setter";
 			this.bSetter.UseVisualStyleBackColor = true;
-			this.bSetter.Click += new EventHandler(this.button1_Click);
+			this.bSetter.Click += new EventHandler(this.bSetter_Click);
 			this.button2.Location = new Point(245, 149);
 			this.button2.Name = "button2";
 			this.button2.Size = new Size(75, 23);

@@ -131,15 +131,15 @@ namespace Tosmana
             string xTitle = "";
 
             xTitle = ((LBEntry)this.varID.SelectedItem).Name;
-            int iCase = varList[this.varID.SelectedIndex];
+            int iVar = varList[this.varID.SelectedIndex];
             int iID = ((LBEntry)this.cID.SelectedItem).Id;
             this.chart1.ChartAreas[0].AxisY.MinorGrid.Enabled = false;
             this.chart1.ChartAreas[0].AxisY.MajorGrid.Enabled = false;
             this.chart1.ChartAreas[0].AxisY.Title = yTitle;
             // The X axis spans exactly from the smallest to the largest value in the column.
             // getMinMax rethrows if any row fails to parse.
-            this.chart1.ChartAreas[0].AxisX.Minimum = this.getMinMax(iCase)[0];
-            this.chart1.ChartAreas[0].AxisX.Maximum = this.getMinMax(iCase)[1];
+            this.chart1.ChartAreas[0].AxisX.Minimum = this.getMinMax(iVar)[0];
+            this.chart1.ChartAreas[0].AxisX.Maximum = this.getMinMax(iVar)[1];
             this.chart1.ChartAreas[0].AxisX.Enabled = AxisEnabled.True;
             this.chart1.ChartAreas[0].AxisX.MajorTickMark.Enabled = false;
             this.chart1.ChartAreas[0].AxisX.MinorTickMark.Enabled = false;
@@ -162,7 +162,7 @@ namespace Tosmana
             for (int actCase = 0; actCase < CaseN; actCase++)
             {
                 double actXVal;
-                actXVal = getSingleValue(actCase, iCase);
+                actXVal = getSingleValue(actCase, iVar);
 
                 double actYVal = this.mySettings.getValue(actXVal);
 
@@ -222,7 +222,7 @@ namespace Tosmana
             stepLine.ChartType = SeriesChartType.Line;
             stepLine.Color = System.Drawing.Color.Red;
             stepLine.BorderWidth = 1;
-            stepLine.Points.AddXY(this.getMinMax(iCase)[0], 0);
+            stepLine.Points.AddXY(this.getMinMax(iVar)[0], 0);
             stepLine.Points.AddXY(steps[0], 0);
             this.chart1.Series.Add(stepLine);
 
@@ -233,7 +233,7 @@ namespace Tosmana
             stepLine.BorderWidth = 1;
             // The last anchor is drawn flat at membership 1 up to the column maximum.
             stepLine.Points.AddXY(steps[steps.Length - 1], 1);
-            stepLine.Points.AddXY(this.getMinMax(iCase)[1], 1);
+            stepLine.Points.AddXY(this.getMinMax(iVar)[1], 1);
             this.chart1.Series.Add(stepLine);
 
 
@@ -282,7 +282,7 @@ namespace Tosmana
                 string xTitle = "";
 
                 yTitle = ((LBEntry)this.varID.SelectedItem).Name;
-                int iCase = varList[this.varID.SelectedIndex];
+                int iVar = varList[this.varID.SelectedIndex];
                 int iID = ((LBEntry)this.cID.SelectedItem).Id;
                 // In None and Steps mode the axes are swapped: the raw value goes on Y and
                 // membership goes on X. The range -0.2 to 1.2 leaves room around 0 and 1.
@@ -348,7 +348,7 @@ namespace Tosmana
                 for (int actCase = 0; actCase < CaseN; actCase++)
                 {
                     double actYVal;
-                    actYVal = getSingleValue(actCase, iCase);
+                    actYVal = getSingleValue(actCase, iVar);
                     if (actCase == 0)
                     {
                         maxY = actYVal;
@@ -424,28 +424,28 @@ namespace Tosmana
         {
             // Row 0 seeds both min and max, so the table must have at least one row. Unlike later
             // rows, a parse failure here is not caught locally.
-            double[] minimalMaximus = new double[2];
-            string sage1 = myData.Tables[1].Rows[0].ItemArray[iV].ToString();
+            double[] minMax = new double[2];
+            string text = myData.Tables[1].Rows[0].ItemArray[iV].ToString();
             // Turns a dot decimal into a comma and adds a zero exponent so _ci parses it. For
             // example, "3.5" becomes "3,5e+000", which gives 3.5.
-            sage1 = sage1.Replace(".", ",") + "e+000";
-            minimalMaximus[0] = Convert.ToDouble(sage1, _ci);
-            minimalMaximus[1] = minimalMaximus[0];
+            text = text.Replace(".", ",") + "e+000";
+            minMax[0] = Convert.ToDouble(text, _ci);
+            minMax[1] = minMax[0];
             for (int i = 1; i < myData.Tables[1].Rows.Count; i++)
             {
-                sage1 = myData.Tables[1].Rows[i].ItemArray[iV].ToString();
-                sage1 = sage1.Replace(".", ",") + "e+000";
+                text = myData.Tables[1].Rows[i].ItemArray[iV].ToString();
+                text = text.Replace(".", ",") + "e+000";
                 try
                 {
-                    double actVal = Convert.ToDouble(sage1, _ci);
+                    double actVal = Convert.ToDouble(text, _ci);
 
-                    if (actVal < minimalMaximus[0])
+                    if (actVal < minMax[0])
                     {
-                        minimalMaximus[0] = actVal;
+                        minMax[0] = actVal;
                     }
-                    if (actVal > minimalMaximus[1])
+                    if (actVal > minMax[1])
                     {
-                        minimalMaximus[1] = actVal;
+                        minMax[1] = actVal;
                     }
                 }
                 catch (Exception)
@@ -456,7 +456,7 @@ namespace Tosmana
                 }
 
             }
-            return minimalMaximus;
+            return minMax;
         }
 
 
@@ -469,16 +469,15 @@ namespace Tosmana
         private double getSingleValue(int caseNumber, int iV)
         {
             double actVal;
-            int iV2 = iV;
-            string sage1 = myData.Tables[1].Rows[caseNumber].ItemArray[iV2].ToString();
-            sage1 = sage1.Replace(".", ",") + "e+000";
+            string text = myData.Tables[1].Rows[caseNumber].ItemArray[iV].ToString();
+            text = text.Replace(".", ",") + "e+000";
             try
             {
-                actVal = Convert.ToDouble(sage1, _ci);
+                actVal = Convert.ToDouble(text, _ci);
             }
             catch (Exception)
             {
-                MessageBox.Show("Unexpected Error Value: " + sage1 + "(Row: " + caseNumber + " Column: " + iV2);
+                MessageBox.Show("Unexpected Error Value: " + text + "(Row: " + caseNumber + " Column: " + iV);
                 return -1;
             }
             return actVal;

@@ -22,9 +22,9 @@ namespace Tosmana
         public void setCalibrateSetting(string sett)
         {
             // Needs at least two characters; a shorter string throws.
-            string smark = sett.Substring(0, 2);
+            string mark = sett.Substring(0, 2);
             
-            if (smark == "fy")
+            if (mark == "fy")
             {
                 this.type = CalibrationType.Steps;
                 // Skips the two-letter mark and its separator, e.g. "fy-(1;0,5)" leaves "(1;0,5)".
@@ -40,15 +40,15 @@ namespace Tosmana
                 {
                     // Drops the leading "(" of each pair.
                     parts[i] = parts[i].Substring(1);
-                    string[] _parts = Regex.Split(parts[i], ";");
+                    string[] pair = Regex.Split(parts[i], ";");
 
                     // Parsed with the German culture, so a comma is the decimal separator.
-                    this.doubleParameters[i] = Double.Parse(_parts[0], _ci);
-                    this.doubleFuzzyValues[i] = Double.Parse(_parts[1], _ci);
+                    this.doubleParameters[i] = Double.Parse(pair[0], _ci);
+                    this.doubleFuzzyValues[i] = Double.Parse(pair[1], _ci);
 
                 }
             }
-            else if (smark == "fx")
+            else if (mark == "fx")
             {
                 this.type = CalibrationType.Anchor;
                 sett = sett.Substring(3);
@@ -61,13 +61,13 @@ namespace Tosmana
                 for (int i = 0; i < parts.Length - 1; i++)
                 {
                     parts[i] = parts[i].Substring(1);
-                    string[] _parts = Regex.Split(parts[i], ";");
+                    string[] pair = Regex.Split(parts[i], ";");
 
-                    this.doubleParameters[i] = Double.Parse(_parts[0], _ci);
-                    this.doubleFuzzyValues[i] = Double.Parse(_parts[1], _ci);
+                    this.doubleParameters[i] = Double.Parse(pair[0], _ci);
+                    this.doubleFuzzyValues[i] = Double.Parse(pair[1], _ci);
                 }
             }
-            else if (smark == ":1") {
+            else if (mark == ":1") {
                 this.type = CalibrationType.None;
                 return;
             }
@@ -123,12 +123,12 @@ namespace Tosmana
                 for (int i = 0; i < parts.Length - 1; i++)
                 {
                     parts[i] = parts[i].Substring(1);
-                    string[] _parts = Regex.Split(parts[i], ";");
+                    string[] pair = Regex.Split(parts[i], ";");
 
                     try
                     {
-                        this.doubleParameters[i] = Double.Parse(_parts[0], _ci);
-                        this.doubleFuzzyValues[i] = Double.Parse(_parts[1], _ci);
+                        this.doubleParameters[i] = Double.Parse(pair[0], _ci);
+                        this.doubleFuzzyValues[i] = Double.Parse(pair[1], _ci);
                     }
                     catch (Exception)
                     {

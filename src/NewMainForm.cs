@@ -11,7 +11,7 @@ namespace Tosmana
 	public class NewMainForm : Form
 	{
 		public static DataCentral AllData = new DataCentral();
-		public static NewQCASettings NewQcasettings = new NewQCASettings();
+		public static NewQCASettings NewQcaSettings = new NewQCASettings();
 		public static TinyBoolExpressionContainer Tbec = new TinyBoolExpressionContainer();
 
 		private MenuStrip _menuStrip1;
@@ -39,13 +39,13 @@ namespace Tosmana
 			ToolStripMenuItem file = new ToolStripMenuItem("&File");
 			// A command that changes the columns also resets the saved analysis settings, which
 			// hold one entry per column.
-			file.DropDownItems.Add("&New", TosmanaResources.newfile, delegate { AllData.CreateNew(); NewQcasettings = new NewQCASettings(); ShowData(); });
-			file.DropDownItems.Add("&Open...", null, delegate { AllData.Load(); if (!AllData.IsCancel) { NewQcasettings = new NewQCASettings(); ShowData(); } });
+			file.DropDownItems.Add("&New", TosmanaResources.newfile, delegate { AllData.CreateNew(); NewQcaSettings = new NewQCASettings(); ShowData(); });
+			file.DropDownItems.Add("&Open...", null, delegate { AllData.Load(); if (!AllData.IsCancel) { NewQcaSettings = new NewQCASettings(); ShowData(); } });
 			file.DropDownItems.Add("&Save", TosmanaResources.savefile, Command(AllData.Save));
 			file.DropDownItems.Add("Save &As...", null, Command(AllData.SaveAs));
 			file.DropDownItems.Add(new ToolStripSeparator());
-			file.DropDownItems.Add("Import CSV...", null, Command(delegate { AllData.ImportCsv(); NewQcasettings = new NewQCASettings(); }));
-			file.DropDownItems.Add("Import from clipboard", null, Command(delegate { AllData.ImportCsv(Clipboard.GetText()); NewQcasettings = new NewQCASettings(); }));
+			file.DropDownItems.Add("Import CSV...", null, Command(delegate { AllData.ImportCsv(); NewQcaSettings = new NewQCASettings(); }));
+			file.DropDownItems.Add("Import from clipboard", null, Command(delegate { AllData.ImportCsv(Clipboard.GetText()); NewQcaSettings = new NewQCASettings(); }));
 			file.DropDownItems.Add("Export CSV...", null, Command(AllData.ExportData));
 			file.DropDownItems.Add("Export raw data with thresholds (.txt)...", null, Command(AllData.ExportDataBBQCA));
 			file.DropDownItems.Add("Export recoded data (.txt)...", null, Command(AllData.ExportMvqcaData));
@@ -55,8 +55,8 @@ namespace Tosmana
 			file.DropDownItems.Add("E&xit", null, delegate { Close(); });
 			_menuStrip1.Items.Add(file);
 			ToolStripMenuItem data = new ToolStripMenuItem("&Data");
-			data.DropDownItems.Add("&Add condition", null, delegate { UpdateData(); NewQcasettings = new NewQCASettings(); EditCondition(AllData.AddCondition()); });
-			data.DropDownItems.Add("&Recode...", null, Command(delegate { AllData.CallRecode(); NewQcasettings = new NewQCASettings(); }));
+			data.DropDownItems.Add("&Add condition", null, delegate { UpdateData(); NewQcaSettings = new NewQCASettings(); EditCondition(AllData.AddCondition()); });
+			data.DropDownItems.Add("&Recode...", null, Command(delegate { AllData.CallRecode(); NewQcaSettings = new NewQCASettings(); }));
 			data.DropDownItems.Add("Re&place...", null, Command(delegate { new ReplaceForm().ShowDialog(); }));
 			ToolStripMenuItem fuzzy = new ToolStripMenuItem("&Fuzzy calibration...", null, Command(delegate { new FuzzyCalibrate().ShowDialog(); }));
 			fuzzy.ShortcutKeys = Keys.F7;
@@ -142,12 +142,12 @@ namespace Tosmana
 			if (status == 1)
 			{
 				if (result[0] != AllData.Ds.Tables[0].Rows[column][0].ToString() || result[3] != "0")
-					NewQcasettings = new NewQCASettings();
+					NewQcaSettings = new NewQCASettings();
 				AllData.Update(column, result);
 			}
 			else if (status == 2)
 			{
-				NewQcasettings = new NewQCASettings();
+				NewQcaSettings = new NewQCASettings();
 				AllData.DeleteCondition(column);
 			}
 		}

@@ -862,9 +862,9 @@ namespace Tosmana
 		/// </summary>
 		public void LoadSettings()
 		{
-			if (NewMainForm.NewQcasettings.used)
+			if (NewMainForm.NewQcaSettings.used)
 			{
-				NewQCASettings a = NewMainForm.NewQcasettings;
+				NewQCASettings a = NewMainForm.NewQcaSettings;
 				_varMode = a.varMode;
 				if (a.include0 == 0) _radioButton1.Checked = true;
 				else if (a.include0 == 1) _radioButton2.Checked = true;
@@ -910,7 +910,7 @@ namespace Tosmana
 			singles[4] = _closeExit.Checked;
 			singles[5] = _simpassump.Checked;
 			neu.singles = singles;
-			NewMainForm.NewQcasettings = neu;
+			NewMainForm.NewQcaSettings = neu;
 		}
 
 		/// <summary>

@@ -10,9 +10,7 @@ namespace Tosmana
         /// does not update it.
         /// </summary>
         public string versionInfo;
-        public string ShortVersion 
-            = "Version " 
-			+ "1.61";
+        public string ShortVersion = "Version 1.61";
         
         public VersionInfo()
         {

@@ -1126,9 +1126,9 @@ namespace Tosmana
 			// With index 0 the outcome defaults to ~Y, which later adds "~" to the outcome name
 			// and inverts the outcome memberships.
 			cOutcome.SelectedIndex = 0;
-			if (NewMainForm.NewQcasettings.used)
+			if (NewMainForm.NewQcaSettings.used)
 			{
-				NewQCASettings nset=NewMainForm.NewQcasettings;
+				NewQCASettings nset=NewMainForm.NewQcaSettings;
 				// Saved modes are only reused when the column count matches, so settings from a
 				// data set of another width are ignored.
 				if (nset.varMode != null && nset.varMode.Length == VarN) this._varMode=nset.varMode;
@@ -1161,7 +1161,7 @@ namespace Tosmana
 			s[4]=this._closeExit.Checked;
 			s[5]=this._simpassump.Checked;
 			nset.singles=s;
-			NewMainForm.NewQcasettings=nset;
+			NewMainForm.NewQcaSettings=nset;
 		}
 		#endregion
 		#region extractstuff

@@ -113,7 +113,7 @@ namespace Tosmana.Tests
         // Sets up the csQCA dialog without showing it: case ID, conditions, outcome 1 explained.
         private static NewQCAForm Dialog(DataSet ds, params string[] conditions)
         {
-            NewMainForm.NewQcasettings = new NewQCASettings();
+            NewMainForm.NewQcaSettings = new NewQCASettings();
             NewQCAForm f = new NewQCAForm(ds, "t", false);
             ((TextBox)TestData.Field(f, "_desk")).Text = "ID";
             ((TextBox)TestData.Field(f, "_textBox1")).Text = "O";

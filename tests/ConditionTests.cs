@@ -34,14 +34,14 @@ namespace Tosmana.Tests
         public void HeaderMenuEditRenamesMovesAndDeletesConditions()
         {
             Load();
-            NewMainForm.NewQcasettings.used = true;
+            NewMainForm.NewQcaSettings.used = true;
             NewMainForm.ApplyEdit(1, 1, new[] { "A", "desc", "2;", "0" });
-            Assert.True(NewMainForm.NewQcasettings.used);
+            Assert.True(NewMainForm.NewQcaSettings.used);
             Assert.Equal("1", NewMainForm.AllData.GetDataSet().Tables[1].Rows[3][1]);
 
             // Rename and move A before O: the column follows its condition.
             NewMainForm.ApplyEdit(1, 1, new[] { "AA", "desc", "2;", "3" });
-            Assert.False(NewMainForm.NewQcasettings.used);
+            Assert.False(NewMainForm.NewQcaSettings.used);
             DataSet ds = NewMainForm.AllData.Ds;
             Assert.Equal(new object[] { "AA", "nominal", "2;", "desc" }, ds.Tables[0].Rows[2].ItemArray);
             Assert.Equal("AA", ds.Tables[1].Columns[2].ColumnName);
@@ -53,9 +53,9 @@ namespace Tosmana.Tests
             TestData.Call(ec, "button2_Click", null, null);
             Assert.Equal("fx-(0;0)(9;1)", ec.Result[2]);
 
-            NewMainForm.NewQcasettings.used = true;
+            NewMainForm.NewQcaSettings.used = true;
             NewMainForm.ApplyEdit(1, 2, null);
-            Assert.False(NewMainForm.NewQcasettings.used);
+            Assert.False(NewMainForm.NewQcaSettings.used);
             Assert.Equal(new object[] { "c4", "6", "0" }, NewMainForm.AllData.Ds.Tables[1].Rows[3].ItemArray);
             Assert.Equal("AA", NewMainForm.AllData.Ds.Tables[0].Rows[1][0]);
         }
