@@ -27,7 +27,7 @@ namespace Tosmana
 		/// One entry per row of Tables[1]: 0 = unassigned, 1 = group 1, 2 = group 2.
 		/// MsdoCoreCalculator reads the array with this meaning.
 		/// </summary>
-		private int[] _varMode;
+		private int[] _caseMode;
 		private int _caseN;
 		private int _varN;
 		private string[] _name;
@@ -300,11 +300,11 @@ namespace Tosmana
 			_lowerMode = 0;
 
 			_name = new string[tmp];
-			_varMode = new Int32[tmp];
+			_caseMode = new Int32[tmp];
 			_varN = tmp;
 			for (int i=0; i<tmp;i++)
 			{
-				_varMode[i] = 0;
+				_caseMode[i] = 0;
 				_name[i] = _ds.Tables[1].Rows[i].ItemArray[0].ToString();
 			}
 			
@@ -317,7 +317,7 @@ namespace Tosmana
 		/// <param name="ix">Not used.</param>
 		private void LocateVars(int ix)
 		{
-			// All three lists are rebuilt from _varMode in table row order, so a list's position
+			// All three lists are rebuilt from _caseMode in table row order, so a list's position
 			// says nothing about when the case was moved.
 			_listBox4.Items.Clear();
 			_listBox5.Items.Clear();
@@ -325,9 +325,9 @@ namespace Tosmana
 
 			for(int i=0;i<_varN;i++)
 			{
-				if(_varMode[i]==0){_listBox4.Items.Add(_name[i]);}
-				else if(_varMode[i]==1){_listBox5.Items.Add(_name[i]);}
-				else if(_varMode[i]==2){_listBox6.Items.Add(_name[i]);}
+				if(_caseMode[i]==0){_listBox4.Items.Add(_name[i]);}
+				else if(_caseMode[i]==1){_listBox5.Items.Add(_name[i]);}
+				else if(_caseMode[i]==2){_listBox6.Items.Add(_name[i]);}
 			}
 		}
 
@@ -349,7 +349,7 @@ namespace Tosmana
 				{
 					for (int j=0;j<_caseN;j++)
 					{
-						if(_listBox4.Items[mycollection[i]].ToString()==_name[j]){_varMode[j]=1;}
+						if(_listBox4.Items[mycollection[i]].ToString()==_name[j]){_caseMode[j]=1;}
 					}
 				}
 				LocateVars(0);
@@ -362,7 +362,7 @@ namespace Tosmana
 				{
 					for (int j=0;j<_varN;j++)
 					{
-						if(_listBox5.Items[mycollection[i]].ToString()==_name[j]){_varMode[j]=0;}
+						if(_listBox5.Items[mycollection[i]].ToString()==_name[j]){_caseMode[j]=0;}
 					}
 				}
 				LocateVars(0);
@@ -380,7 +380,7 @@ namespace Tosmana
 				{
 					for (int j=0;j<_caseN;j++)
 					{
-						if(_listBox4.Items[mycollection[i]].ToString()==_name[j]){_varMode[j]=2;}
+						if(_listBox4.Items[mycollection[i]].ToString()==_name[j]){_caseMode[j]=2;}
 					}
 				}
 				LocateVars(0);
@@ -393,7 +393,7 @@ namespace Tosmana
 				{
 					for (int j=0;j<_varN;j++)
 					{
-						if(_listBox6.Items[mycollection[i]].ToString()==_name[j]){_varMode[j]=0;}
+						if(_listBox6.Items[mycollection[i]].ToString()==_name[j]){_caseMode[j]=0;}
 					}
 				}
 				LocateVars(0);
@@ -454,7 +454,7 @@ namespace Tosmana
 		/// </summary>
 		private void button6_Click(object sender, System.EventArgs e)
 		{
-			_mcc = new MsdoCoreCalculator(_varMode, _ds);
+			_mcc = new MsdoCoreCalculator(_caseMode, _ds);
 			_dataGrid1.DataSource = _mcc.ResTable;
 		}
 

@@ -23,31 +23,31 @@ namespace Tosmana
 		/// <summary>
 		/// Standard constructor
 		/// </summary>
-		/// <param name="varMode">The selection of both groups.</param>
+		/// <param name="caseMode">The selection of both groups.</param>
 		/// <param name="ds">TosmanaDataSet with data.</param>
-		public MsdoCoreCalculator(Int32[] varMode, System.Data.DataSet ds)
+		public MsdoCoreCalculator(Int32[] caseMode, System.Data.DataSet ds)
 		{
 			_ds = ds;
-			_myModes = varMode;
+			_myModes = caseMode;
 			_sOne = 0;
 			_cOne = 0;
 			_sTwo = 0;
 			_cTwo = 0;
 
 			// Finds out how many cases are member of either group.
-			for (int i=0;i< varMode.Length;i++)
+			for (int i=0;i< caseMode.Length;i++)
 			{
-				if(varMode[i]==1){_sOne++;}
-				else if(varMode[i]==2){_sTwo++;}
+				if(caseMode[i]==1){_sOne++;}
+				else if(caseMode[i]==2){_sTwo++;}
 			}
 			// Initializes matrices.
 			_matrixOne = new char[_sOne][];
 			_matrixTwo = new char[_sTwo][];
 
  
-			for (int i=0;i< varMode.Length;i++)
+			for (int i=0;i< caseMode.Length;i++)
 			{
-				if(varMode[i]==1)
+				if(caseMode[i]==1)
 				{
 					_matrixOne[_cOne]=new char[ds.Tables[1].Columns.Count-1];
 					for (int j=1;j<ds.Tables[1].Columns.Count;j++)
@@ -58,7 +58,7 @@ namespace Tosmana
 					}
 					_cOne++;
 				}
-				else if(varMode[i]==2)
+				else if(caseMode[i]==2)
 				{
 					_matrixTwo[_cTwo]=new char[ds.Tables[1].Columns.Count-1];
 					for (int j=1;j<ds.Tables[1].Columns.Count;j++)

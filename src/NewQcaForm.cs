@@ -451,8 +451,8 @@ namespace Tosmana
 
 			for(int i=1;i<varNumber;i++)
 			{
-				int ii = mvDataFile.getOutDim(i);
-				if (ii==-1 || ii > 2) {isMultiValue = true; }
+				int outDim = mvDataFile.getOutDim(i);
+				if (outDim==-1 || outDim > 2) {isMultiValue = true; }
 			}
 			
 			if (isMultiValue) {
@@ -530,10 +530,10 @@ namespace Tosmana
 
 			for(int i=1;i<varNumber;i++)
 			{
-				int ii = mvDataFile.getOutDim(i);
+				int outDim = mvDataFile.getOutDim(i);
 				// Multi-value data turns off upper/lower-case notation. The cleared checkbox stays
 				// off and is saved with the other settings.
-				if (ii>2) {isMultiValue = true; _useUpLow.Checked = false;}
+				if (outDim>2) {isMultiValue = true; _useUpLow.Checked = false;}
 			}
 
 			int[] sV = new int[5];
@@ -600,8 +600,8 @@ namespace Tosmana
 
 			for(int i=1;i<varNumber;i++)
 			{
-				int ii = mvDataFile.getOutDim(i);
-				if (ii>2) {isMultiValue = true; _useUpLow.Checked = false;}
+				int outDim = mvDataFile.getOutDim(i);
+				if (outDim>2) {isMultiValue = true; _useUpLow.Checked = false;}
 			}
 
 			int[] sV = new int[5];
@@ -727,9 +727,9 @@ namespace Tosmana
 				{
 					for (int j = 0; j < CaseN; j++)
 					{
-						int jj = Convert.ToInt16(_ds.Tables[1].Rows[j].ItemArray[selVariable].ToString(),10);
-						if (jj > bigNumber)
-							bigNumber = jj;
+						int value = Convert.ToInt16(_ds.Tables[1].Rows[j].ItemArray[selVariable].ToString(),10);
+						if (value > bigNumber)
+							bigNumber = value;
 					}
 				}
 				catch (Exception)
@@ -781,12 +781,12 @@ namespace Tosmana
 								// Unlike outcomes, conditions accept "-" cells, and any Int16
 								// value is allowed. A single bad cell rejects only that column,
 								// while the other selected columns are still added.
-								String test;
+								String value;
 								for (int k = 0; k < CaseN; k++)
 								{
-									test = _ds.Tables[1].Rows[k].ItemArray[i].ToString();
-									if (!test.Equals("-"))
-										Convert.ToInt16(test,10);
+									value = _ds.Tables[1].Rows[k].ItemArray[i].ToString();
+									if (!value.Equals("-"))
+										Convert.ToInt16(value,10);
 								}
 								_varMode[i] = 2;
 							}
@@ -894,14 +894,14 @@ namespace Tosmana
 		public void RememberSettings()
 		{
 			ExtractScreen();
-			NewQCASettings neu = new NewQCASettings();
-			neu.used = true;
-			neu.varMode = _varMode;
-			neu.include0 = include0;
-			neu.includeR = includeR;
-			neu.include1 = include1;
-			neu.includeC = includeC;
-			neu.oMode = _comboBox1.SelectedIndex;
+			NewQCASettings nset = new NewQCASettings();
+			nset.used = true;
+			nset.varMode = _varMode;
+			nset.include0 = include0;
+			nset.includeR = includeR;
+			nset.include1 = include1;
+			nset.includeC = includeC;
+			nset.oMode = _comboBox1.SelectedIndex;
 			bool[] singles = new bool[6];
 			singles[0] = _useUpLow.Checked;
 			singles[1] = _cIgnore.Checked;
@@ -909,8 +909,8 @@ namespace Tosmana
 			singles[3] = _cExtra.Checked;
 			singles[4] = _closeExit.Checked;
 			singles[5] = _simpassump.Checked;
-			neu.singles = singles;
-			NewMainForm.NewQcaSettings = neu;
+			nset.singles = singles;
+			NewMainForm.NewQcaSettings = nset;
 		}
 
 		/// <summary>

@@ -220,12 +220,12 @@ namespace Tosmana
 			for (int c = 0; c < conditionNumber; c++) {
 				DataRow dr = dt.NewRow();
 				dr[0] = coreconditions[c*2];
-				dr[1] = String.Format("{0:0.0000}",correlation[c*2]) ?? "";
+				dr[1] = String.Format("{0:0.0000}",correlation[c*2]);
 				dt.Rows.Add(dr);
 
 				dr = dt.NewRow();
 				dr[0] = coreconditions[c * 2 + 1];
-				dr[1] = String.Format("{0:0.0000}", correlation[c * 2 + 1]) ?? "";
+				dr[1] = String.Format("{0:0.0000}", correlation[c * 2 + 1]);
 				dt.Rows.Add(dr);
 			}
 
@@ -258,7 +258,7 @@ namespace Tosmana
 		}
 		#endregion
 		#region Close
-		private void NewQCAForm_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
+		private void fsQCAForm_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
 		{
 			RememberSettings();
 			if (_closeExit.Checked) foreach (OutputWindow ow in _reports) ow.Close();
@@ -950,7 +950,7 @@ namespace Tosmana
 			this.MaximizeBox = false;
 			this.Name = "fsQCAForm";
 			this.Text = "fsQCA";
-			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.NewQCAForm_FormClosed);
+			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.fsQCAForm_FormClosed);
 			this.groupBox1.ResumeLayout(false);
 			this.groupBox1.PerformLayout();
 			this.tableLayoutPanel1.ResumeLayout(false);
