@@ -40,7 +40,7 @@ namespace Tosmana
 		{
 			if (_listBox1.SelectedIndices.Count == 1)
 			{
-				NewMainForm.Tbec.add(NewMainForm.Tbec.getItemAt(_listBox1.SelectedIndex).murphy());
+				NewMainForm.Tbec.add(NewMainForm.Tbec.getItemAt(_listBox1.SelectedIndex).negate());
 				ShowList();
 			}
 		}

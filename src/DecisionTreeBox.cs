@@ -10,9 +10,9 @@ namespace Tosmana
 	public class DecisionTreeBox{
 		char[][] val;
 		char[] outc;
-		char fout;
+		char pureOutcome;
 		int caseN;
-		int choosen=-1;
+		int chosen=-1;
 		bool[] cleared;
 		bool allClear;
 		DecisionTreeBox[] redist;
@@ -52,7 +52,7 @@ namespace Tosmana
 				// getSimpleScore rebuilt redist for the last variable tried, so the winner must be
 				// split again here.
 				doRedist (maxvar);
-				choosen = maxvar;
+				chosen = maxvar;
 				for (int i=0;i<redist.Length;i++){
 					redist[i].findBest(varN);
 				}
@@ -82,21 +82,21 @@ namespace Tosmana
 			}
 			
 			if (allClear){
-				fout = cc;
+				pureOutcome = cc;
 			}
 		}
 		
 		public bool[] getCover(){
-			bool[] tempo = new bool[caseN];
+			bool[] cover = new bool[caseN];
 			
 			for (int i=0;i<redist.Length;i++){
-				bool[] rt = redist[i].cleared;
-				for (int j=0;j<tempo.Length;j++){
-					tempo[j] = tempo[j]||rt[j];
+				bool[] childCleared = redist[i].cleared;
+				for (int j=0;j<cover.Length;j++){
+					cover[j] = cover[j]||childCleared[j];
 				}
 			}
 			
-			return tempo;
+			return cover;
 		}
 		
 		public void add (MVCase mv,int i){
@@ -158,14 +158,14 @@ namespace Tosmana
 		/// nothing.
 		/// </summary>
 		private int howClean(int v){
-			int resu = 0;
+			int score = 0;
 			for (int i=0;i<redist.Length;i++){
-				int ta = redist[i].myClean(v);
-				if (ta>-1){
-					resu += ta;
+				int childScore = redist[i].myClean(v);
+				if (childScore>-1){
+					score += childScore;
 				}
 			}
-			return resu;
+			return score;
 		}
 		
 		/// <summary>
@@ -174,32 +174,32 @@ namespace Tosmana
 		/// </summary>
 		private int myClean (int v){
 			int choose = -1;
-			int betrag = -1;
+			int maxOutcome = -1;
 			for (int i=0;i<caseN;i++){
 				if (val[i]!=null){
-					if (betrag<outc[i])
-						betrag = outc[i];
+					if (maxOutcome<outc[i])
+						maxOutcome = outc[i];
 				}
 			}
-			int[] arr = new int[betrag+1];
-			for (int i=0;i<betrag+1;i++){
-				arr[i] = 0;
+			int[] weights = new int[maxOutcome+1];
+			for (int i=0;i<maxOutcome+1;i++){
+				weights[i] = 0;
 			}
 			
 			for (int i=0;i<caseN;i++){
 				if (outc[i]>'\0'){
 					// Outcomes are digit chars, so '0' maps to slot 0; the weight comes from the
 					// static case list at the same index.
-					arr[outc[i]-'0']+=DecisionTreeCalculation.mv[i].number();
+					weights[outc[i]-'0']+=DecisionTreeCalculation.mv[i].number();
 				}
 			}
 			int cleanest = -1;
-			for (int i=0;i<betrag+1;i++){
-				if ((cleanest==-1)&&(arr[i]>0)){
-					cleanest = arr[i];
+			for (int i=0;i<maxOutcome+1;i++){
+				if ((cleanest==-1)&&(weights[i]>0)){
+					cleanest = weights[i];
 					choose = i;
 				}
-				else if (arr[i]>0){
+				else if (weights[i]>0){
 					cleanest = -1;
 					choose = -1;
 					break;
@@ -217,9 +217,9 @@ namespace Tosmana
 		}
 		
 		public string getPlainString(){
-			if (choosen==-1)
+			if (chosen==-1)
 				return "";
-			string s = choosen+" (";
+			string s = chosen+" (";
 			for (int i=0;i<redist.Length;i++){
 				s = s+i+": "+redist[i].getPlainString()+" ";
 			}
@@ -230,57 +230,57 @@ namespace Tosmana
 		public void paint(System.Drawing.Graphics g, int x, int ax, int min, int max, int y, int hx, int hy, int ux){
 			var myPen = System.Drawing.Pens.Black;
 			var myFont = new Font ("TimesNewRoman",10);
-			int can = 0;
-			int xx = max - min;
-			int high = 1;
-			int shig = 1;
+			int slot = 0;
+			int width = max - min;
+			int levelCount = 1;
+			int left = 1;
 			// The root takes a fixed 100-pixel box centred on the canvas; deeper levels share the
 			// width among the pv nodes of that level and use usepv as the next free slot.
 			if (y == 0) {
-				high = 1;
-				can = 0;
+				levelCount = 1;
+				slot = 0;
 				ux += 10;
-				xx = 100;
-				shig = (max-min)/2-47;
+				width = 100;
+				left = (max-min)/2-47;
 			} else {
-				high = DecisionTreeCalculation.pv[y-1];
-				can = DecisionTreeCalculation.usepv[y-1];
-				xx = (max-min)/high;
-				xx = Math.Min(xx, 100);
+				levelCount = DecisionTreeCalculation.pv[y-1];
+				slot = DecisionTreeCalculation.usepv[y-1];
+				width = (max-min)/levelCount;
+				width = Math.Min(width, 100);
 				// Counts nodes already drawn on this level, so usepv must be reset before each
 				// paint.
 				DecisionTreeCalculation.usepv[y-1]++;
-				shig = (max-min)/2+xx*(can-high/2)+ux;
+				left = (max-min)/2+width*(slot-levelCount/2)+ux;
 			}
 			
-			int yy = 35;
-			int xxx = Math.Min(100, xx)-5;
-			g.DrawRectangle(myPen, shig, y*45, xxx, yy);
+			int height = 35;
+			int boxWidth = Math.Min(100, width)-5;
+			g.DrawRectangle(myPen, left, y*45, boxWidth, height);
 			if (hx > -1) {
-				g.DrawLine(myPen, new Point(hx, hy+yy), new Point(shig+xxx/2, y*45));
+				g.DrawLine(myPen, new Point(hx, hy+height), new Point(left+boxWidth/2, y*45));
 			}
-			if (choosen == -1) {
-				string tempo = fout+"";
+			if (chosen == -1) {
+				string label = pureOutcome+"";
 				// Outcome codes 147 and 146 are shown as "C" and "-".
-				if (fout == 147)
-					tempo = "C";
-				else if (fout == 146)
-					tempo = "-";
-				g.DrawString (tempo, myFont, System.Drawing.Brushes.Black, shig+5, y*45+3);
+				if (pureOutcome == 147)
+					label = "C";
+				else if (pureOutcome == 146)
+					label = "-";
+				g.DrawString (label, myFont, System.Drawing.Brushes.Black, left+5, y*45+3);
 				myFont.Dispose();
 				return;
 			}
 			else
 			{
 				// Variable names are indexed from 1, so the chosen column gets 1 added.
-				string tempo = DecisionTreeCalculation.mvf.getVarName(choosen+1);
-				g.DrawString(tempo, myFont, System.Drawing.Brushes.Black, shig+5, y*45+3);
+				string label = DecisionTreeCalculation.mvf.getVarName(chosen+1);
+				g.DrawString(label, myFont, System.Drawing.Brushes.Black, left+5, y*45+3);
 				myFont.Dispose();
 			}
 			for (int i = 0; i<redist.Length; i++) {
 				int fix = 20*(i-redist.Length/2);
 				ux = ux+fix+10;
-				redist[i].paint(g, i, redist.Length, min, max, y+1, shig+5+xxx/2, y*45, ux);
+				redist[i].paint(g, i, redist.Length, min, max, y+1, left+5+boxWidth/2, y*45, ux);
 			}
 		}
 		
@@ -289,21 +289,21 @@ namespace Tosmana
 		/// level j+1 deeper; only 20 levels are counted.
 		/// </summary>
 		public int[] goLow(){
-			int high = 20;
-			int[] tempo = new int[high];
-			for (int i=0;i<high; i++){
-				tempo[i] = 0;
+			int levels = 20;
+			int[] counts = new int[levels];
+			for (int i=0;i<levels; i++){
+				counts[i] = 0;
 			}
-			if (choosen>-1){
+			if (chosen>-1){
 				for (int i=0;i<redist.Length; i++){
-					int[] hempo = redist[i].goLow();
-					tempo[0]++;
-					for (int j=1;j<high;j++){
-						tempo[j] += hempo[j-1];
+					int[] childCounts = redist[i].goLow();
+					counts[0]++;
+					for (int j=1;j<levels;j++){
+						counts[j] += childCounts[j-1];
 					}
 				}
 			}
-			return tempo;
+			return counts;
 		}
 	}
 }

@@ -17,12 +17,12 @@ namespace Tosmana
 		/// Copies the case table into the static mv array and the root box; the outcome column
 		/// varN-2 becomes a char by adding 48, so 0 becomes '0'.
 		/// </summary>
-		public DecisionTreeCalculation(MultiValueFile mvfa){
-			mvf = mvfa;
+		public DecisionTreeCalculation(MultiValueFile multiValueFile){
+			mvf = multiValueFile;
 			varN = mvf.getVarN();
 			caseN = mvf.getCaseN();
 			mv = new MVCase[caseN];
-			IntCase[] mv3 = mvf.getCases();
+			IntCase[] cases = mvf.getCases();
 			rootBox = new DecisionTreeBox(caseN);
 			// map is identity here, so the selection sequence lists the columns in file order.
 			map = new int[varN-2];
@@ -30,12 +30,12 @@ namespace Tosmana
 				map[i] = i;
 			}
 			for (int i=0;i<caseN;i++){
-				char[] tempo = new char[varN-2];
+				char[] values = new char[varN-2];
 				for (int j=0;j<varN-2;j++){
-					tempo[j] = (char) mv3[i].myData[map[j]];
+					values[j] = (char) cases[i].myData[map[j]];
 				}
-				char tempoch = (char) (mv3[i].myData[varN-2]+48);
-				mv[i] = new MVCase(mv3[i].getID(), tempo, tempoch);
+				char outcome = (char) (cases[i].myData[varN-2]+48);
+				mv[i] = new MVCase(cases[i].getID(), values, outcome);
 				rootBox.add (mv[i],i);
 			}
 			

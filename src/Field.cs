@@ -10,8 +10,8 @@ namespace Tosmana
     {
         private string text;
         private int status;
-        private Brush[] la, lb;
-        private Brush impl;
+        private Brush[] colorBrushes, monochromeBrushes;
+        private Brush implicantBrush;
         /// <summary>
         /// Filled by element-wise copying in the constructor, so later changes to the caller's
         /// arrays do not move this cell.
@@ -19,49 +19,49 @@ namespace Tosmana
         private int [][][] fields;
         private int[] placement;
         private Pen myPen;
-        private bool col;
+        private bool inColor;
 
         /// <summary>
         /// f is indexed by variable count minus one; a null entry means the cell is not drawn for
         /// that count. Each rectangle is {x, y, width, height}, and the first one also anchors the
         /// binary label. p must hold at least two values.
         /// </summary>
-        public Field(int status, int[][][] f, int[] p, bool ch)
+        public Field(int status, int[][][] f, int[] p, bool color)
         {
-            col = ch;
+            inColor = color;
 
             // Indexed by status, so status must stay in 0..4 for both palettes; the monochrome set
-            // in lb mirrors these five states with patterns.
-            la = new Brush[5];
+            // in monochromeBrushes mirrors these five states with patterns.
+            colorBrushes = new Brush[5];
             Color full = Color.LightPink;
             Color empty = Color.LightGreen;
-            la[0] = new SolidBrush(full);
-            la[1] = new SolidBrush(empty);
-            la[2] = new SolidBrush(Color.White);
-            la[3] = new HatchBrush(
+            colorBrushes[0] = new SolidBrush(full);
+            colorBrushes[1] = new SolidBrush(empty);
+            colorBrushes[2] = new SolidBrush(Color.White);
+            colorBrushes[3] = new HatchBrush(
                 HatchStyle.WideUpwardDiagonal, full, empty);
-            la[4] = new HatchBrush(
+            colorBrushes[4] = new HatchBrush(
                 HatchStyle.DarkUpwardDiagonal,
                 Color.DarkGray, Color.AliceBlue);
 
-            lb = new Brush[5];
-            lb[0] = new HatchBrush(
+            monochromeBrushes = new Brush[5];
+            monochromeBrushes[0] = new HatchBrush(
                 HatchStyle.LightDownwardDiagonal,
                 Color.Gray, Color.White);
-            lb[1] = new HatchBrush(
+            monochromeBrushes[1] = new HatchBrush(
                 HatchStyle.WideUpwardDiagonal,
                 Color.LightGray, Color.White);
-            lb[2] = new SolidBrush(Color.White);
-            lb[3] = new HatchBrush(
+            monochromeBrushes[2] = new SolidBrush(Color.White);
+            monochromeBrushes[3] = new HatchBrush(
                 HatchStyle.DottedDiamond,
                 Color.Gray, Color.White);
-            lb[4] = new HatchBrush(
+            monochromeBrushes[4] = new HatchBrush(
                 HatchStyle.DottedDiamond,
                 Color.White, Color.Gray);
 
             // Red lines at alpha 122 over a fully transparent background, so the fill already
             // painted stays visible between the stripes.
-            impl = new HatchBrush(
+            implicantBrush = new HatchBrush(
                 HatchStyle.Horizontal,
                 Color.FromArgb(122, 255, 0, 0),
                 Color.FromArgb(0, 0, 0, 0));
@@ -82,10 +82,7 @@ namespace Tosmana
                         fields[i][j] = new int[f[i][j].Length];
                         for (int k = 0; k < f[i][j].Length; k++)
                         {
-                            // Adding then subtracting one leaves the value unchanged; the net
-                            // effect is a plain copy.
-                            fields[i][j][k] = f[i][j][k] + 1;
-                            fields[i][j][k]--;
+                            fields[i][j][k] = f[i][j][k];
                         }
                     }
                 }
@@ -205,7 +202,7 @@ namespace Tosmana
 
         /// <summary>
         /// Fills every rectangle for this variable count with the brush for the current status,
-        /// taken from the colour or monochrome palette.
+        /// taken from the color or monochrome palette.
         /// </summary>
         public void paintField(Graphics g, int var)
         {
@@ -214,10 +211,10 @@ namespace Tosmana
             {
                 for (int i = 0; i < fields[var].Length; i++)
                 {
-                    if (col)
+                    if (inColor)
                     {
                         g.FillRectangle(
-                            la[status],
+                            colorBrushes[status],
                             fields[var][i][0],
                             fields[var][i][1],
                             fields[var][i][2],
@@ -226,7 +223,7 @@ namespace Tosmana
                     else
                     {
                         g.FillRectangle(
-                            lb[status],
+                            monochromeBrushes[status],
                             fields[var][i][0],
                             fields[var][i][1],
                             fields[var][i][2],
@@ -247,7 +244,7 @@ namespace Tosmana
                 for (int i = 0; i < fields[var].Length; i++)
                 {
                     g.FillRectangle(
-                        impl,
+                        implicantBrush,
                         fields[var][i][0],
                         fields[var][i][1],
                         fields[var][i][2],
@@ -283,13 +280,13 @@ namespace Tosmana
         /// </summary>
         public Brush getCurrentBrush(int i)
         {
-            if (col)
+            if (inColor)
             {
-                return la[i];
+                return colorBrushes[i];
             }
             else
             {
-                return lb[i];
+                return monochromeBrushes[i];
             }
         }
     }

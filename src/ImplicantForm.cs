@@ -13,7 +13,7 @@ namespace Tosmana
 		private System.Windows.Forms.ListBox listBox1;
 		private System.ComponentModel.Container components = null;
 		private ResultArray mra;
-		private IAlgorithm ig;
+		private IAlgorithm algorithm;
 		private int[] map;
 		private MultiValueFile mvf;
 		private System.Windows.Forms.Label label1;
@@ -25,11 +25,11 @@ namespace Tosmana
 		/// <summary>
 		/// fillListBox names each term in the form of the algorithm that ran (IAlgorithm.cMode).
 		/// </summary>
-		public ImplicantForm(ResultArray mra, IAlgorithm ig, MultiValueFile mvf):base()
+		public ImplicantForm(ResultArray mra, IAlgorithm algorithm, MultiValueFile mvf):base()
 		{
 			InitializeComponent();
 			this.mra = mra;
-			this.ig = ig;
+			this.algorithm = algorithm;
 			this.mvf = mvf;
 			init();
 		}
@@ -140,7 +140,7 @@ namespace Tosmana
 		{
 			comboBox1.Items.Clear();
 			comboBox1.Items.Add("no filter");
-			MVCase[] goodCases = ig.getGoodCases();
+			MVCase[] goodCases = algorithm.getGoodCases();
 
 			for(int i = 0; i<goodCases.Length;i++)
 				if(goodCases[i]!=null)
@@ -175,7 +175,7 @@ namespace Tosmana
 			}
 			else
 			{
-				MVCase[] goodCases = ig.getGoodCases();
+				MVCase[] goodCases = algorithm.getGoodCases();
 				if(comboBox1.SelectedIndex!=-1)
 					for(int i = 0; i<mra.runner;i++)
 					{
@@ -202,16 +202,16 @@ namespace Tosmana
 			// swallowed and the label keeps its previous text.
 			try
 			{
-				MVTerm ht = mra.results[map[listBox1.SelectedIndex]];
-				String erkl = "Cases explained: ";
-				MVCase[] goodCases = ig.getGoodCases();
+				MVTerm term = mra.results[map[listBox1.SelectedIndex]];
+				String explained = "Cases explained: ";
+				MVCase[] goodCases = algorithm.getGoodCases();
 				for(int i = 0; i<goodCases.Length;i++)
 				{
 					if(goodCases[i]!=null)
-						if(goodCases[i].isSubsetOf(ht))
-							erkl+=goodCases[i].desc + " ";
+						if(goodCases[i].isSubsetOf(term))
+							explained+=goodCases[i].desc + " ";
 				}
-				label1.Text = erkl;
+				label1.Text = explained;
 				this.Refresh();
 			}
 			catch(Exception){}

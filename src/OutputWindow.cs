@@ -149,7 +149,7 @@ namespace Tosmana {
       _text = _text.Replace("&nbsp;", "~~");
 
 
-      string _textSafe = _text;
+      string textSafe = _text;
       //
       // MV-QCA Version
       // Should work on fsQCA as well...
@@ -157,17 +157,17 @@ namespace Tosmana {
 
       if (_vMode < 2 && _text.IndexOf("Truth-Table:") > -1) {
         // Keeps everything before the truth table as already converted text, then rebuilds the
-        // table itself from _textSafe, which still holds the tags and the "~~" markers the parsing
+        // table itself from textSafe, which still holds the tags and the "~~" markers the parsing
         // below relies on.
         _text = _text.Substring(0, _text.IndexOf("Truth-Table:"))
           + "\r\n\r\nTruth Table:\r\n \r\n";
 
         // Skips past the marker plus the 4 characters that follow it, so parsing starts in the
         // table markup.
-        _textSafe = _textSafe.Substring(_textSafe.IndexOf("Truth-Table:") + 16);
+        textSafe = textSafe.Substring(textSafe.IndexOf("Truth-Table:") + 16);
 
         // Get Row #1
-        string firstRow = _textSafe.Substring(0, _textSafe.IndexOf("</tr>"));
+        string firstRow = textSafe.Substring(0, textSafe.IndexOf("</tr>"));
 
         string firstRowSafe = firstRow;
         int fieldCount = 0;
@@ -229,22 +229,22 @@ namespace Tosmana {
           _text += fields[0] + "\r\n";
         }
 
-        _textSafe = _textSafe.Replace("<td>", "\t");
-        _textSafe = _textSafe.Replace("<td bgcolor=#f8f8fe>", "\t");
-        _textSafe = _textSafe.Replace("<th bgcolor=#f8f8fe>", "\t");
-        _textSafe = _textSafe.Replace("<th>", "\t");
-        _textSafe = _textSafe.Replace("&nbsp", "");
+        textSafe = textSafe.Replace("<td>", "\t");
+        textSafe = textSafe.Replace("<td bgcolor=#f8f8fe>", "\t");
+        textSafe = textSafe.Replace("<th bgcolor=#f8f8fe>", "\t");
+        textSafe = textSafe.Replace("<th>", "\t");
+        textSafe = textSafe.Replace("&nbsp", "");
 
         // Drops leading lines up to the first row that contains this cell marker. The test is ">
         // 0", not "> -1", so a marker at position 0 does not stop the loop.
-        while (_textSafe.IndexOf("<td bgcolor=#f8f8ff>") > 0) {
-          _textSafe = _textSafe.Substring(_textSafe.IndexOf("\r\n") + 2);
+        while (textSafe.IndexOf("<td bgcolor=#f8f8ff>") > 0) {
+          textSafe = textSafe.Substring(textSafe.IndexOf("\r\n") + 2);
         }
         // Each pass moves one table row into _text until the "Result(s):" marker is within the
         // first 8 characters. When it is, the loop ends.
-        while (_textSafe.IndexOf("Result(s):") > 7) {
-          int breaker = _textSafe.IndexOf("\r\n");
-          string oneRow = _textSafe.Substring(0, breaker);
+        while (textSafe.IndexOf("Result(s):") > 7) {
+          int lineEnd = textSafe.IndexOf("\r\n");
+          string oneRow = textSafe.Substring(0, lineEnd);
           while (oneRow.IndexOf(" ") == 0) {
             oneRow = oneRow.Substring(1);
           }
@@ -252,32 +252,32 @@ namespace Tosmana {
             // Drops 4 characters, not 2, for every leading line break.
             oneRow = oneRow.Substring(4);
           }
-          int breaker2 = oneRow.IndexOf("\t");
+          int tab = oneRow.IndexOf("\t");
           // The first tab splits the row. Text after it is written first and text before it goes
           // last, so the id column ends each line, matching the header order above.
-          string outcome = oneRow.Substring(breaker2 + 1) + "\t";
-          string finalResult = oneRow.Substring(0, breaker2) + "\r\n";
+          string outcome = oneRow.Substring(tab + 1) + "\t";
+          string finalResult = oneRow.Substring(0, tab) + "\r\n";
           _text += outcome + finalResult;
-          _textSafe = _textSafe.Substring(breaker + 2);
+          textSafe = textSafe.Substring(lineEnd + 2);
         }
         // Copies the part up to and including the first "</p>". The tags are removed later by the
         // tag loop.
-        _text += _textSafe.Substring(0, _textSafe.IndexOf("</p>") + 4) + "\r\n";
+        _text += textSafe.Substring(0, textSafe.IndexOf("</p>") + 4) + "\r\n";
 
-        while (_textSafe.IndexOf("<table") > -1) {
-          _textSafe = _textSafe.Substring(_textSafe.IndexOf("<table"));
-          String oneTable = _textSafe.Substring(0, _textSafe.IndexOf("</table>") + 8);
+        while (textSafe.IndexOf("<table") > -1) {
+          textSafe = textSafe.Substring(textSafe.IndexOf("<table"));
+          String oneTable = textSafe.Substring(0, textSafe.IndexOf("</table>") + 8);
           _text += oneTable;
 
           // Steps one character past the table just copied, so the next search finds the following
           // table and the loop moves forward.
-          _textSafe = _textSafe.Substring(_textSafe.IndexOf("<table") + 1);
-          if (_textSafe.IndexOf("Simplifying Assumptions") > -1) {
-            _textSafe = _textSafe.Substring(_textSafe.IndexOf("table"));
+          textSafe = textSafe.Substring(textSafe.IndexOf("<table") + 1);
+          if (textSafe.IndexOf("Simplifying Assumptions") > -1) {
+            textSafe = textSafe.Substring(textSafe.IndexOf("table"));
             String simplifyingAssumptions = "";
-            int assPos = _textSafe.IndexOf("Simplifying Assumptions");
+            int assPos = textSafe.IndexOf("Simplifying Assumptions");
             if (assPos > -1) {
-              String simpText = _textSafe.Substring(assPos);
+              String simpText = textSafe.Substring(assPos);
               simplifyingAssumptions = "\r\n\r\nSimplifying Assumptions:\r\n";
               simpText = simpText.Substring(simpText.IndexOf("<font size=-1>"));
               simpText = simpText.Substring(simpText.IndexOf(">") + 1);
@@ -374,7 +374,7 @@ namespace Tosmana {
       _text = _text.Replace("&nbsp;", "~~");
 
 
-      string _textSafe = _text;
+      string textSafe = _text;
       //
       // MV-QCA Version
       // Should work on fsQCA as well...
@@ -384,10 +384,10 @@ namespace Tosmana {
         _text = _text.Substring(0, _text.IndexOf("Truth-Table:"))
           + "\r\n\r\nTruth Table:\r\n \r\n";
 
-        _textSafe = _textSafe.Substring(_textSafe.IndexOf("Truth-Table:") + 16);
+        textSafe = textSafe.Substring(textSafe.IndexOf("Truth-Table:") + 16);
 
         // Get Row #1
-        string firstRow = _textSafe.Substring(0, _textSafe.IndexOf("</tr>"));
+        string firstRow = textSafe.Substring(0, textSafe.IndexOf("</tr>"));
 
         string firstRowSafe = firstRow;
         int fieldCount = 0;
@@ -439,83 +439,83 @@ namespace Tosmana {
           _text += fields[0] + "\r\n";
         }
 
-        _textSafe = _textSafe.Replace("<td>", "\t");
-        _textSafe = _textSafe.Replace("<td bgcolor=#f8f8fe>", "\t");
-        _textSafe = _textSafe.Replace("<th bgcolor=#f8f8fe>", "\t");
-        _textSafe = _textSafe.Replace("<th>", "\t");
-        _textSafe = _textSafe.Replace("&nbsp", "");
+        textSafe = textSafe.Replace("<td>", "\t");
+        textSafe = textSafe.Replace("<td bgcolor=#f8f8fe>", "\t");
+        textSafe = textSafe.Replace("<th bgcolor=#f8f8fe>", "\t");
+        textSafe = textSafe.Replace("<th>", "\t");
+        textSafe = textSafe.Replace("&nbsp", "");
 
-        while (_textSafe.IndexOf("<td bgcolor=#f8f8ff>") > 0) {
-          _textSafe = _textSafe.Substring(_textSafe.IndexOf("\r\n") + 2);
+        while (textSafe.IndexOf("<td bgcolor=#f8f8ff>") > 0) {
+          textSafe = textSafe.Substring(textSafe.IndexOf("\r\n") + 2);
         }
         // Here the truth-table rows end at the prime-implicants table, not at "Result(s):".
-        while (_textSafe.IndexOf("<b>Prime Implicants") > 7) {
-          int breaker = _textSafe.IndexOf("\r\n");
-          string oneRow = _textSafe.Substring(0, breaker);
+        while (textSafe.IndexOf("<b>Prime Implicants") > 7) {
+          int lineEnd = textSafe.IndexOf("\r\n");
+          string oneRow = textSafe.Substring(0, lineEnd);
           while (oneRow.IndexOf(" ") == 0) {
             oneRow = oneRow.Substring(1);
           }
           while (oneRow.IndexOf("\r\n") == 0) {
             oneRow = oneRow.Substring(4);
           }
-          int breaker2 = oneRow.IndexOf("\t");
-          string outcome = oneRow.Substring(breaker2 + 1) + "\t";
-          string finalResult = oneRow.Substring(0, breaker2) + "\r\n";
+          int tab = oneRow.IndexOf("\t");
+          string outcome = oneRow.Substring(tab + 1) + "\t";
+          string finalResult = oneRow.Substring(0, tab) + "\r\n";
           _text += outcome + finalResult;
-          _textSafe = _textSafe.Substring(breaker + 2);
+          textSafe = textSafe.Substring(lineEnd + 2);
         }
-        _textSafe = _textSafe.Substring(_textSafe.IndexOf("Prime Implicants") + 2);
-        _textSafe = _textSafe.Substring(_textSafe.IndexOf("</tr>") + 2);
+        textSafe = textSafe.Substring(textSafe.IndexOf("Prime Implicants") + 2);
+        textSafe = textSafe.Substring(textSafe.IndexOf("</tr>") + 2);
 
         _text += "\r\n----------------\r\nPrime Implicants:\t\t Consistency \r\n\r\n";
         // Reads one implicant and its consistency per row until the next line break would fall
         // beyond the end of the table.
-        while (_textSafe.IndexOf("\r\n") < _textSafe.IndexOf("</table>")) {
-          _textSafe = _textSafe.Substring(_textSafe.IndexOf("\r\n") + 1);
-          _textSafe = _textSafe.Substring(_textSafe.IndexOf("\t") + 1);
-          _text += _textSafe.Substring(0, _textSafe.IndexOf("<")) + "\t";
-          _textSafe = _textSafe.Substring(_textSafe.IndexOf("/td>") + 4);
-          _text += _textSafe.Substring(0, _textSafe.IndexOf("<")) + "\r\n";
+        while (textSafe.IndexOf("\r\n") < textSafe.IndexOf("</table>")) {
+          textSafe = textSafe.Substring(textSafe.IndexOf("\r\n") + 1);
+          textSafe = textSafe.Substring(textSafe.IndexOf("\t") + 1);
+          _text += textSafe.Substring(0, textSafe.IndexOf("<")) + "\t";
+          textSafe = textSafe.Substring(textSafe.IndexOf("/td>") + 4);
+          _text += textSafe.Substring(0, textSafe.IndexOf("<")) + "\r\n";
         }
 
         _text += "\r\n----------------\r\nfsQCA Solutions\r\n";
 
-        while (_textSafe.IndexOf("<table") > -1) {
+        while (textSafe.IndexOf("<table") > -1) {
           // Go to next html table.
-          _textSafe = _textSafe.Substring(_textSafe.IndexOf("<table") + 1);
+          textSafe = textSafe.Substring(textSafe.IndexOf("<table") + 1);
           // Get rid of table line.
-          _textSafe = _textSafe.Substring(_textSafe.IndexOf("\r\n") + 1);
+          textSafe = textSafe.Substring(textSafe.IndexOf("\r\n") + 1);
           // Get rid of table head line.
-          _textSafe = _textSafe.Substring(_textSafe.IndexOf("\r\n") + 1);
+          textSafe = textSafe.Substring(textSafe.IndexOf("\r\n") + 1);
 
-          _textSafe = _textSafe.Substring(_textSafe.IndexOf("\t") + 1);
-          _text += "\r\n" + _textSafe.Substring(0, _textSafe.IndexOf("<")) + "\t\tConsistency: ";
-          _textSafe = _textSafe.Substring(_textSafe.IndexOf("/td>") + 5);
-          _text += _textSafe.Substring(0, _textSafe.IndexOf("<")) + " / Coverage: ";
-          _textSafe = _textSafe.Substring(_textSafe.IndexOf("/td>") + 5);
-          _text += _textSafe.Substring(0, _textSafe.IndexOf("<"));
+          textSafe = textSafe.Substring(textSafe.IndexOf("\t") + 1);
+          _text += "\r\n" + textSafe.Substring(0, textSafe.IndexOf("<")) + "\t\tConsistency: ";
+          textSafe = textSafe.Substring(textSafe.IndexOf("/td>") + 5);
+          _text += textSafe.Substring(0, textSafe.IndexOf("<")) + " / Coverage: ";
+          textSafe = textSafe.Substring(textSafe.IndexOf("/td>") + 5);
+          _text += textSafe.Substring(0, textSafe.IndexOf("<"));
 
           // Aggregating Solution Case
-          while (_textSafe.IndexOf("font-size:10pt") > 1
-            && _textSafe.IndexOf("font-size:10pt") < _textSafe.IndexOf("</table>")) {
-            _textSafe = _textSafe.Substring(_textSafe.IndexOf("\r\n"));
-            _textSafe = _textSafe.Substring(_textSafe.IndexOf("font color") + 3);
-            _textSafe = _textSafe.Substring(_textSafe.IndexOf(">") + 1);
-            _text += "\r\n\t" + _textSafe.Substring(0, _textSafe.IndexOf("<"));
-            _textSafe = _textSafe.Substring(_textSafe.IndexOf("pt\">") + 4);
-            _text += "\tConsistency: " + _textSafe.Substring(0, _textSafe.IndexOf("<"));
-            _textSafe = _textSafe.Substring(_textSafe.IndexOf("pt\">") + 4);
-            _text += "/ Coverage: " + _textSafe.Substring(0, _textSafe.IndexOf("<"));
-            _textSafe = _textSafe.Substring(_textSafe.IndexOf("pt\">") + 4);
-            _text += "/ Unique Coverage: " + _textSafe.Substring(0, _textSafe.IndexOf("<"));
+          while (textSafe.IndexOf("font-size:10pt") > 1
+            && textSafe.IndexOf("font-size:10pt") < textSafe.IndexOf("</table>")) {
+            textSafe = textSafe.Substring(textSafe.IndexOf("\r\n"));
+            textSafe = textSafe.Substring(textSafe.IndexOf("font color") + 3);
+            textSafe = textSafe.Substring(textSafe.IndexOf(">") + 1);
+            _text += "\r\n\t" + textSafe.Substring(0, textSafe.IndexOf("<"));
+            textSafe = textSafe.Substring(textSafe.IndexOf("pt\">") + 4);
+            _text += "\tConsistency: " + textSafe.Substring(0, textSafe.IndexOf("<"));
+            textSafe = textSafe.Substring(textSafe.IndexOf("pt\">") + 4);
+            _text += "/ Coverage: " + textSafe.Substring(0, textSafe.IndexOf("<"));
+            textSafe = textSafe.Substring(textSafe.IndexOf("pt\">") + 4);
+            _text += "/ Unique Coverage: " + textSafe.Substring(0, textSafe.IndexOf("<"));
           }
 
-          if (_textSafe.IndexOf("Simplifying Assumptions") > -1) {
-            _textSafe = _textSafe.Substring(_textSafe.IndexOf("table"));
+          if (textSafe.IndexOf("Simplifying Assumptions") > -1) {
+            textSafe = textSafe.Substring(textSafe.IndexOf("table"));
             String simplifyingAssumptions = "";
-            int assPos = _textSafe.IndexOf("Simplifying Assumptions");
+            int assPos = textSafe.IndexOf("Simplifying Assumptions");
             if (assPos > -1) {
-              String simpText = _textSafe.Substring(assPos);
+              String simpText = textSafe.Substring(assPos);
               simplifyingAssumptions = "\r\n\r\nSimplifying Assumptions:\r\n";
               simpText = simpText.Substring(simpText.IndexOf("<font size=-1>"));
               simpText = simpText.Substring(simpText.IndexOf(">") + 1);

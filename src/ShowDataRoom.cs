@@ -11,7 +11,7 @@ namespace Tosmana
 	/// </summary>
 	public class ShowDataRoom : System.Windows.Forms.Form
 	{
-		private bool dip = false;
+		private bool solutionSelected = false;
 		private System.Windows.Forms.Button button1;
 		private System.Windows.Forms.Panel panel1;
 		private Field[] fields;
@@ -26,19 +26,19 @@ namespace Tosmana
 		/// <summary>
 		/// the brush for alle strings.
 		/// </summary>
-		private Brush xxb = new SolidBrush(Color.Black);
+		private Brush blackBrush = new SolidBrush(Color.Black);
 		/// <summary>
 		/// the font for all strings.
 		/// </summary>
-		private Font xxf = new Font("Times New Roman",10);
+		private Font plainFont = new Font("Times New Roman",10);
 		/// <summary>
 		/// a font boldface.
 		/// </summary>
-		private Font xxfb = new Font("Times New Roman",10,FontStyle.Bold);
+		private Font boldFont = new Font("Times New Roman",10,FontStyle.Bold);
 		/// <summary>
 		/// a font italic.
 		/// </summary>
-		private Font xxi = new Font("Times New Roman",10,FontStyle.Italic);
+		private Font italicFont = new Font("Times New Roman",10,FontStyle.Italic);
 		/// <summary>
 		/// required designer variable.
 		/// </summary>
@@ -376,13 +376,13 @@ namespace Tosmana
 			g.DrawLine(p,320,415,335,415);
 			g.DrawLine(p,333,413,335,415);
 			g.DrawLine(p,333,417,335,415);
-			g.DrawString("1",xxf,xxb,322f,402f);
+			g.DrawString("1",plainFont,blackBrush,322f,402f);
 			// The short name is the first character of the condition name, so an empty name throws
 			// here.
 			if(checkBox2.Checked)
-				g.DrawString(mvf.getVarName(1)[0].ToString(),xxi,xxb,327f,417f);
+				g.DrawString(mvf.getVarName(1)[0].ToString(),italicFont,blackBrush,327f,417f);
 				else
-			g.DrawString(mvf.getVarName(1),xxi,xxb,327f,417f);
+			g.DrawString(mvf.getVarName(1),italicFont,blackBrush,327f,417f);
 			if(samount>1) {
 				g.DrawLine(p,0,200,640,200);
 				g.DrawLine(p,640,200,650,200);
@@ -391,11 +391,11 @@ namespace Tosmana
 				g.DrawLine(p,652,208,650,210);
 				StringFormat sf = new StringFormat();
 				sf.FormatFlags = StringFormatFlags.DirectionVertical;
-				g.DrawString("2",xxf,xxb,650f+1,200f-2);
+				g.DrawString("2",plainFont,blackBrush,650f+1,200f-2);
 				if(checkBox2.Checked)
-					g.DrawString(mvf.getVarName(2)[0].ToString(),xxi,xxb,643f,212f,sf);
+					g.DrawString(mvf.getVarName(2)[0].ToString(),italicFont,blackBrush,643f,212f,sf);
 					else
-				g.DrawString(mvf.getVarName(2),xxi,xxb,643f,212f,sf);
+				g.DrawString(mvf.getVarName(2),italicFont,blackBrush,643f,212f,sf);
 				sf.Dispose();
 			}
 			if(samount>2) {
@@ -403,22 +403,22 @@ namespace Tosmana
 				g.DrawLine(p,120,260,130,260);
 				g.DrawLine(p,128,258,130,260);
 				g.DrawLine(p,128,262,130,260);
-				g.DrawString("3",xxf,xxb,132f,253f);
+				g.DrawString("3",plainFont,blackBrush,132f,253f);
 				if(checkBox2.Checked)
-					g.DrawString(mvf.getVarName(3)[0].ToString(),xxi,xxb,138f,253f);
+					g.DrawString(mvf.getVarName(3)[0].ToString(),italicFont,blackBrush,138f,253f);
 					else
-				g.DrawString(mvf.getVarName(3),xxi,xxb,138f,253f);
+				g.DrawString(mvf.getVarName(3),italicFont,blackBrush,138f,253f);
 			}
 			if(samount>3) {
 				g.DrawRectangle(p,200,40,240,320);
 				g.DrawLine(p,250,40,250,50);
 				g.DrawLine(p,248,48,250,50);
 				g.DrawLine(p,252,48,250,50);
-				g.DrawString("4",xxf,xxb,254f,44f);
+				g.DrawString("4",plainFont,blackBrush,254f,44f);
 				if(checkBox2.Checked)
-					g.DrawString(mvf.getVarName(4)[0].ToString(),xxi,xxb,260f,44f);
+					g.DrawString(mvf.getVarName(4)[0].ToString(),italicFont,blackBrush,260f,44f);
 					else
-				g.DrawString(mvf.getVarName(4),xxi,xxb,260f,44f);
+				g.DrawString(mvf.getVarName(4),italicFont,blackBrush,260f,44f);
 			}
 			if(samount>4) {
 				// Condition 5 is drawn as two separate strips, above and below the horizontal
@@ -431,21 +431,21 @@ namespace Tosmana
 				g.DrawLine(p,60,260,70,260);
 				g.DrawLine(p,68,258,70,260);
 				g.DrawLine(p,68,262,70,260);
-				g.DrawString("5",xxf,xxb,72f,104f);
-				g.DrawString("5",xxf,xxb,72f,260f);
+				g.DrawString("5",plainFont,blackBrush,72f,104f);
+				g.DrawString("5",plainFont,blackBrush,72f,260f);
 				if(checkBox2.Checked) {
-					g.DrawString(mvf.getVarName(5)[0].ToString(),xxi,xxb,79f,104f);
-					g.DrawString(mvf.getVarName(5)[0].ToString(),xxi,xxb,79f,260f);
+					g.DrawString(mvf.getVarName(5)[0].ToString(),italicFont,blackBrush,79f,104f);
+					g.DrawString(mvf.getVarName(5)[0].ToString(),italicFont,blackBrush,79f,260f);
 				}
 				else {
-					g.DrawString(mvf.getVarName(5),xxi,xxb,79f,104f);
-					g.DrawString(mvf.getVarName(5),xxi,xxb,79f,260f);
+					g.DrawString(mvf.getVarName(5),italicFont,blackBrush,79f,104f);
+					g.DrawString(mvf.getVarName(5),italicFont,blackBrush,79f,260f);
 				}
 			}
-			// dip is set while a solution is selected, so the minimizing and including line shows
+			// solutionSelected is set while a solution is selected, so the minimizing and including line shows
 			// only after a solution is chosen.
-			if(dip)
-				g.DrawString("Minimizing: " + min + "Including: " + incl,xxfb,xxb,320f,440f);
+			if(solutionSelected)
+				g.DrawString("Minimizing: " + min + "Including: " + incl,boldFont,blackBrush,320f,440f);
 			p.Dispose();
 		}
 		/// <summary>
@@ -937,7 +937,7 @@ namespace Tosmana
 				toolTip1.SetToolTip(solutionSelect,solutionSelect.Items[solutionSelect.SelectedIndex].ToString());
 			}
 			initFields();
-			dip = solutionSelect.SelectedIndex!=0;
+			solutionSelected = solutionSelect.SelectedIndex!=0;
 			processData();
 			panel1.Refresh();
 		}

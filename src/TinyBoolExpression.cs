@@ -111,7 +111,7 @@ namespace Tosmana
         /// Negation by De Morgan: each term becomes the sum of its negated literals, the sums are
         /// multiplied together, and the result is reduced. An empty sum gives an empty result.
         /// </summary>
-        public TinyBoolExpression murphy()
+        public TinyBoolExpression negate()
         {
             TinyBoolExpression erg = new TinyBoolExpression();
             if (cur == 0) 
@@ -121,7 +121,7 @@ namespace Tosmana
             TinyBoolExpression[] tbe = new TinyBoolExpression[cur];
             for (int i = 0; i < cur; i++)
             {
-                tbe[i] = items[i].murphy();
+                tbe[i] = items[i].negate();
             }
             erg = tbe[0];
 

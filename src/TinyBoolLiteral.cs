@@ -113,7 +113,7 @@ namespace Tosmana
         public string getText()
         {
 
-            string tmp = ""; ;
+            string tmp = "";
 
             for (int x = 0; x < size; x++)
             {
@@ -135,7 +135,7 @@ namespace Tosmana
         /// Negation of a product is the sum of its single negated literals, for example A{1}B{0}
         /// gives A{0} + B{1}.
         /// </summary>
-        public TinyBoolExpression murphy()
+        public TinyBoolExpression negate()
         {
             TinyBoolExpression tmp = new TinyBoolExpression();
             for (int x = 0; x < size; x++)
@@ -152,7 +152,6 @@ namespace Tosmana
 
         public bool contradicts(TinyBoolLiteral oth)
         {
-            bool erg = false;
             for (int x = 0; x < size; x++)
             {
                 if (isSet[x] && oth.isSet[x] && isOne[x] != oth.isOne[x])
@@ -160,7 +159,7 @@ namespace Tosmana
                     return true;
                 }
             }
-            return erg;
+            return false;
         }
 
         /// <summary>
@@ -168,7 +167,6 @@ namespace Tosmana
         /// </summary>
         public bool joinable(TinyBoolLiteral oth)
         {
-            bool erg = true;
             int cand = 0;
             for (int x = 0; x < size; x++)
             {
@@ -183,7 +181,7 @@ namespace Tosmana
                     return false;
                 }
             }
-            return erg;
+            return true;
         }
 
         /// <summary>
@@ -192,7 +190,6 @@ namespace Tosmana
         /// </summary>
         public bool includes(TinyBoolLiteral oth)
         {
-            bool erg = true;
             for (int x = 0; x < size; x++)
             {
                 if (isSet[x] && !oth.isSet[x])
@@ -204,7 +201,7 @@ namespace Tosmana
                     return false;
                 }
             }
-            return erg;
+            return true;
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace Tosmana.Tests
             TestData.Call(ow, "AddToBc", "B{0}");
             TinyBoolExpressionContainer c = NewMainForm.Tbec;
             c.add(c.getItemAt(0).intersect(c.getItemAt(1)));
-            c.add(c.getItemAt(1).murphy());
+            c.add(c.getItemAt(1).negate());
             c.remove(1);
             Assert.Equal(new[] { "A{1}B{1}+ A{1}C{1}", "A{1}B{0}C{1}", "B{1}" }, c.getList());
 
