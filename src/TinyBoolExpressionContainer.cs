@@ -1,6 +1,3 @@
-using memoryFileNamespace;
-
-
 namespace Tosmana
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using memoryFileNamespace;
 
 namespace Tosmana
 {
@@ -58,7 +57,7 @@ namespace Tosmana
                     {
                         // With several outcome values, outcome x is good when multiV[x] is not 2;
                         // every case not picked here goes to the bad side.
-                        if( outcome == (48+x) && multiV[x] != 2 )
+                        if( outcome == (48+x) && multiV[x] != (int)ESelfMembership.NOSOLUTION )
                         {
                             numExcl = true;
                             break;
@@ -67,8 +66,8 @@ namespace Tosmana
                     // Codes 147 and 146 are controlled by sV[2] and sV[3] in both the multi-value
                     // and the two-value branch.
                     if( numExcl  ||
-                       (outcome == 147 && sV[2] != 2 ) ||
-                       (outcome == 146 && sV[3] != 2 ))
+                       (outcome == 147 && sV[2] != (int)ESelfMembership.NOSOLUTION ) ||
+                       (outcome == 146 && sV[3] != (int)ESelfMembership.NOSOLUTION ))
                        mg.addGood( mvx[i] );
                     else
                        mg.addBad( mvx[i] );
@@ -77,10 +76,10 @@ namespace Tosmana
                 {
                     // Two-value rule: outcome '0' is governed by sV[0] and '1' by sV[1]; a setting
                     // of 2 sends that outcome to the bad set.
-                    if ((outcome == '0' && sV[0] != 2) ||
-                        (outcome == '1' && sV[1] != 2) ||
-                        (outcome == 147 && sV[2] != 2) ||
-                        (outcome == 146 && sV[3] != 2))
+                    if ((outcome == '0' && sV[0] != (int)ESelfMembership.NOSOLUTION) ||
+                        (outcome == '1' && sV[1] != (int)ESelfMembership.NOSOLUTION) ||
+                        (outcome == 147 && sV[2] != (int)ESelfMembership.NOSOLUTION) ||
+                        (outcome == 146 && sV[3] != (int)ESelfMembership.NOSOLUTION))
                         mg.addGood(mvx[i]);
                     else
                         mg.addBad(mvx[i]);
@@ -149,11 +148,11 @@ namespace Tosmana
         /// </summary>
         public void showTable()
         {
-            string[] tabl = ds.getTable();
-            for (int x = 0; x < tabl.Length; x++)
+            string[] table = ds.getTable();
+            for (int x = 0; x < table.Length; x++)
             {
-                rW.write(tabl[x]);
-                rSimple.write(tabl[x]);
+                rW.write(table[x]);
+                rSimple.write(table[x]);
             }
         }
 
@@ -163,10 +162,10 @@ namespace Tosmana
         /// </summary>
         public virtual void includeExtra()
         {
-            string[] inexi = ds.getExtra();
+            string[] extra = ds.getExtra();
             int i;
-            for (i = 0; i < inexi.Length; i++)
-                rW.write(inexi[i]);
+            for (i = 0; i < extra.Length; i++)
+                rW.write(extra[i]);
         }
 
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms.DataVisualization.Charting;
 
-using memoryFileNamespace;
 
 namespace Tosmana
 {
@@ -60,15 +59,15 @@ namespace Tosmana
                     bool numExcl = false;
                     for( int x = 0 ; x < multiV.Length ; x++ )
                     {
-                        if( outcome == (48+x) && multiV[x] != 2 )
+                        if( outcome == (48+x) && multiV[x] != (int)ESelfMembership.NOSOLUTION )
                         {
                             numExcl = true;
                             break;
                         }
                     }
                     if( numExcl  ||
-                       (outcome == 147 && sV[2] != 2 ) ||
-                       (outcome == 146 && sV[3] != 2 ))
+                       (outcome == 147 && sV[2] != (int)ESelfMembership.NOSOLUTION ) ||
+                       (outcome == 146 && sV[3] != (int)ESelfMembership.NOSOLUTION ))
                     {
                         // Good cases are packed from index 0, so mvxx may hold trailing nulls past
                         // goodx.
@@ -81,10 +80,10 @@ namespace Tosmana
                 {
                     // Same good rule as the graph-based minimizer, but cases that fail it are
                     // dropped rather than added as bad.
-                    if ((outcome == '0' && sV[0] != 2) ||
-                        (outcome == '1' && sV[1] != 2) ||
-                        (outcome == 147 && sV[2] != 2) ||
-                        (outcome == 146 && sV[3] != 2))
+                    if ((outcome == '0' && sV[0] != (int)ESelfMembership.NOSOLUTION) ||
+                        (outcome == '1' && sV[1] != (int)ESelfMembership.NOSOLUTION) ||
+                        (outcome == 147 && sV[2] != (int)ESelfMembership.NOSOLUTION) ||
+                        (outcome == 146 && sV[3] != (int)ESelfMembership.NOSOLUTION))
                     {
                         mvxx[goodx++] = new MVCase(ic[i].getID(), values, outcome);
                         nGood++;
@@ -166,19 +165,19 @@ namespace Tosmana
 
         public virtual void showTable()
         {
-            string[] tabl = ds.getTable();
-            for (int x = 0; x < tabl.Length; x++) {
-                rSimple.write(tabl[x]);
-                rW.write(tabl[x]);
+            string[] table = ds.getTable();
+            for (int x = 0; x < table.Length; x++) {
+                rSimple.write(table[x]);
+                rW.write(table[x]);
             }
         }
 
 
         public virtual void includeExtra()
         {
-            string[] inexi = ds.getExtra();
+            string[] extra = ds.getExtra();
             int i;
-            for (i = 0; i < inexi.Length; i++) rW.write(inexi[i]);
+            for (i = 0; i < extra.Length; i++) rW.write(extra[i]);
         }
 
         public override MVCase[] getGoodCases()
