@@ -35,8 +35,8 @@ namespace Tosmana
 			dims = ds.getDims();
 			// The third flag tells the tree whether outcome code 147 is excluded.
 			mg = new QuineTree (varN-2, sV, sV[2]==0);
-			MVCase[] mvx0 = new MVCase[caseN];
-			IntCase[] mvx1 = ds.getCases();
+			MVCase[] mvxx = new MVCase[caseN];
+			IntCase[] ic = ds.getCases();
 			
 			int caseNo = 0;
 			int caseN2 = 0;
@@ -45,23 +45,23 @@ namespace Tosmana
 				for (int j=0;j<varN-2;j++){
 					arr[j] = (char) MultiValueFile.iC[i].myData[j];
 				}
-				char ou = (char) (MultiValueFile.iC[i].myData[varN-2]+48);
+				char outcome = (char) (MultiValueFile.iC[i].myData[varN-2]+48);
                 // sV holds one selection per outcome kind, 0, 1, 147 and 146, in that order; a
                 // case is dropped when its kind is NOSOLUTION.
-                if ((ou == '0' && sV[0] != (int)ESelfMembership.NOSOLUTION) ||
- (ou == '1' && sV[1] != (int)ESelfMembership.NOSOLUTION) ||
- (ou == 147 && sV[2] != (int)ESelfMembership.NOSOLUTION) ||
- (ou == 146 && sV[3] != (int)ESelfMembership.NOSOLUTION))
+                if ((outcome == '0' && sV[0] != (int)ESelfMembership.NOSOLUTION) ||
+ (outcome == '1' && sV[1] != (int)ESelfMembership.NOSOLUTION) ||
+ (outcome == 147 && sV[2] != (int)ESelfMembership.NOSOLUTION) ||
+ (outcome == 146 && sV[3] != (int)ESelfMembership.NOSOLUTION))
                 {
-                    mvx0[caseN2++] = new MVCase(mvx1[i].getID(), arr, ou);
+                    mvxx[caseN2++] = new MVCase(ic[i].getID(), arr, outcome);
                     caseNo++;
-					mg.addQuineExpr (new QuineExpr(mvx1[i].getQuineBool()));
+					mg.addQuineExpr (new QuineExpr(ic[i].getQuineBool()));
 				}
 			}
 			// Trims the array to the kept cases so later code sees no null entries.
 			mvx = new MVCase[caseN2];
 			for (int i=0;i<caseN2;i++){
-				mvx[i] = mvx0[i];
+				mvx[i] = mvxx[i];
 			}
 			mg.setCases (mvx);
 			mg.setnGood(caseNo);
@@ -98,9 +98,9 @@ namespace Tosmana
 			}
 			
 			MemoryFile at = new MemoryFile();
-			MVTermGraph tempo = mg.getMVTermGraph();
-			tempo.getSolutions(extraL, mg.getDStart(), at, simplify, isFuzzy, oCases);
-			sar = tempo.getSolutionArray();
+			MVTermGraph tg = mg.getMVTermGraph();
+			tg.getSolutions(extraL, mg.getDStart(), at, simplify, isFuzzy, oCases);
+			sar = tg.getSolutionArray();
 			rW.add (at);
 			rSimple.add(at);
 		}
@@ -112,16 +112,16 @@ namespace Tosmana
 			return mg.getResultArray();
 		}
 		public virtual void showTable(){
-			string[] ta = ds.getTable();
-			for (int i=0;i<ta.Length;i++){
-				rSimple.write(ta[i]);
-				rW.write(ta[i]);
+			string[] table = ds.getTable();
+			for (int i=0;i<table.Length;i++){
+				rSimple.write(table[i]);
+				rW.write(table[i]);
 			}
 		}
 		public virtual void includeExtra(){
-			string[] ta = ds.getExtra();
-			for (int i=0;i<ta.Length;i++)
-				rW.write(ta[i]);
+			string[] extra = ds.getExtra();
+			for (int i=0;i<extra.Length;i++)
+				rW.write(extra[i]);
 		}
 		public override MVCase[] getGoodCases(){
 			return mg.getGoodCases();

@@ -101,7 +101,7 @@ namespace Tosmana
 		
 		public void add (MVCase mv,int i){
 			val[i] = mv.Values;
-			outc[i] = mv.out_Renamed;
+			outc[i] = mv.outcome;
 		}
 		
 		public void add(char[] a, char b, int i){

@@ -48,7 +48,7 @@ namespace Tosmana
 				}
 				for (int i=0;i<varN;i++){
 					// The last value of a dimension stands for "any", so it is shown as '-'.
-					if (ownRes[i]==(ushort)(48+MVGraph.getDim(i)-1)){
+					if (ownRes[i]==48+MVGraph.getDim(i)-1){
 						res[i][0] = '-';
 					} else {
 						res[i][0] = ownRes[i];
@@ -114,9 +114,9 @@ namespace Tosmana
 			}
 			tGood = orig.getGood();
 			tBad = orig.getBad();
-			char[] bi = orig.OwnRes;
+			char[] origRes = orig.OwnRes;
 			for (int i=0;i<varN;i++)
-				ownRes[i] = bi[i];
+				ownRes[i] = origRes[i];
 			aGood = false;
 			aBad = false;
 			tBad = combBad (orig.getBad());
@@ -150,28 +150,28 @@ namespace Tosmana
 						}
 					}
 					ng = null;
-					GraphNode the = new GraphNode(caseN, varN);
-					the.setGood(tGood);
-					the.setBad(tBad);
-					the.ownRes = ownRes;
-					the.ownRes[id+1] = (char) (48+nextDim-1);
-					nextNode[nextDim-1].traverse(the, id+1, ignoreOne);
-					the = null;
+					GraphNode last = new GraphNode(caseN, varN);
+					last.setGood(tGood);
+					last.setBad(tBad);
+					last.ownRes = ownRes;
+					last.ownRes[id+1] = (char) (48+nextDim-1);
+					nextNode[nextDim-1].traverse(last, id+1, ignoreOne);
+					last = null;
 				}
 			}
 		}
 		
 		public bool[] combGood(bool[] og){
-			bool[] tempo = new bool[caseN];
+			bool[] combined = new bool[caseN];
 			numbGood = 0;
 			for (int i=0;i<caseN;i++){
-				tempo[i] = og[i]&&good[i];
-				if (tempo[i]){
+				combined[i] = og[i]&&good[i];
+				if (combined[i]){
 					numbGood ++;
 					aGood = true;
 				}
 			}
-			return tempo;
+			return combined;
 		}
 		
 		/// <summary>
@@ -181,28 +181,28 @@ namespace Tosmana
 		public bool[] combGoodI(bool[] og){
 			int numbGood = 0;
 			
-			bool[] tempo = new bool[caseN];
+			bool[] combined = new bool[caseN];
 			for (int i=0;i<caseN;i++){
-				tempo[i] = og[i]&&good[i];
-				if (tempo[i]){
+				combined[i] = og[i]&&good[i];
+				if (combined[i]){
 					numbGood ++;
 				}
 			}
 			if (numbGood>1){
 				aGood = true;
 			}
-			return tempo;
+			return combined;
 		}
 		
 		public bool[] combBad(bool[] og){
-			bool[] tempo = new bool[caseN];
+			bool[] combined = new bool[caseN];
 			for (int i=0;i<caseN;i++){
-				tempo[i] = og[i]&&bad[i];
-				if (tempo[i]){
+				combined[i] = og[i]&&bad[i];
+				if (combined[i]){
 					aBad = true;
 				}
 			}
-			return tempo;
+			return combined;
 		}
 		
 		/// <summary>
@@ -210,12 +210,11 @@ namespace Tosmana
 		/// at least one.
 		/// </summary>
 		public bool badGain(bool[] og){
-			bool resu = false;
 			for (int i=0; i<caseN;i++){
 				if (og[i]&&(!bad[i]))
 					return true;
 			}
-			return resu;
+			return false;
 		}
 		
 		public string output(){
@@ -241,7 +240,7 @@ namespace Tosmana
 		public string outputRes(){
 			string s = "[";
 			for (int i=0;i<varN;++i){
-				if (ownRes[i]==(ushort)(48+MVGraph.getDim(i)-1)){
+				if (ownRes[i]==48+MVGraph.getDim(i)-1){
 					s += "-";
 				} else {
 					s += ownRes[i]+"";
@@ -251,12 +250,12 @@ namespace Tosmana
 		}
 
 		public int resSize(){
-			int resu = 0;
+			int count = 0;
 			for (int i=0;i<varN;++i){
-				if (ownRes[i]!=(ushort)(48+MVGraph.getDim(i)-1))
-					resu++;
+				if (ownRes[i]!=48+MVGraph.getDim(i)-1)
+					count++;
 			}
-			return resu;
+			return count;
 		}
 	}
 }

@@ -27,11 +27,11 @@ namespace Tosmana{
 		}
 		
 		public bool[] getBad(){
-			bool[] tempo = new bool[caseN];
+			bool[] copy = new bool[caseN];
 			for (int i=0;i<bad.Length;i++){
-				tempo[i] = bad[i];
+				copy[i] = bad[i];
 			}
-			return tempo;
+			return copy;
 		}
 		
 		public void setBad(bool[] value){
@@ -78,18 +78,17 @@ namespace Tosmana{
 				nextDim = 2;
 			}
 			tBad = orig.getBad();
-			char[] bi = orig.OwnRes;
-			ownRes = new char[bi.Length];
-			int klops;
-			for (klops=0;klops<termN;klops++)
-				ownRes[klops] = bi[klops];
+			char[] origRes = orig.OwnRes;
+			ownRes = new char[origRes.Length];
+			for (int i=0;i<termN;i++)
+				ownRes[i] = origRes[i];
 			tBad = orig.combBad (getBad(),0);
 			if (noTBad()){
 					MVTermGraph.allOver.add (getMVSolution(ln));
 			} else {
 				//FPart Terms: Longer than limit?
-				int pepp = MVTermGraph.allOver.min + MVTermGraph.allOver.el;
-				if (nextNode!=null && (pepp>=(ln+1))){
+				int maxLength = MVTermGraph.allOver.min + MVTermGraph.allOver.el;
+				if (nextNode!=null && (maxLength>=(ln+1))){
 					GraphTermNode[] ng = new GraphTermNode[nextDim];
 					if (nextNode[1].badGain(tBad)){
 						ng[1] = new GraphTermNode (tBad.Length, termN);
@@ -97,20 +96,20 @@ namespace Tosmana{
 						// The children share ownRes, so the included branch must finish before '0'
 						// overwrites the slot.
 						ng[1].ownRes = ownRes;
-						ng[1].ownRes[id+1] = (char) (48+1);
+						ng[1].ownRes[id+1] = '1';
 						nextNode[1].traverse(ng[1], id+1, ln+1);
 					}
 					ng = null;
-					GraphTermNode the = new GraphTermNode (tBad.Length, termN);
-					the.setBad(tBad);
-					the.ownRes = ownRes;
-					the.ownRes[id+1] = (char) (48+0);
+					GraphTermNode excluded = new GraphTermNode (tBad.Length, termN);
+					excluded.setBad(tBad);
+					excluded.ownRes = ownRes;
+					excluded.ownRes[id+1] = '0';
 					// Narrow positions must be included, so the branch that leaves them out is
 					// skipped.
 					if (!(MVTermGraph.isNarrow[id+1])){
-						nextNode[0].traverse(the, id+1,ln);
+						nextNode[0].traverse(excluded, id+1,ln);
 					}
-					the = null;
+					excluded = null;
 				}
 			}
 		}
@@ -119,38 +118,35 @@ namespace Tosmana{
 		/// ixx is not used.
 		/// </summary>
 		public bool[] combBad(bool[] og, int ixx){
-			bool[] tempo = new bool[caseN];
+			bool[] combined = new bool[caseN];
 			for (int i=0;i<caseN;i++){
-				tempo[i] = og[i]&&bad[i];
+				combined[i] = og[i]&&bad[i];
 			}
-			return tempo;
+			return combined;
 		}
 		
 		public bool noBad(){
-			bool resu = true;
 			for (int i=0;i<bad.Length;i++){
 				if (bad[i])
 					return false;
 			}
-			return resu;
+			return true;
 		}
 		
 		public bool noTBad(){
-			bool resu = true;
 			for (int i=0;i<caseN;i++){
 				if (tBad[i])
 					return false;
 			}
-			return resu;
+			return true;
 		}
 		
 		public bool badGain(bool[] og){
-			bool resu = false;
 			for (int i=0; i<caseN;i++){
 				if (og[i]&&(!bad[i]))
 					return true;
 			}
-			return resu;
+			return false;
 		}
 		
 		public string output(){
@@ -175,20 +171,20 @@ namespace Tosmana{
 		}
 		
 		public int resSize(){
-			int resu = 0;
+			int count = 0;
 			for (int i=0;i<termN;++i){
 				if (ownRes[i]=='1')
-					resu++;
+					count++;
 			}
-			return resu;
+			return count;
 		}
 		
 		public MVSolution getMVSolution(int ln){
-			char[] tempo = new char[termN];
+			char[] copy = new char[termN];
 			for (int i=0;i<termN;i++){
-				tempo[i] = ownRes[i];
+				copy[i] = ownRes[i];
 			}
-			return new MVSolution(tempo, termN, ln);
+			return new MVSolution(copy, termN, ln);
 		}
 	}
 }

@@ -55,9 +55,9 @@ namespace Tosmana
 			return cases;
 		}
 
-		public void setID(string kk)
+		public void setID(string newId)
 		{
-			id = kk;
+			id = newId;
 		}
 
 		public virtual void output()
@@ -71,48 +71,42 @@ namespace Tosmana
 
 		public virtual bool hasSameInd(IntCase ids)
 		{
-			bool hsd = true;
 			// Compares the conditions only, so two rows with different outcomes still count as the
 			// same configuration.
 			for (int i = 0; i < myData.Length - 1; i++)
 			{
 				if (myData[i] != ids.myData[i])
 				{
-					hsd = false;
 					return false;
 				}
 			}
-			return hsd;
+			return true;
 		}
 
 		public virtual bool hasSameIndBlank(IntCase ids)
 		{
-			bool hsd = true;
 			for (int i = 0; i < myData.Length - 1; i++)
 			{
 				// A 99 in the other case acts as a wildcard for that position.
 				if (ids.myData[i] != 99 && myData[i] != ids.myData[i])
 				{
-					hsd = false;
 					return false;
 				}
 			}
-			return hsd;
+			return true;
 		}
 
 		public virtual bool hasSameIndBlankO(IntCase ids)
 		{
-			bool hsd = true;
 			// Unlike hasSameIndBlank, this also compares the outcome position.
 			for (int i = 0; i < myData.Length; i++)
 			{
 				if (ids.myData[i] != 99 && myData[i] != ids.myData[i])
 				{
-					hsd = false;
 					return false;
 				}
 			}
-			return hsd;
+			return true;
 		}
 
 		public int[] getQuineBool()
@@ -228,14 +222,14 @@ namespace Tosmana
 		public int getDataRoomScore()
 		{
 			int sum = 0;
-			int pre = 1;
+			int weight = 1;
 			for(int i = 0; i < myData.Length - 1; i++)
 			{
 				if (myData[i] == 1)
 				{
-					sum += pre;
+					sum += weight;
 				}
-				pre *= 2;
+				weight *= 2;
 			}
 			return sum;
 		}

@@ -10,7 +10,7 @@ namespace Tosmana
 	{
 		public string desc;
 		internal char[] val;
-		internal char out_Renamed;
+		internal char outcome;
 		internal int varN;
 		public string Desc
 		{
@@ -30,16 +30,16 @@ namespace Tosmana
 		{
 			get
 			{
-				return out_Renamed;
+				return outcome;
 			}
 		}
 
-		public MVCase(string d, char[] v, char out_Renamed)
+		public MVCase(string d, char[] v, char outcome)
 		{
 			desc = d;
 			val = v;
 			varN = v.Length;
-			this.out_Renamed = out_Renamed;
+			this.outcome = outcome;
 		}
 
 		/// <summary>
@@ -48,7 +48,6 @@ namespace Tosmana
 		/// </summary>
 		public bool isSubsetOf(MVTerm a)
 		{
-			bool isSubset = true;
 			for (int i = 0; i < varN; i++)
 			{
 				if (a.values[i][0] != '-')
@@ -79,7 +78,7 @@ namespace Tosmana
 
 				}
 			}
-			return isSubset;
+			return true;
 		}
 
 		/// <summary>

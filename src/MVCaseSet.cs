@@ -19,13 +19,13 @@ namespace Tosmana
 			// The array doubles when full.
 			if (runner >= size)
 			{
-				MVCase[] lp = new MVCase[size * 2];
+				MVCase[] larger = new MVCase[size * 2];
 				for (int i = 0; i < size; i++)
 				{
-					lp[i] = myCases[i];
+					larger[i] = myCases[i];
 				}
 				size *= 2;
-				myCases = lp;
+				myCases = larger;
 			}
 			myCases[runner++] = mc;
 		}
@@ -50,10 +50,10 @@ namespace Tosmana
 			{
 				return 0;
 			}
-			char k = myCases[0].out_Renamed;
+			char k = myCases[0].outcome;
 			for (int j = 1; j < runner; j++)
 			{
-				if (k != myCases[j].out_Renamed)
+				if (k != myCases[j].outcome)
 				{
 					return 0;
 				}
@@ -67,28 +67,28 @@ namespace Tosmana
 		/// </summary>
 		public MVCaseSet[] getNode(int n, char[] pout)
 		{
-			MVCaseSet[] xx = new MVCaseSet[pout.Length];
+			MVCaseSet[] sets = new MVCaseSet[pout.Length];
 			for (int i = 0; i < pout.Length; i++)
 			{
-				xx[i] = new MVCaseSet();
+				sets[i] = new MVCaseSet();
 				for (int j = 0; j < runner; j++)
 				{
-					if (myCases[j].out_Renamed == pout[i])
+					if (myCases[j].outcome == pout[i])
 					{
-						xx[i].add(myCases[j]);
+						sets[i].add(myCases[j]);
 					}
 				}
 			}
-			return xx;
+			return sets;
 		}
 
 		public int getNodeGain(int n, char[] pout)
 		{
-			MVCaseSet[] dd = getNode(n, pout);
+			MVCaseSet[] sets = getNode(n, pout);
 			int i = 0;
-			for (int j = 0; j < dd.Length; j++)
+			for (int j = 0; j < sets.Length; j++)
 			{
-				i += dd[j].discscore();
+				i += sets[j].discscore();
 			}
 			return i;
 		}

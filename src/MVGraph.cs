@@ -198,14 +198,14 @@ namespace Tosmana
 			}
 
 			//Trivial TruthTableLine
-			bool[] ma = new bool[caseN];
+			bool[] allCases = new bool[caseN];
 			for (int i = 0; i < caseN; i++)
 			{
-				ma[i] = true;
+				allCases[i] = true;
 			}
-			GraphNode dn = new GraphNode(caseN, varN);
-			dn.setGood(ma);
-			dn.setBad(ma);
+			GraphNode start = new GraphNode(caseN, varN);
+			start.setGood(allCases);
+			start.setBad(allCases);
 
 			// res starts with every position at the "any" code (dims + 48).
 			char[] res = new char[varN];
@@ -217,14 +217,14 @@ namespace Tosmana
 			allOver = new ResultArray(varN);
 			for (int i = 0; i < dims[0]; i++)
 			{
-				dn = new GraphNode(caseN, varN);
-				dn.setGood(ma);
-				dn.setBad(ma);
-				// dn.ownRes shares the array res, so only position 0 is set on each pass, and the
+				start = new GraphNode(caseN, varN);
+				start.setGood(allCases);
+				start.setBad(allCases);
+				// start.ownRes shares the array res, so only position 0 is set on each pass, and the
 				// traversal sees the shared array.
-				dn.ownRes = res;
-				dn.ownRes[0] = (char)(i + 48);
-				g[0][i].traverse(dn, 0,ignoreOne);
+				start.ownRes = res;
+				start.ownRes[0] = (char)(i + 48);
+				g[0][i].traverse(start, 0,ignoreOne);
 				
 				GC.Collect();
 				
@@ -236,11 +236,11 @@ namespace Tosmana
 			{
 				res[i] = (char)(dims[i] + 48);
 			}
-			dn = new GraphNode(caseN, varN);
-			dn.ownRes = res;
-			dn.setGood(ma);
-			dn.setBad(ma);
-            g[0][dims[0]].traverse(dn, 0,ignoreOne);
+			start = new GraphNode(caseN, varN);
+			start.ownRes = res;
+			start.setGood(allCases);
+			start.setBad(allCases);
+            g[0][dims[0]].traverse(start, 0,ignoreOne);
 			
 			GC.Collect();
 				

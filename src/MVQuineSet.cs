@@ -197,17 +197,17 @@ namespace Tosmana
 		public void filterEnd()
 		{
 			MVQuineExpr[] help = new MVQuineExpr[runner];
-			int hepler = 0;
+			int keep = 0;
 			for (int i = 0; i < runner; i++)
 			{
 				help[i] = myQE[i];
 				if (myQE[i] != null && hasNoDouble(myQE[i], i - 1))
 				{
-					hepler = i + 1;
+					keep = i + 1;
 				}
 			}
-			myQE = new MVQuineExpr[hepler];
-			for (int i = 0; i < hepler; i++)
+			myQE = new MVQuineExpr[keep];
+			for (int i = 0; i < keep; i++)
 			{
 				myQE[i] = help[i];
 			}

@@ -165,9 +165,9 @@ namespace Tosmana
 				}
 				mustUseLocal[help[i]] = false;
 
-                string helper = MVTermGraph.getTerm(help[i]).MVCases;
-				char[][] cture = MVTermGraph.getTerm(help[i]).values;
-				solution[i] = new RelationalTerm(cture, helper, mustUseLocal, MVTermGraph.getTerm(help[i]));
+                string cases = MVTermGraph.getTerm(help[i]).MVCases;
+				char[][] termValues = MVTermGraph.getTerm(help[i]).values;
+				solution[i] = new RelationalTerm(termValues, cases, mustUseLocal, MVTermGraph.getTerm(help[i]));
 			}
 
 			return solution;
@@ -189,12 +189,12 @@ namespace Tosmana
 					found++;
 				}
 			}
-			MVTerm[] mitrueck = new MVTerm[found];
+			MVTerm[] result = new MVTerm[found];
 			for (int i = 0; i < found; i++)
 			{
-				mitrueck[i] = exp[i];
+				result[i] = exp[i];
 			}
-			return mitrueck;
+			return result;
 		}
 
 		public string getSimplifyingString(bool isDich)
@@ -226,15 +226,15 @@ namespace Tosmana
 		{
 			get
 			{
-				int eins = 0;
+				int ones = 0;
 				for (int i = 0; i < termN; i++)
 				{
 					if (values[i] == '1')
 					{
-						eins++;
+						ones++;
 					}
 				}
-				return eins;
+				return ones;
 			}
 		}
 
@@ -245,7 +245,6 @@ namespace Tosmana
 		/// </summary>
 		public bool isSubsetOf(MVSolution a)
 		{
-			bool istSubset = true;
 			for (int i = 0; i < termN; i++)
 			{
 				if (values[i] == '0' && a.values[i] == '1')
@@ -253,7 +252,7 @@ namespace Tosmana
 					return false;
 				}
 			}
-			return istSubset;
+			return true;
 		}
 
 		public void initFuzzy()

@@ -19,8 +19,8 @@ namespace Tosmana
         internal int varSet = -1;
         internal char[][] values, mVal;
         internal bool[] isExplainingAndGood, notExplaining;
-        internal bool[] s_aa;
-        internal bool[] s_ab;
+        internal bool[] ownVars;
+        internal bool[] otherVars;
         internal int varN, goodN, maxDim;
         // numbGood is the number of goodcases that have
         // been covered, when this term entered existance
@@ -151,7 +151,7 @@ namespace Tosmana
                                         vC1 = Int32.Parse("" + valueAt_C);
 
                                 }
-                                catch (Exception e5)
+                                catch (Exception)
                                 { }
 
 
@@ -218,7 +218,7 @@ namespace Tosmana
 
                 return str;
             }
-            catch (Exception e3)
+            catch (Exception)
             {
                 return getDString();
             }
@@ -247,7 +247,7 @@ namespace Tosmana
                 // throws, which sends this to the catch.
                 str = str.Substring(0, str.Length - 2);   // delete further * 
             }
-            catch (Exception e5)
+            catch (Exception)
             {
                 return getVString();
             }
@@ -311,7 +311,7 @@ namespace Tosmana
 
                 str = str.Substring(0, str.Length - 2);   // delete further * 
             }
-            catch (Exception e6)
+            catch (Exception)
             {
 
                 return getVString();
@@ -337,7 +337,7 @@ namespace Tosmana
 
                 str = str.Substring(0, str.Length - 2);   // delete further * 
             }
-            catch (Exception e6)
+            catch (Exception)
             {
                 return getVString();
             }
@@ -524,37 +524,37 @@ namespace Tosmana
         private int getVarSetMode(int other)
         {
             int own = varSet;
-            s_aa = new bool[varN];
-            s_ab = new bool[varN];
+            ownVars = new bool[varN];
+            otherVars = new bool[varN];
 
 
             for (int i = 0; i < varN; i++)
             {
                 if ((own % 100) == i)
                 {
-                    s_aa[i] = true;
+                    ownVars[i] = true;
                     own -= i;
                     own /= 100;
                 }
                 else
-                    s_aa[i] = false;
+                    ownVars[i] = false;
 
                 if ((other % 100) == i)
                 {
-                    s_ab[i] = true;
+                    otherVars[i] = true;
                     other -= i;
                     other /= 100;
                 }
                 else
                 {
-                    s_ab[i] = false;
+                    otherVars[i] = false;
                 }
             }
 
             int falseCounter = 0;
             for (int i = 0; i < varN; i++)
             {
-                if (s_aa[i] != s_ab[i])
+                if (ownVars[i] != otherVars[i])
                     falseCounter++;
             }
             if (falseCounter > 1)
@@ -1144,12 +1144,12 @@ namespace Tosmana
                             while (p < values[i].Length && values[i][p] != '-')
                                 p++;
 
-                            int han = ivalues[j + 1] - ivalues[j] - 1;
+                            int holeSize = ivalues[j + 1] - ivalues[j] - 1;
 
-                            for (int a = 0; a < han; a++)
+                            for (int a = 0; a < holeSize; a++)
                             {
-                                char ich = (char)(ivalues[j] + a + 1 + 48);
-                                values[i][p + a] = ich;
+                                char filler = (char)(ivalues[j] + a + 1 + 48);
+                                values[i][p + a] = filler;
 
                                 bool okay = true;
                                 MVTerm mvp = new MVTerm(values, 1);
@@ -1278,7 +1278,7 @@ namespace Tosmana
                         {
                             upper = Int32.Parse("" + ca);
                         }
-                        catch (Exception e161)
+                        catch (Exception)
                         {
                         }
 

@@ -70,14 +70,14 @@ namespace Tosmana
 			closed = false;
 		}
 
-		public MemoryFile(MemoryFile ix)
+		public MemoryFile(MemoryFile other)
 		{
-			length = ix.Length;
-			strAt = ix.StrAt;
+			length = other.Length;
+			strAt = other.StrAt;
 			// The copy shares the same string array as the source, so writes to either may show in
 			// both.
-			ms = ix.MS;//paranoid copy not needed since only abstract getMemoryFile methods which are not influenced by changes
-			closed = ix.Closed;
+			ms = other.MS;//paranoid copy not needed since only abstract getMemoryFile methods which are not influenced by changes
+			closed = other.Closed;
 		}
 
 		public void createTop()
@@ -141,13 +141,13 @@ namespace Tosmana
 		/// </summary>
 		private void extend()
 		{
-			string[] xx = new string[length * 2];
+			string[] larger = new string[length * 2];
 			for (int i = 0; i < length; i++)
 			{
-				xx[i] = ms[i];
+				larger[i] = ms[i];
 			}
 			length *= 2;
-			ms = xx;
+			ms = larger;
 		}
 
 		/// <summary>

@@ -8,14 +8,14 @@ namespace Tosmana
     public class MissingValueFactory
     {
         private IntCase[] mC;
-        private int fl;
+        private int capacity;
         private int runner;
 
         public MissingValueFactory()
         {
-            fl = 100;
+            capacity = 100;
             runner = 0;
-            mC = new IntCase[fl];
+            mC = new IntCase[capacity];
         }
 
 		//returns true if there was no missing value case
@@ -37,20 +37,20 @@ namespace Tosmana
         public void add(string[] a)
         {
             MissingValueTermCreator k = new MissingValueTermCreator(a);
-            string[][] dd = k.getStrings();
-            for (int i = 0; i < dd.Length; i++)
+            string[][] rows = k.getStrings();
+            for (int i = 0; i < rows.Length; i++)
             {
-                // The array grows one slot early, doubling while runner is at fl - 1.
-                if (runner >= fl - 1)
+                // The array grows one slot early, doubling while runner is at capacity - 1.
+                if (runner >= capacity - 1)
                 {
-                    IntCase[] lk=new IntCase[2*fl];
-                    for(int b=0;b<fl;b++){
-                        lk[b]=mC[b];
+                    IntCase[] larger=new IntCase[2*capacity];
+                    for(int b=0;b<capacity;b++){
+                        larger[b]=mC[b];
                     }
-                    fl *= 2;
-                    mC = lk;
+                    capacity *= 2;
+                    mC = larger;
                 }
-                mC[runner++] = new IntCase(dd[i]);
+                mC[runner++] = new IntCase(rows[i]);
             }
         }
 
@@ -68,8 +68,8 @@ namespace Tosmana
                 re[j] = true;
                 cd[j] = mC[j];
                 //spezielle Unterscheidung
-                string fff = "/"+ cd[j].getID()+ "/";
-                cd[j].setID(fff);
+                string markedId = "/"+ cd[j].getID()+ "/";
+                cd[j].setID(markedId);
                 for (int i = 0; i < j; i++)
                 {
                     if(cd[j].hasSameInd(cd[i]))

@@ -28,10 +28,10 @@ namespace Tosmana
             }
             // The number of values for the column is the highest value seen in the raw table plus
             // one.
-            int ss = MultiValueFile.getOutDimUp(pos);
-            mySize=ss;
-            myDump = new string[ss][];
-            for (int i = 0; i < ss; i++)
+            int valueCount = MultiValueFile.getOutDimUp(pos);
+            mySize=valueCount;
+            myDump = new string[valueCount][];
+            for (int i = 0; i < valueCount; i++)
             {
                 myDump[i] = new string[a.Length];
                 // The id records which column got which value. For example, id "A" with "x" set to
@@ -56,28 +56,28 @@ namespace Tosmana
             if(counter>1)
             {
                 MissingValueTermCreator mvt = new MissingValueTermCreator(myDump[0]);
-                string[][] lad = mvt.getStrings();
+                string[][] collected = mvt.getStrings();
 				mySize = mvt.getSize();
-                for (int i = 1; i < ss; i++)
+                for (int i = 1; i < valueCount; i++)
                 {
                     mvt = new MissingValueTermCreator(myDump[i]);
-                    string[][] iad = mvt.getStrings();
-                    int len = iad.Length;
-                    int fl = len + lad.Length;
-                    String[][] lid = new String[fl][];
+                    string[][] expanded = mvt.getStrings();
+                    int len = expanded.Length;
+                    int total = len + collected.Length;
+                    String[][] combined = new String[total][];
                     for (int j = 0; j < len; j++)
                     {
-                        lid[j] = iad[j];
+                        combined[j] = expanded[j];
                     }
-                    for (int j = 0; j < lad.Length; j++)
+                    for (int j = 0; j < collected.Length; j++)
                     {
-                        lid[j + len] = lad[j];
+                        combined[j + len] = collected[j];
                     }
-                    mySize = fl;
-                    lad = lid;
+                    mySize = total;
+                    collected = combined;
                     
                 }
-                myDump = lad;
+                myDump = collected;
             }
 
 

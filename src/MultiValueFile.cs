@@ -62,11 +62,11 @@ namespace Tosmana
             MissingValueFactory mvf = new MissingValueFactory();
             for (int i = 0; i < caseN; i++)
             {
-                object[] gg = dt.Rows[i].ItemArray;
-                string[] ss = new string[gg.Length];
-                for (int dd = 0; dd < gg.Length; dd++)
+                object[] row = dt.Rows[i].ItemArray;
+                string[] ss = new string[row.Length];
+                for (int dd = 0; dd < row.Length; dd++)
                 {
-                    ss[dd] = gg[dd].ToString();
+                    ss[dd] = row[dd].ToString();
                 }
 
 
@@ -74,7 +74,7 @@ namespace Tosmana
                  if(mvf.process(ss))//true mean there was no MissingValue case
                  {
                     IntCase ic = new IntCase(ss);
-                    bool nsi = true;
+                    bool isNew = true;
                     for (int g = 0; g < iCC; g++)
                     {
                         // Identical conditions merge into one row. Equal outcomes just add the id
@@ -95,72 +95,72 @@ namespace Tosmana
                                 iC[g].setOutcome(99);
                             }
 
-                            nsi = false;
+                            isNew = false;
                             break;
                         }
 
 
                     }
-                    if (nsi)
+                    if (isNew)
                     {
                         iC[iCC++] = new IntCase(ss);
                     }
                  }
             }
-            IntCase[] domV = mvf.get();
-            int mLen=domV.Length;
+            IntCase[] expanded = mvf.get();
+            int mLen=expanded.Length;
             int icLen = iCC;
 
             for(int i = 0; i < mLen; i++)
             {
                 
-                bool nsi = true;
+                bool isNew = true;
                 for (int g = 0; g < icLen; g++)
                 {
                     // An expanded row that matches an existing row is never added. Its id is
                     // attached only when the outcomes agree.
-                    if (iC[g].hasSameInd(domV[i]))
+                    if (iC[g].hasSameInd(expanded[i]))
                     {
-                        if (iC[g].Outcome == domV[i].Outcome)
+                        if (iC[g].Outcome == expanded[i].Outcome)
                         {
-                            iC[g].extendID(domV[i].getID(),domV[i].longid);
+                            iC[g].extendID(expanded[i].getID(),expanded[i].longid);
                         }
-                        nsi = false;
+                        isNew = false;
                         break;
                     }
 
 
                 }
-                if (nsi)
+                if (isNew)
                 {
                     // Expanded rows can outnumber the raw rows, so the array doubles here.
                     if(iCC>=iC.Length)
                     {
-                        IntCase[] ii = new IntCase[2 * iC.Length];
+                        IntCase[] larger = new IntCase[2 * iC.Length];
                         for (int oo = 0; oo < iCC; oo++)
                         {
-                            ii[oo] = iC[oo];
+                            larger[oo] = iC[oo];
                         }
-                        iC = ii;
+                        iC = larger;
                     }
-                    iC[iCC++] = domV[i];
+                    iC[iCC++] = expanded[i];
                 }
             }
 
             // Trims the array so its length equals the final number of distinct rows.
             caseN = iCC;
-            IntCase[] lll = new IntCase[caseN];
+            IntCase[] trimmed = new IntCase[caseN];
 
             for (int i = 0; i < iCC; i++)
             {
-                lll[i] = iC[i];
+                trimmed[i] = iC[i];
             }
-            iC = lll;
+            iC = trimmed;
         }
 
 		public string[] getExtra()
 		{
-			string[] arr = new string[3];;
+			string[] arr = new string[3];
 			arr[0] = "<h3>Variable Settings:</h3></p><table <table border=0 cellspacing=0 cellpadding=0>";
 			arr[0] += "<tr><th>Name        </th><th>Thresholds</th></tr>";
 			arr[1] = "";
@@ -169,13 +169,13 @@ namespace Tosmana
 				if(getOutDim(i)>-1)//never out!
 				{
 					arr[1] += "<tr><td>";
-					string jj=ds.Tables[0].Rows[i].ItemArray[0].ToString();
-					while (jj.Length < 10)
+					string name=ds.Tables[0].Rows[i].ItemArray[0].ToString();
+					while (name.Length < 10)
 					{
-						jj = jj + " ";
+						name = name + " ";
 					}
 
-					arr[1] += jj;
+					arr[1] += name;
 					arr[1] += "</td><td>&nbsp;&nbsp;";
 					arr[1] += getThresholds(i) + "</td></tr>";
 				}
@@ -197,10 +197,10 @@ namespace Tosmana
                 {
                     if (ds.Tables[1].Rows[c].ItemArray[i].ToString() != "-")
                     {
-                        Int32 dividNld = Convert.ToInt32(ds.Tables[1].Rows[c].ItemArray[i].ToString());
-                        if (dividNld > max)
+                        Int32 value = Convert.ToInt32(ds.Tables[1].Rows[c].ItemArray[i].ToString());
+                        if (value > max)
                         {
-                            max = dividNld;
+                            max = value;
                         }
                     }
                 }
@@ -224,10 +224,10 @@ namespace Tosmana
 					// not count toward the dimension.
 					if (iC[c].getValueAt(i) <= 90)
 					{
-						int dividNld = iC[c].getValueAt(i);
-						if (dividNld > max)
+						int value = iC[c].getValueAt(i);
+						if (value > max)
 						{
-							max = dividNld;
+							max = value;
 						}
 					}
 				}
@@ -242,13 +242,13 @@ namespace Tosmana
 
         public String getThresholds(int i)
         {
-            string kk = ds.Tables[0].Rows[i].ItemArray[2].ToString();
+            string thresholds = ds.Tables[0].Rows[i].ItemArray[2].ToString();
             // A threshold entry that starts with ":" is shown as "--".
-            if (kk.IndexOf(":") == 0)
+            if (thresholds.IndexOf(":") == 0)
             {
                 return "--";
             }
-            return kk.Replace(";", "   ");
+            return thresholds.Replace(";", "   ");
         }
 
         public int getOutDim(int i)
@@ -260,10 +260,10 @@ namespace Tosmana
                 {
                     if (ds.Tables[1].Rows[c].ItemArray[i].ToString() != "-")
                     {
-                        Int32 dividNld = Convert.ToInt32(ds.Tables[1].Rows[c].ItemArray[i].ToString());
-                        if (dividNld > max)
+                        Int32 value = Convert.ToInt32(ds.Tables[1].Rows[c].ItemArray[i].ToString());
+                        if (value > max)
                         {
-                            max = dividNld;
+                            max = value;
                         }
                     }
                 }
@@ -344,12 +344,12 @@ namespace Tosmana
                 {
                     if (ids[j] < ids[j - 1])
                     {
-                        int sgmb = ids[j];
+                        int swapId = ids[j];
                         ids[j] = ids[j - 1];
-                        ids[j - 1] = sgmb;
-                        string lpsgmb = myTable[j + 1];
+                        ids[j - 1] = swapId;
+                        string swapRow = myTable[j + 1];
                         myTable[j + 1] = myTable[j];
-                        myTable[j] = lpsgmb;
+                        myTable[j] = swapRow;
 
                     }
                 }
@@ -370,19 +370,19 @@ namespace Tosmana
                     ++bb;
                 }
             }
-            bool[] chk = new bool[caseN];
+            bool[] matches = new bool[caseN];
             for (int i = 0; i < caseN; i++)
             {
                 if (iC[i].Outcome == ot)
                 {
-                    chk[i] = true;
+                    matches[i] = true;
                 }
                 else
                 {
-                    chk[i] = false;
+                    matches[i] = false;
                 }
             }
-            return chk;
+            return matches;
         }
 
         public IntCase[] getCases()
@@ -418,19 +418,19 @@ namespace Tosmana
         public int[] getDims()
         {
             // Subtracts two for the id and outcome columns, leaving only the conditions.
-            int lament = varN - 2;
-            int[] result = new int[lament];
-            for (int i = 0; i < lament; i++)
+            int conditionN = varN - 2;
+            int[] result = new int[conditionN];
+            for (int i = 0; i < conditionN; i++)
             {
-                int maxre = 0;
+                int max = 0;
                 for (int j = 0; j < caseN; j++)
                 {
-                    if (maxre < iC[j].getValueAt(i))
+                    if (max < iC[j].getValueAt(i))
                     {
-                        maxre = iC[j].getValueAt(i);
+                        max = iC[j].getValueAt(i);
                     }
                 }
-                result[i] = maxre + 1;
+                result[i] = max + 1;
             }
             return result;
         }
@@ -445,15 +445,15 @@ namespace Tosmana
             int max = -1;
             for (int i = 0; i < iC.Length; i++)
             {
-                int dd = iC[i].getOut();
+                int outcome = iC[i].getOut();
                 // Codes above 90 are skipped so that contradictions and missing outcomes do not
                 // widen the outcome range.
-                if (dd <= 90)
+                if (outcome <= 90)
                 {
-                    if (dd > max)
+                    if (outcome > max)
                     {
 
-                        max = dd;
+                        max = outcome;
                     }
                 }
             }

@@ -64,16 +64,16 @@ namespace Tosmana
             // Capacity is set one larger than the count. The other array's terms come first,
             // followed by this one's.
             int n = ra.runner + runner+1;
-            MVTerm[] olul = new MVTerm[n];
+            MVTerm[] merged = new MVTerm[n];
             for (int i=0; i<ra.runner; i++){
-                olul[i] = ra.results[i];
+                merged[i] = ra.results[i];
             }
             for (int i=0; i<runner; i++){
-                olul[ra.runner + i] = results[i];
+                merged[ra.runner + i] = results[i];
             }
             this.nm = n;
             this.runner = n-1;
-            this.results = olul;
+            this.results = merged;
         }//end join
         // ----------------------------------------------------------------------
         public void output()
@@ -194,9 +194,9 @@ namespace Tosmana
                 for (int y=x+1; y<dStart[1]; y++){
                     if (results[x]!=null && results[y]!=null){
                         if (results[x].joinable(results[y], badCases, bc)){
-                            MVTerm kkk = results[x].join(results[y]);
-                            if (kkk!=null){
-                                results[x] = kkk;
+                            MVTerm joined = results[x].join(results[y]);
+                            if (joined!=null){
+                                results[x] = joined;
                                 results[y] = null;
                                 // After a successful join, x is retried with the new term and the
                                 // inner loop ends, so the joined term may be merged again.
@@ -216,9 +216,9 @@ namespace Tosmana
                 for (int y=x+1; y<dStart[2]; y++){
                     if (results[x]!=null && results[y]!=null){
                         if (results[x].joinable(results[y], badCases, bc)){
-                            MVTerm kkk = results[x].join(results[y]);
-                            if (kkk!=null){
-                                results[x] = kkk;
+                            MVTerm joined = results[x].join(results[y]);
+                            if (joined!=null){
+                                results[x] = joined;
                                 results[y] = null;
                                 x--;
                                 y = dStart[2];

@@ -58,13 +58,13 @@ namespace Tosmana
         }//end getDichID
 
         // ----------------------------------------------------------------------
-        public int compare(SimplifyingAssumption osa)
+        public int compare(SimplifyingAssumption other)
         {
             int n = 0;
             for (int j = 0; j < data.Length; j++){
-                if (data[j] < osa.data[j])
+                if (data[j] < other.data[j])
                     return -1;
-                if (data[j] > osa.data[j])
+                if (data[j] > other.data[j])
                     return 1;
             }//end for
             return n;
@@ -74,26 +74,26 @@ namespace Tosmana
         // ----------------------------------------------------------------------
         public string asDICHString()
         {
-            string asd = "";
+            string text = "";
             for (int i = 0; i < data.Length; i++){
                 // varNames[0] is skipped; variable j is at index j + 1. Upper case stands for
                 // value 1.
                 if (data[i] == '1')
-                    asd += MultiValueFile.varNames[i + 1].ToUpper();
+                    text += MultiValueFile.varNames[i + 1].ToUpper();
                 else
-                    asd += MultiValueFile.varNames[i + 1].ToLower();
+                    text += MultiValueFile.varNames[i + 1].ToLower();
             }
-            return asd;
+            return text;
         }//end asDICS
 
         // ----------------------------------------------------------------------
         public string asMVTString()
         {
-            string asd = "";
+            string text = "";
             for (int i = 0; i < data.Length; i++){
-                asd += MultiValueFile.varNames[i + 1] + "{" + data[i] + "}";
+                text += MultiValueFile.varNames[i + 1] + "{" + data[i] + "}";
             }
-            return asd;
+            return text;
         }//end asMV
     }//end class
 }

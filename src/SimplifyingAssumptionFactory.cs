@@ -27,8 +27,8 @@ namespace Tosmana
             for (int i = 0; i < a.varN; i++)
                 temp = temp + (a.values[i][0].ToString());
             AssumptionCreator m = new AssumptionCreator(temp);
-            string[] sss = m.getStrings();
-            for (int i = 0; i < sss.Length; i++){
+            string[] assumptions = m.getStrings();
+            for (int i = 0; i < assumptions.Length; i++){
                 // The array doubles one step before it is full.
                 if (runner >= fl-1){
                     SimplifyingAssumption[] p = new SimplifyingAssumption[fl * 2];
@@ -37,45 +37,45 @@ namespace Tosmana
                     fl = fl * 2;
                     mC = p;
                 }//end if
-                this.mC[runner++] = new SimplifyingAssumption(sss[i]);
+                this.mC[runner++] = new SimplifyingAssumption(assumptions[i]);
             }//end for
         }//end add
         // ----------------------------------------------------------------------
         public SimplifyingAssumption[] get()
         {
-            bool[] res = new bool[runner];
-            SimplifyingAssumption[] hh = new SimplifyingAssumption[runner];
+            bool[] keep = new bool[runner];
+            SimplifyingAssumption[] assumptions = new SimplifyingAssumption[runner];
             for (int i = 0; i < runner; i++){
-                res[i] = true;
-                hh[i] = mC[i];
+                keep[i] = true;
+                assumptions[i] = mC[i];
                 // When an entry repeats an earlier one, the earlier copy is dropped and the last
                 // occurrence is kept.
                 for (int j = 0; j < i; j++){
-                    if (hh[i].same(hh[j]))
-                        res[j] = false;
+                    if (assumptions[i].same(assumptions[j]))
+                        keep[j] = false;
                 }//end for
             }//end for
-            SimplifyingAssumption[] hm = new SimplifyingAssumption[runner];
-            int rr = 0;
+            SimplifyingAssumption[] kept = new SimplifyingAssumption[runner];
+            int keptN = 0;
             for (int i = 0; i < runner; i++){
-                if (res[i])
-                    hm[rr++] = hh[i];
+                if (keep[i])
+                    kept[keptN++] = assumptions[i];
             }//end for
-            hh = new SimplifyingAssumption[rr];
-            for (int i = 0; i < rr; i++)
-                hh[i] = hm[i];
-            return hh;
+            assumptions = new SimplifyingAssumption[keptN];
+            for (int i = 0; i < keptN; i++)
+                assumptions[i] = kept[i];
+            return assumptions;
         }//end get
         // ----------------------------------------------------------------------
         public string getAssumptionOutput(bool isDich)
         {
             string k = "";
             int o = 0;
-            SimplifyingAssumption[] jj = get();
-            jj = sort(jj);
+            SimplifyingAssumption[] assumptions = get();
+            assumptions = sort(assumptions);
 
-            for (int i = 0; i < jj.Length; i++){
-                bool sss = true;
+            for (int i = 0; i < assumptions.Length; i++){
+                bool differs = true;
                 for (int j = 0; j < MultiValueFile.iC.Length; j++){
                     // Cases whose outcome is in inclu are not checked against the assumptions.
                     if (IAlgorithm.inclu.IndexOf(MultiValueFile.iC[j].getCharOutcome()) > -1){
@@ -84,16 +84,16 @@ namespace Tosmana
 
                     // An assumption is reported only if it differs from every observed case that
                     // was checked.
-                    if (!jj[i].check(MultiValueFile.iC[j])){
-                        sss = false;
+                    if (!assumptions[i].check(MultiValueFile.iC[j])){
+                        differs = false;
                         break;
                     }//end if
                 }//end for
-                if (sss){
+                if (differs){
                     if (isDich)
-                        k = k + (jj[i].asDICHString());
+                        k = k + (assumptions[i].asDICHString());
                     else
-                        k = k + (jj[i].asMVTString());
+                        k = k + (assumptions[i].asMVTString());
                     o++;
                     k = k + " +<br>\n";
                 }//end if
@@ -106,18 +106,18 @@ namespace Tosmana
         }//end getAssumptionOutput
 
         // ----------------------------------------------------------------------
-        public SimplifyingAssumption[] sort(SimplifyingAssumption[] oo)
+        public SimplifyingAssumption[] sort(SimplifyingAssumption[] assumptions)
         {
-            for (int i = 0; i < oo.Length; i++){
-                for (int j = oo.Length - 1; j > i; j--){
-                    if (oo[j].compare(oo[j - 1]) == -1){
-                        SimplifyingAssumption so = oo[j];
-                        oo[j] = oo[j - 1];
-                        oo[j - 1] = so;
+            for (int i = 0; i < assumptions.Length; i++){
+                for (int j = assumptions.Length - 1; j > i; j--){
+                    if (assumptions[j].compare(assumptions[j - 1]) == -1){
+                        SimplifyingAssumption swap = assumptions[j];
+                        assumptions[j] = assumptions[j - 1];
+                        assumptions[j - 1] = swap;
                     }//end if
                 }//end for
             }//end for
-            return oo;
+            return assumptions;
         }//end sort
 
     }//end class

@@ -65,16 +65,16 @@ namespace Tosmana
         // ----------------------------------------------------------------------
         public void join(SolutionArray ra){
             int n = ra.runner + runner+1;
-            MVSolution[] olul = new MVSolution[n];
+            MVSolution[] merged = new MVSolution[n];
             for (int i=0; i<ra.runner; i++){
-                olul[i] = ra.results[i];
+                merged[i] = ra.results[i];
             }
             for (int i=0; i<runner; i++){
-                olul[ra.runner + i] = results[i];
+                merged[ra.runner + i] = results[i];
             }
             this.nm = n;
             this.runner = n-1;
-            this.results = olul;
+            this.results = merged;
             if (ra.min < this.min)
                 this.min = ra.min;
         }//end join
@@ -89,11 +89,11 @@ namespace Tosmana
         // ----------------------------------------------------------------------
         public string simpleOutput()
         {
-            string hh = "";
+            string text = "";
             for (int i = 0; i < runner; i++){
-                hh = hh + results[i].SimpleString + "\r\n";
+                text = text + results[i].SimpleString + "\r\n";
             }//end for
-            return hh;
+            return text;
         }//end simpleOutput
 
         // ----------------------------------------------------------------------
@@ -102,8 +102,7 @@ namespace Tosmana
             if (isFuzzy){
                 for (int i = 0; i < runner; i++){
                     mf.write("<table><tr><td></td><td>Consistency</td><td>Coverage</td><td>Unique cov.</td></tr>");
-                    string gg = this.results[i].getFuzzyString();
-                    mf.write(gg);
+                    mf.write(this.results[i].getFuzzyString());
                     mf.write(this.results[i].getImplicantInformation(implicants.results, cMode));
                     mf.write("<tr><td colspan=3>&nbsp;</td></tr>");
                     if (simplify){
@@ -144,21 +143,21 @@ namespace Tosmana
                 m[x] = 0;
             }//end for
             for (int x = 0; x < runner; x++){
-                int ssf = results[x].leng - 1;
-                if (ssf < mm)
-                    j[ssf]++;
+                int lengthIndex = results[x].leng - 1;
+                if (lengthIndex < mm)
+                    j[lengthIndex]++;
             }//end for
             for (int x = 1; x < mm; x++){
                 m[x] = m[x - 1] + j[x - 1];
                 dStart[x] = m[x];
             }//end for
-            MVSolution[] mmmu = new MVSolution[runner];
+            MVSolution[] sorted = new MVSolution[runner];
             for (int x = 0; x < runner; x++){
-                int ssf = results[x].leng - 1;
-                if (ssf < mm)
-                    mmmu[m[ssf]++] = results[x];
+                int lengthIndex = results[x].leng - 1;
+                if (lengthIndex < mm)
+                    sorted[m[lengthIndex]++] = results[x];
             }//end for
-            this.results = mmmu;
+            this.results = sorted;
             // The new count is the end of the last bucket, which equals the number of solutions
             // that were kept.
             this.runner = m[mm-1];
@@ -212,22 +211,22 @@ namespace Tosmana
         // ----------------------------------------------------------------------
         public ResultArray usedTerms(int varN)
         {
-            char[] ter = new char[termN];
+            char[] used = new char[termN];
             ResultArray tempRes;
             for (int i = 0; i < termN; i++){
-                ter[i] = '0';
+                used[i] = '0';
             }
             for (int i = 0; i < runner; i++){
                 char[] inter = this.results[i].getChars();
                 for (int j = 0; j < termN; j++){
-                    if (ter[j] == '1' || inter[j] == '1'){
-                        ter[j] = '1';
+                    if (used[j] == '1' || inter[j] == '1'){
+                        used[j] = '1';
                     }
                 }//end for
             }//end for
             tempRes = new ResultArray(varN);
             for (int i = 0; i < this.termN; i++){
-                if (ter[i] == '1'){
+                if (used[i] == '1'){
                     // The indices refer to MVTermGraph.mvt, so the graph's terms must still be in
                     // place when this is called.
                     tempRes.add(MVTermGraph.mvt[i]);
@@ -238,22 +237,22 @@ namespace Tosmana
         // ----------------------------------------------------------------------
         public ResultArray usedTerms(int varN, int[] cVal)
         {
-            char[] ter = new char[termN];
+            char[] used = new char[termN];
             ResultArray tempRes;
             for (int i = 0; i < termN; i++){
-                ter[i] = '0';
+                used[i] = '0';
             }
             for (int i = 0; i < runner; i++){
                 char[] inter = this.results[i].getChars();
                 for (int j = 0; j < termN; j++){
-                    if (ter[j] == '1' || inter[j] == '1'){
-                        ter[j] = '1';
+                    if (used[j] == '1' || inter[j] == '1'){
+                        used[j] = '1';
                     }
                 }//end for
             }//end for
             tempRes = new ResultArray(varN);
             for (int i = 0; i < this.termN; i++){
-                if (ter[i] == '1'){
+                if (used[i] == '1'){
                     tempRes.add(MVTermGraph.mvt[i]);
                 }
             }
