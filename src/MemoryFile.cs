@@ -101,38 +101,38 @@ namespace Tosmana
 			closed = true;
 		}
 
-		public virtual void add(string vv)
+		public virtual void add(string text)
 		{
 			// The buffer doubles when full, so adding never fails for lack of room.
 			if (strAt >= length)
 			{
 				extend();
 			}
-			ms[strAt++] = vv;
+			ms[strAt++] = text;
 		}
 
-		public void add(MemoryFile mm)
+		public void add(MemoryFile other)
 		{
-			for (int i = 0; i < mm.strAt; i++)
+			for (int i = 0; i < other.strAt; i++)
 			{
-				add(mm.ms[i]);
+				add(other.ms[i]);
 			}
 		}
 
-		public virtual void write(string vv)
+		public virtual void write(string text)
 		{
 			if (strAt >= length)
 			{
 				extend();
 			}
-			ms[strAt++] = vv;
+			ms[strAt++] = text;
 		}
 
-		public virtual void write(string[] vv)
+		public virtual void write(string[] lines)
 		{
-			for (int k = vv.Length, i = 0; i < k; i++)
+			for (int i = 0; i < lines.Length; i++)
 			{
-				write(vv[i]);
+				write(lines[i]);
 			}
 		}
 

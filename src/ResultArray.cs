@@ -12,7 +12,7 @@ namespace Tosmana
     {
         public MVTerm[] results;
         internal int[] dStart;
-        internal int nm;
+        internal int capacity;
         internal int varN;
 
         public MVTerm []Terms
@@ -30,23 +30,23 @@ namespace Tosmana
         // ----------------------------------------------------------------------
         public ResultArray(int v)
         {
-            this.nm = 10;
+            this.capacity = 10;
             this.runner = 0;
             this.varN = v;
-            results = new MVTerm[nm];
+            results = new MVTerm[capacity];
             this.dStart = new int[v+1];
         }//end constructor
         // ----------------------------------------------------------------------
         public void add(MVTerm mv)
         {
-            if (runner >= nm){
+            if (runner >= capacity){
                 // The array grows in steps of 10 entries when it is full.
-                MVTerm[] oOld = new MVTerm[nm+10];
-                for (int i=0; i < nm; i++){
-                    oOld[i] = results[i];
+                MVTerm[] larger = new MVTerm[capacity+10];
+                for (int i=0; i < capacity; i++){
+                    larger[i] = results[i];
                 }//end for
-                nm = nm+10;
-                results = oOld;
+                capacity = capacity+10;
+                results = larger;
             }//end if
             results[runner++] = mv;
         }//end add
@@ -71,7 +71,7 @@ namespace Tosmana
             for (int i=0; i<runner; i++){
                 merged[ra.runner + i] = results[i];
             }
-            this.nm = n;
+            this.capacity = n;
             this.runner = n-1;
             this.results = merged;
         }//end join
@@ -82,17 +82,17 @@ namespace Tosmana
         // ----------------------------------------------------------------------
         public void sort()
         {
-            int []i = new int[varN];
-            int []j = new int[varN];
+            int []counts = new int[varN];
+            int []starts = new int[varN];
             for (int a = 0; a < varN; a++){
-                i[a] = 0;
-                j[a] = 0;
+                counts[a] = 0;
+                starts[a] = 0;
             }//end for
             for (int a = 0; a < runner; a++){
                 try{
                     // A term of length 0 gives index -1, and one longer than varN overflows.
                     // Either means everything is reduced to 1, and the sort is then abandoned.
-                    i[results[a].Length-1]++;
+                    counts[results[a].Length-1]++;
                 }catch (Exception){
                     MessageBox.Show("An Error occured:\nAll cases are included in the reduction\nThe solution is 1" +
                                      "\nPlease redefine your calculation");
@@ -102,14 +102,14 @@ namespace Tosmana
             // This is a prefix sum of the counts. For example, with lengths 1, 1 and 2, dStart[1]
             // is 2.
             for (int a = 1; a < varN; a++){
-                j[a] = j[a-1] + i[a-1];
-                dStart[a] = j[a];
+                starts[a] = starts[a-1] + counts[a-1];
+                dStart[a] = starts[a];
             }//end for
-            MVTerm []p = new MVTerm[runner];
+            MVTerm []sorted = new MVTerm[runner];
             for (int a = 0; a < runner; a++){
-                p[j[results[a].Length-1]++] = results[a];
+                sorted[starts[results[a].Length-1]++] = results[a];
             }//end for
-            this.results = p;
+            this.results = sorted;
         }//end sort
         // ----------------------------------------------------------------------
         public string getVarString(int tn, int vn)

@@ -13,7 +13,7 @@ namespace Tosmana
     {
         public MVSolution[] results;
         internal int[] dStart;
-        public int nm;
+        public int capacity;
         public int runner;
         public int termN;
         internal int min=9999;
@@ -39,24 +39,24 @@ namespace Tosmana
 
         // ----------------------------------------------------------------------
         public SolutionArray(int v, int el){
-            nm = 100;
+            capacity = 100;
             this.el =el;
             runner = 0;
             termN = v;
-            results = new MVSolution[nm];
+            results = new MVSolution[capacity];
             this.dStart = new int[v];
         }//end constructor
         // ----------------------------------------------------------------------
         public void add(MVSolution mv){
-            if (runner >= nm){
-                // The array grows by 100, but nm only increases by 10. The capacity recorded is
+            if (runner >= capacity){
+                // The array grows by 100, but capacity only increases by 10. The capacity recorded is
                 // therefore smaller than the real one, so it grows again earlier than it has to.
-                MVSolution []oOld = new MVSolution[nm+100];
-                for (int i=0; i < nm; i++){
-                    oOld[i] = results[i];
+                MVSolution []larger = new MVSolution[capacity+100];
+                for (int i=0; i < capacity; i++){
+                    larger[i] = results[i];
                 }//end for
-                nm = nm+10;
-                results = oOld;
+                capacity = capacity+10;
+                results = larger;
             }//end if
             results[runner++] = mv;
             if (mv.leng < this.min)
@@ -72,7 +72,7 @@ namespace Tosmana
             for (int i=0; i<runner; i++){
                 merged[ra.runner + i] = results[i];
             }
-            this.nm = n;
+            this.capacity = n;
             this.runner = n-1;
             this.results = merged;
             if (ra.min < this.min)
@@ -133,34 +133,33 @@ namespace Tosmana
         public void sort(){
             // Only lengths up to min + el get a bucket; longer solutions are dropped from the
             // result.
-            int i = min + el + 1;
-            int []j = new int[i];
-            int []m = new int[i];
-            this.dStart = new int[i];
-            int mm = i;
-            for (int x = 0; x < mm; x++){
-                j[x] = 0;
-                m[x] = 0;
+            int bucketN = min + el + 1;
+            int []counts = new int[bucketN];
+            int []starts = new int[bucketN];
+            this.dStart = new int[bucketN];
+            for (int x = 0; x < bucketN; x++){
+                counts[x] = 0;
+                starts[x] = 0;
             }//end for
             for (int x = 0; x < runner; x++){
                 int lengthIndex = results[x].leng - 1;
-                if (lengthIndex < mm)
-                    j[lengthIndex]++;
+                if (lengthIndex < bucketN)
+                    counts[lengthIndex]++;
             }//end for
-            for (int x = 1; x < mm; x++){
-                m[x] = m[x - 1] + j[x - 1];
-                dStart[x] = m[x];
+            for (int x = 1; x < bucketN; x++){
+                starts[x] = starts[x - 1] + counts[x - 1];
+                dStart[x] = starts[x];
             }//end for
             MVSolution[] sorted = new MVSolution[runner];
             for (int x = 0; x < runner; x++){
                 int lengthIndex = results[x].leng - 1;
-                if (lengthIndex < mm)
-                    sorted[m[lengthIndex]++] = results[x];
+                if (lengthIndex < bucketN)
+                    sorted[starts[lengthIndex]++] = results[x];
             }//end for
             this.results = sorted;
             // The new count is the end of the last bucket, which equals the number of solutions
             // that were kept.
-            this.runner = m[mm-1];
+            this.runner = starts[bucketN-1];
         }//end sort
 
         // ----------------------------------------------------------------------
@@ -189,14 +188,14 @@ namespace Tosmana
                     }//end if
                 }//end for
             }//end for
-            MVSolution[] o = new MVSolution[runner];
-            int mm = 0;
+            MVSolution[] kept = new MVSolution[runner];
+            int keptN = 0;
             for (int i = 0; i < runner; i++){
                 if (results[i] != null)
-                    o[mm++] = results[i];
+                    kept[keptN++] = results[i];
             }//end for
-            this.runner = mm;
-            results = o;
+            this.runner = keptN;
+            results = kept;
 
             // When no solution survives, longest stays 9999 and shortest stays 9999.
             if (this.runner > 0)
