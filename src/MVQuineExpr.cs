@@ -16,8 +16,7 @@ namespace Tosmana
 			q = new int[i.Length];
 			for (int j = 0; j < q.Length; j++)
 			{
-				q[j] = i[j] + 1;
-				q[j] = q[j] - 1;
+				q[j] = i[j];
 			}
 			
 			myList = new MVQuineSet();

@@ -11,7 +11,7 @@ namespace Tosmana
 		public MVQuineExpr[] myQE;
 		private MVQuineSet qs;
 		private MVQuineSet nqs;
-		private int maxx;
+		private int capacity;
 		private int runner;
 		#region Constructor
 
@@ -20,7 +20,7 @@ namespace Tosmana
 		/// </summary>
 		public MVQuineSet()
 		{
-			maxx = 10;
+			capacity = 10;
 			runner = 0;
 			myQE = new MVQuineExpr[10];
 		}
@@ -48,8 +48,8 @@ namespace Tosmana
 
 		public void addQE(MVQuineExpr QEN)
 		{
-			// When runner equals maxx the array is full, so it is doubled before the write.
-			if (runner >= maxx)
+			// When runner equals capacity the array is full, so it is doubled before the write.
+			if (runner >= capacity)
 			{
 				extend();
 			}
@@ -75,18 +75,18 @@ namespace Tosmana
 		}
 
 		/// <summary>
-		/// Copies only the first maxx slots. If fill set myQE to an array longer than maxx, the
-		/// entries past maxx are dropped.
+		/// Copies only the first capacity slots. If fill set myQE to an array longer than capacity, the
+		/// entries past capacity are dropped.
 		/// </summary>
 		public void extend()
 		{
-			MVQuineExpr[] help = new MVQuineExpr[maxx*2];
-			for (int i = 0; i < maxx; i++)
+			MVQuineExpr[] larger = new MVQuineExpr[capacity*2];
+			for (int i = 0; i < capacity; i++)
 			{
-				help[i] = myQE[i];
+				larger[i] = myQE[i];
 			}
-			myQE = help;
-			maxx = maxx*2;
+			myQE = larger;
+			capacity = capacity*2;
 		}
 
 		public MVQuineExpr[] getSetList()

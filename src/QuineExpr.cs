@@ -14,10 +14,8 @@ namespace Tosmana
         {
             q = new int[i.Length];
             for (int x=0; x<q.Length; x++){
-                // Adding 1 and then subtracting 1 leaves a plain element copy, so the caller's
-                // array is not shared.
-                q[x] = i[x]+1;
-                q[x]--;
+                // A plain element copy, so the caller's array is not shared.
+                q[x] = i[x];
             }
         }//end constructor
         // ----------------------------------------------------------------------

@@ -8,13 +8,13 @@ namespace Tosmana
     {
         QuineExpr [] myQE;
         int runner=0;
-        int maxx;
+        int capacity;
         QuineSet qs;
         QuineSet nqs;
         // ----------------------------------------------------------------------
         public QuineSet()
         {
-            maxx = 10;
+            capacity = 10;
             runner =0;
             myQE = new QuineExpr[10];
         }//end constructor
@@ -26,7 +26,7 @@ namespace Tosmana
         public void fill(QuineExpr[] f)
         {
             // The array is adopted as it is, not copied. runner counts entries up to the first
-            // null, and maxx stays as it was.
+            // null, and capacity stays as it was.
             myQE = f;
             int i=0;
             while (i != f.Length && myQE[i] != null)
@@ -36,7 +36,7 @@ namespace Tosmana
         // ----------------------------------------------------------------------
         public void addQE(QuineExpr QEN)
         {
-            if (runner >= maxx)
+            if (runner >= capacity)
                 extend();
             myQE[runner++] = QEN;
         }//end addQE
@@ -52,11 +52,11 @@ namespace Tosmana
         // ----------------------------------------------------------------------
         public void extend()
         {
-            QuineExpr[] o = new QuineExpr[maxx*2];
-            for (int i=0; i<maxx; i++)
-                o[i] =  myQE[i];
-            myQE = o;
-            maxx = maxx * 2;
+            QuineExpr[] larger = new QuineExpr[capacity*2];
+            for (int i=0; i<capacity; i++)
+                larger[i] =  myQE[i];
+            myQE = larger;
+            capacity = capacity * 2;
         }//end extend
         // ----------------------------------------------------------------------
         public QuineExpr[] getSetList()
