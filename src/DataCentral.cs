@@ -416,8 +416,8 @@ namespace Tosmana
                 {
                     if (tt.Columns[i].ColumnName.Equals(tt2.Rows[j][0].ToString()))
                     {
-                        // oldColumn[j] is the old data column for condition j. Example: with columns
-                        // A,B and rows B,A, oldColumn becomes {1,0}.
+                        // oldColumn[j] is the old data column for condition j. Example: with
+                        // columns A,B and rows B,A, oldColumn becomes {1,0}.
                         oldColumn[j] = i;
                     }
                 }

@@ -202,7 +202,7 @@ namespace Tosmana
 
         /// <summary>
         /// Fills every rectangle for this variable count with the brush for the current status,
-        /// taken from the color or monochrome palette.
+        /// taken from the colour or monochrome palette.
         /// </summary>
         public void paintField(Graphics g, int var)
         {

@@ -75,8 +75,8 @@ namespace Tosmana
 		}
 
 		/// <summary>
-		/// Copies only the first capacity slots. If fill set myQE to an array longer than capacity, the
-		/// entries past capacity are dropped.
+		/// Copies only the first capacity slots. If fill set myQE to an array longer than capacity,
+		/// the entries past capacity are dropped.
 		/// </summary>
 		public void extend()
 		{

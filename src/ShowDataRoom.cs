@@ -442,8 +442,8 @@ namespace Tosmana
 					g.DrawString(mvf.getVarName(5),italicFont,blackBrush,79f,260f);
 				}
 			}
-			// solutionSelected is set while a solution is selected, so the minimizing and including line shows
-			// only after a solution is chosen.
+			// solutionSelected is set while a solution is selected, so the minimizing and including
+			// line shows only after a solution is chosen.
 			if(solutionSelected)
 				g.DrawString("Minimizing: " + min + "Including: " + incl,boldFont,blackBrush,320f,440f);
 			p.Dispose();

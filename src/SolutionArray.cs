@@ -49,8 +49,8 @@ namespace Tosmana
         // ----------------------------------------------------------------------
         public void add(MVSolution mv){
             if (runner >= capacity){
-                // The array grows by 100, but capacity only increases by 10. The capacity recorded is
-                // therefore smaller than the real one, so it grows again earlier than it has to.
+                // The array grows by 100, but capacity only increases by 10. The capacity recorded
+                // is therefore smaller than the real one, so it grows again earlier than it has to.
                 MVSolution []larger = new MVSolution[capacity+100];
                 for (int i=0; i < capacity; i++){
                     larger[i] = results[i];
