@@ -18,8 +18,8 @@ namespace Tosmana
 			cur = 0;
 		}
 		
-		public void replace(int i, DirectionalExpectation ne){
-			myList[i] = ne;
+		public void replace(int i, DirectionalExpectation expectation){
+			myList[i] = expectation;
 		}
 		/// <summary>
 		/// Shifts later entries left by one; i must be below cur or the list is damaged.
@@ -34,11 +34,11 @@ namespace Tosmana
 		
 		public void add (DirectionalExpectation de){
 			if (cur>=size){
-				DirectionalExpectation[] te = new DirectionalExpectation[size*2];
+				DirectionalExpectation[] larger = new DirectionalExpectation[size*2];
 				for (int i=0;i<size;i++){
-					te[i] = myList[i];
+					larger[i] = myList[i];
 				}
-				myList = te;
+				myList = larger;
 				size *= 2;
 			}
 			myList[cur++] = de;
@@ -71,20 +71,20 @@ namespace Tosmana
 		/// back unchanged.
 		/// </summary>
 		public string check(System.Data.DataSet ds, string g, int vn, int rn){
-			string rew = g;
+			string result = g;
 			for (int i=0;i<cur;i++){
 				if (myList[i].isset){
 					if (myList[i].xnumb==vn){
 						if (((myList[i].ypres)&&(ds.Tables[1].Rows[rn].ItemArray[myList[i].ynumb].ToString()=="1"))||((!myList[i].ypres)&&(ds.Tables[1].Rows[rn].ItemArray[myList[i].ynumb].ToString()=="0"))){
 							if (((myList[i].xpres)&&(g=="0"))||((!myList[i].xpres)&&(g=="1"))){
-								rew = "-";
+								result = "-";
 							}
 						}
 					}
 				}
 			}
 			
-			return rew;
+			return result;
 		}
 		
 		public void load(){
