@@ -115,10 +115,8 @@ namespace Tosmana
 						bool allGood;
 						for (int k = 0; k < prev.Length; k++)
 						{
-							// Subtracting one and then adding one back copies the value unchanged.
-							// A -1 (free position) stays -1.
-							prev[k] = myQE[i].valueAt(k) - 1;
-							prev[k]++;
+							// A -1 (free position) is copied as it is.
+							prev[k] = myQE[i].valueAt(k);
 						}
 						prev[j] = -1;
 
